@@ -1,0 +1,10 @@
+namespace PingMonitor.Core.Interfaces
+{
+    /// <summary>
+    /// Posts a message to the configured Telegram chat.
+    /// </summary>
+    public interface ITelegramService
+    {
+        Task SendMessageAsync(string message);
+    }
+}

@@ -1,0 +1,31 @@
+using System.ServiceProcess;
+using System.Configuration.Install;
+using RSA_Lib;
+using System.Security.Cryptography;
+using System.IO.Compression;
+using System.Data.SqlClient;
+using System.Net.NetworkInformation;
+using Lormedex.ServiceUtils;
+
+namespace PingAssist
+{
+    static class ServiceLauncher
+    {
+        static void Main()
+        {
+            
+            ServiceBase[] ServicesToRun;
+
+ 
+            // Holds one service.
+            ServicesToRun = new ServiceBase[]
+            { 
+                new PingAssist() 
+            };
+
+            // Blocks until the service controller stops all listed services; fails if the process
+            // was not started by the controller.
+            ServiceBase.Run(ServicesToRun);
+        }
+    }
+}
