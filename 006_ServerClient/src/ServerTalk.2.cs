@@ -100,7 +100,7 @@ namespace ServerClient
                 {
                     // A missing or unreadable file is ignored here. The tables then stay empty,
                     // every default below is added, flg becomes true and a fresh file is written.
-                    DS_ServiceSettings.ReadXml(XMLPath);
+                    DS_ServiceSettings.ReadXml(serviceSettingsPath);
                 }
                 catch
                 {
@@ -174,7 +174,7 @@ namespace ServerClient
                     {
                         row_dbPath = DS_ServiceSettings.Tables[0].NewRow();
                         row_dbPath["Key"] = "DatabasePath";
-                        // _dbPath is set in both branches. The Statistics folder and XMLPath_Stat
+                        // _dbPath is set in both branches. The Statistics folder and statSettingsPath
                         // below depend on it, so this block must run before them.
                         row_dbPath["Value"] = Application.CommonAppDataPath + @"\Db";
                         _dbPath = Application.CommonAppDataPath + @"\Db";
@@ -219,23 +219,23 @@ namespace ServerClient
 
                     // This has to follow the _dbPath assignment, because the statistics file path
                     // is derived from it.
-                    XMLPath_Stat = _dbPath + @"\Statistics\statsetup.xml";
+                    statSettingsPath = _dbPath + @"\Statistics\statsetup.xml";
 
                     // Get statistics
-                    if (DS_LogContent.Tables.Count == 0 | reLoadStat)
+                    if (DS_LogContent.Tables.Count == 0 | refreshLogContent)
                     {
-                        if (reLoadStat)
+                        if (refreshLogContent)
                         {
                             // A new DataSet discards the old log tables before the reload.
-                            // Clearing reLoadStat makes the next call reuse this copy instead of
+                            // Clearing refreshLogContent makes the next call reuse this copy instead of
                             // reading again.
                             DS_LogContent = new DataSet();
-                            reLoadStat = false;
+                            refreshLogContent = false;
                         }
 
                         try
                         {
-                            DS_LogContent.ReadXml(XMLPath_Stat);
+                            DS_LogContent.ReadXml(statSettingsPath);
                             // A file that reads without error but holds no tables still gets the
                             // LogReestr schema, so later code always finds Tables[0].
                             if (DS_LogContent.Tables.Count == 0)
@@ -1445,7 +1445,7 @@ namespace ServerClient
                     }
                     else
                     {
-                        GlobalStatusEmailNotification = Convert.ToBoolean(tmp["Value"]);
+                        statusEmailNotification = Convert.ToBoolean(tmp["Value"]);
                     }
 
                     tmp = DS_ServiceSettings.Tables[0].Rows.Find("GlobalStatusNetworkNotification");
@@ -1463,7 +1463,7 @@ namespace ServerClient
                     {
                         // Assigned only when the key exists. A newly added default leaves the
                         // field as it was.
-                        GlobalStatusNetworkNotification = Convert.ToBoolean(tmp["Value"]);
+                        statusNetworkNotification = Convert.ToBoolean(tmp["Value"]);
                     }
 
                     tmp = DS_ServiceSettings.Tables[0].Rows.Find("GlobalStatusSmsNotification");
@@ -1481,7 +1481,7 @@ namespace ServerClient
                     {
                         // Assigned only when the key exists. A newly added default leaves the
                         // field as it was.
-                        GlobalStatusSmsNotification = Convert.ToBoolean(tmp["Value"]);
+                        statusSmsNotification = Convert.ToBoolean(tmp["Value"]);
                     }
 
                     tmp = DS_ServiceSettings.Tables[0].Rows.Find("UseScheduler");
@@ -1799,7 +1799,7 @@ namespace ServerClient
                         // Writes the loaded rows together with the added defaults and migrations.
                         // This happens before AcceptChanges, so the row states at this point do
                         // not matter to WriteXml.
-                        DS_ServiceSettings.WriteXml(XMLPath);
+                        DS_ServiceSettings.WriteXml(serviceSettingsPath);
                     }
                 }
 

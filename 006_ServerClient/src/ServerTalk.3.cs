@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using System.Data.OleDb;
 using System.Security.Cryptography;
 using System.Text;
-using Element_RSA;
+using RSA_Lib;
 
 namespace ServerClient
 {
@@ -43,7 +43,7 @@ namespace ServerClient
                 try
                 {
                     XMLEncryptor readEncryptor = new XMLEncryptor("YOUR_XML_USERNAME", "YOUR_XML_PASSWORD");
-                    DataSet fileData = readEncryptor.ReadEncryptedXML(tu);
+                    DataSet fileData = readEncryptor.ReadEncryptedXML(usersPath);
                     if (fileData != null)
                     {
                         DataRow newRow;
@@ -83,7 +83,7 @@ namespace ServerClient
                         DS_Users.Tables[0].Rows.Add(myDataRow8);
                         DS_Users.AcceptChanges();
                         XMLEncryptor writeEncryptor = new XMLEncryptor("YOUR_XML_USERNAME", "YOUR_XML_PASSWORD");
-                        writeEncryptor.WriteEncryptedXML(DS_Users, tu);
+                        writeEncryptor.WriteEncryptedXML(DS_Users, usersPath);
                     }
                     catch
                     {
@@ -108,9 +108,9 @@ namespace ServerClient
                         DS_Main = new DataSet();
 
                         // 1-я таблица // формирование структуры данных для датасета
-                        xw();
+                        CreateHostsIfNotExisting();
                         lw.Open();
-                        ow = lw.CreateCommand();
+                        sqliteCommandMain = lw.CreateCommand();
 
                         System.Data.DataTable myTableGroup = new System.Data.DataTable();
                         myTableGroup.TableName = "Hosts";

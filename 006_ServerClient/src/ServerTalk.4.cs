@@ -230,7 +230,7 @@ namespace ServerClient
 
                     CreateHostsIfNotExisting();
                     lw.Open();
-                    ow = lw.CreateCommand();
+                    sqliteCommandMain = lw.CreateCommand();
 
                     InitializeHostsDataset();
                     InitializeGroupsDataset();
@@ -271,7 +271,7 @@ namespace ServerClient
             string hosts = dt.ToString("yyyyMMdd") + ".db";
             try
             {
-                ew = new SQLiteConnection("Data Source=" + cw + "\\Statistics\\" + hosts + ";Version=3;New=False;Compress=True;");
+                ew = new SQLiteConnection("Data Source=" + _dbPath + "\\Statistics\\" + hosts + ";Version=3;New=False;Compress=True;");
                 ew.Open();
                 ew.Close();
             }
@@ -292,7 +292,7 @@ namespace ServerClient
             string hosts = System.DateTime.Now.ToString("yyyyMMdd") + ".db";
             try
             {
-                ew = new SQLiteConnection("Data Source=" + cw + "\\Statistics\\" + hosts + ";Version=3;New=False;Compress=True;");
+                ew = new SQLiteConnection("Data Source=" + _dbPath + "\\Statistics\\" + hosts + ";Version=3;New=False;Compress=True;");
                 ew.Open();
                 ew.Close();
             }
@@ -300,18 +300,32 @@ namespace ServerClient
             {
                 try
                 {
-                    ew = new SQLiteConnection("Data Source=" + cw + "\\Statistics\\" + hosts + ";Version=3;New=True;Compress=True;");
+                    ew = new SQLiteConnection("Data Source=" + _dbPath + "\\Statistics\\" + hosts + ";Version=3;New=True;Compress=True;");
                     ew.Open();
                     ew.Close();
                     // The second connection uses New=False so that later opens do not recreate the
                     // file.
-                    ew = new SQLiteConnection("Data Source=" + cw + "\\Statistics\\" + hosts + ";Version=3;New=False;Compress=True;");
+                    ew = new SQLiteConnection("Data Source=" + _dbPath + "\\Statistics\\" + hosts + ";Version=3;New=False;Compress=True;");
                 }
                 catch (Exception exc)
                 {
                     throw exc;
                 }
             }
+        }
+        /// <summary>
+        /// Points lw at the hosts database Hosts.db in the DB folder and creates the file and its
+        /// Hosts and Groups tables when they are missing; lw is left closed.
+        /// </summary>
+        private static void CreateHostsIfNotExisting()
+        {
+            lw = new SQLiteConnection("Data Source=" + _dbPath + "\\Hosts.db;Version=3;");
+            lw.Open();
+            SQLiteCommand command = lw.CreateCommand();
+            command.CommandText = "create table if not exists Hosts (Id integer primary key, " + string.Join(", ", HostsColumnNames, 1, HostsColumnNames.Length - 1) + ");"
+                + "create table if not exists Groups (Id integer primary key, " + string.Join(", ", GroupsColumnNames, 1, GroupsColumnNames.Length - 1) + ");";
+            command.ExecuteNonQuery();
+            lw.Close();
         }
         /// <summary>
         /// Letters, digits and underscore only; null or empty gives false.
@@ -358,34 +372,34 @@ namespace ServerClient
                             statTableName = "PingLog" + dr["HostID"].ToString();
                             sComm = "INSERT INTO " + statTableName
                                      + " VALUES(@DateTimeString, @DateTime, @PingResponse, @PingSuccess);";
-                            hw.CommandText = sComm;
-                            hw.Connection = ew;
-                            hw.Parameters.Clear();
-                            hw.Parameters.AddWithValue("@DateTimeString", dr["DateTimeString"].ToString());
-                            hw.Parameters.AddWithValue("@DateTime", dr["DateTime"].ToString());
-                            hw.Parameters.AddWithValue("@PingResponse", dr["PingResponse"].ToString());
-                            hw.Parameters.AddWithValue("@PingSuccess", dr["PingSuccess"].ToString());
+                            sqliteCommandAux.CommandText = sComm;
+                            sqliteCommandAux.Connection = ew;
+                            sqliteCommandAux.Parameters.Clear();
+                            sqliteCommandAux.Parameters.AddWithValue("@DateTimeString", dr["DateTimeString"].ToString());
+                            sqliteCommandAux.Parameters.AddWithValue("@DateTime", dr["DateTime"].ToString());
+                            sqliteCommandAux.Parameters.AddWithValue("@PingResponse", dr["PingResponse"].ToString());
+                            sqliteCommandAux.Parameters.AddWithValue("@PingSuccess", dr["PingSuccess"].ToString());
                             // A failed insert is taken to mean the per-host table does not exist
                             // yet, so the table is created and the insert is run again with the
                             // parameters already bound.
                             try
                             {
-                                hw.ExecuteNonQuery();
+                                sqliteCommandAux.ExecuteNonQuery();
                             }
                             catch
                             {
                                 // The column layout must match the four VALUES parameters, because
                                 // the INSERT names no columns.
                                 sComm = "CREATE TABLE " + statTableName + " (DateTimeString char[8], DateTime char[50], PingResponse char[100], PingSuccess char[5]);";
-                                hw.CommandText = sComm;
-                                hw.Connection = ew;
-                                hw.ExecuteNonQuery();
+                                sqliteCommandAux.CommandText = sComm;
+                                sqliteCommandAux.Connection = ew;
+                                sqliteCommandAux.ExecuteNonQuery();
 
                                 sComm = "INSERT INTO " + statTableName
                                      + " VALUES(@DateTimeString, @DateTime, @PingResponse, @PingSuccess);";
-                                hw.CommandText = sComm;
-                                hw.Connection = ew;
-                                hw.ExecuteNonQuery();
+                                sqliteCommandAux.CommandText = sComm;
+                                sqliteCommandAux.Connection = ew;
+                                sqliteCommandAux.ExecuteNonQuery();
                             }
                             UpdateLogContent(dr["HostID"].ToString(), "PingLog");
                         }
@@ -394,31 +408,31 @@ namespace ServerClient
                             statTableName = "AlarmLog" + dr["HostID"].ToString();
                             sComm = "INSERT INTO " + statTableName
                                      + " VALUES(@DateTimeString, @DateTime, @AlarmType, @AlarmDescription);";
-                            hw.CommandText = sComm;
-                            hw.Connection = ew;
-                            hw.Parameters.Clear();
-                            hw.Parameters.AddWithValue("@DateTimeString", dr["DateTimeString"].ToString());
-                            hw.Parameters.AddWithValue("@DateTime", dr["DateTime"].ToString());
-                            hw.Parameters.AddWithValue("@AlarmType", dr["AlarmType"].ToString());
-                            hw.Parameters.AddWithValue("@AlarmDescription", dr["AlarmDescription"].ToString());
+                            sqliteCommandAux.CommandText = sComm;
+                            sqliteCommandAux.Connection = ew;
+                            sqliteCommandAux.Parameters.Clear();
+                            sqliteCommandAux.Parameters.AddWithValue("@DateTimeString", dr["DateTimeString"].ToString());
+                            sqliteCommandAux.Parameters.AddWithValue("@DateTime", dr["DateTime"].ToString());
+                            sqliteCommandAux.Parameters.AddWithValue("@AlarmType", dr["AlarmType"].ToString());
+                            sqliteCommandAux.Parameters.AddWithValue("@AlarmDescription", dr["AlarmDescription"].ToString());
                             try
                             {
-                                hw.ExecuteNonQuery();
+                                sqliteCommandAux.ExecuteNonQuery();
                             }
                             catch
                             {
                                 // Uses the same four-column layout as the ping table; only the
                                 // last two columns differ.
                                 sComm = "CREATE TABLE " + statTableName + " (DateTimeString char[8], DateTime char[50], AlarmType char[3], AlarmDescription char[100]);";
-                                hw.CommandText = sComm;
-                                hw.Connection = ew;
-                                hw.ExecuteNonQuery();
+                                sqliteCommandAux.CommandText = sComm;
+                                sqliteCommandAux.Connection = ew;
+                                sqliteCommandAux.ExecuteNonQuery();
 
                                 sComm = "INSERT INTO " + statTableName
                                     + " VALUES(@DateTimeString, @DateTime, @AlarmType, @AlarmDescription);";
-                                hw.CommandText = sComm;
-                                hw.Connection = ew;
-                                hw.ExecuteNonQuery();
+                                sqliteCommandAux.CommandText = sComm;
+                                sqliteCommandAux.Connection = ew;
+                                sqliteCommandAux.ExecuteNonQuery();
                             }
                             UpdateLogContent(dr["HostID"].ToString(), "AlarmLog");
                         }
@@ -501,7 +515,7 @@ namespace ServerClient
         }
 
         /// <summary>
-        /// Returns the stored Date values for one host and log type; the same list instance pw is
+        /// Returns the stored Date values for one host and log type; the same list instance queuedStrings is
         /// cleared and reused on every call.
         /// </summary>
         public List<string> GetDateList(string id, string logtype)
@@ -510,16 +524,16 @@ namespace ServerClient
             {
                 try
                 {
-                    pw.Clear();
+                    queuedStrings.Clear();
                     foreach (DataRow dr in DS_LogContent.Tables[0].Rows)
                     {
                         if ((dr["Id"].ToString() == id)
                             && (dr["LogType"].ToString() == logtype))
                         {
-                            pw.Add(dr["Date"].ToString());
+                            queuedStrings.Add(dr["Date"].ToString());
                         }
                     }
-                    return pw;
+                    return queuedStrings;
                 }
                 catch
                 {
@@ -629,9 +643,9 @@ namespace ServerClient
                                         // fills it in.
                                         string id = (DS_stat_temp.Tables[0].Rows.Count + 1).ToString();
                                         sComma = "INSERT INTO " + tableName + " VALUES (" + id + ",'" + DateTime.Now.Year.ToString("D4") + DateTime.Now.Month.ToString("D2") + DateTime.Now.Day.ToString("D2") + "','" + DateTime.Now.ToString("HH") + "',-1,-1,-1,-1,0);";
-                                        hw.CommandText = sComma;
-                                        hw.Connection = ew;
-                                        hw.ExecuteNonQuery();
+                                        sqliteCommandAux.CommandText = sComma;
+                                        sqliteCommandAux.Connection = ew;
+                                        sqliteCommandAux.ExecuteNonQuery();
                                     }
                                 }
                             }
@@ -641,9 +655,9 @@ namespace ServerClient
                                 // per-host table does not yet exist in today's file; this first
                                 // row takes Id 1 and a Count of 1.
                                 sComma = "CREATE TABLE " + tableName + " (Id integer primary key, DateTimeString char[8], Type char[6], MinPing integer, AveragePing integer, MaxPing integer, LostPackets integer, Count integer);";
-                                hw.CommandText = sComma;
-                                hw.Connection = ew;
-                                hw.ExecuteNonQuery();
+                                sqliteCommandAux.CommandText = sComma;
+                                sqliteCommandAux.Connection = ew;
+                                sqliteCommandAux.ExecuteNonQuery();
 
                                 sComma = "INSERT INTO " + tableName + " VALUES (1,'" +
 
@@ -656,9 +670,9 @@ namespace ServerClient
                                     + dr["AveragePingResponse"] + ","
                                     + dr["MaximalPingResponse"] + ","
                                     + dr["LostPackets"] + ",1);";
-                                hw.CommandText = sComma;
-                                hw.Connection = ew;
-                                hw.ExecuteNonQuery();
+                                sqliteCommandAux.CommandText = sComma;
+                                sqliteCommandAux.Connection = ew;
+                                sqliteCommandAux.ExecuteNonQuery();
                             }
                             // Records that this host has PingStatistics data for today, so clients
                             // can list the date.
@@ -698,17 +712,17 @@ namespace ServerClient
         {
             lock (locker_DT_Stat)
             {
-                // bw caches keys already handled, made from id plus log type, so later calls skip
+                // handledStrings caches keys already handled, made from id plus log type, so later calls skip
                 // the scan and the file write; the key has no date, so the cache has to be cleared
                 // when entries go away or the day changes.
-                foreach (string i in bw)
+                foreach (string i in handledStrings)
                 {
                     if (i == id + logType)
                     {
                         return;
                     }
                 }
-                bw.Add(id + logType);
+                handledStrings.Add(id + logType);
                 // The index is loaded on first use; if reading the XML fails, a new empty
                 // LogReestr table is created and written in its place.
                 if (DS_LogContent == null)
@@ -716,7 +730,7 @@ namespace ServerClient
                     DS_LogContent = new DataSet();
                     try
                     {
-                        DS_LogContent.ReadXml(mu);
+                        DS_LogContent.ReadXml(statSettingsPath);
                     }
                     catch
                     {
@@ -727,7 +741,7 @@ namespace ServerClient
                         logTable.Columns.Add("DateString", typeof(String));
                         logTable.Columns.Add("Date", typeof(String));
                         DS_LogContent.Tables.Add(logTable);
-                        DS_LogContent.WriteXml(mu);
+                        DS_LogContent.WriteXml(statSettingsPath);
                     }
                     DS_LogContent.AcceptChanges();
                 }
@@ -751,7 +765,7 @@ namespace ServerClient
                 newRow["Date"] = System.DateTime.Now.ToBinary().ToString();
                 DS_LogContent.Tables[0].Rows.Add(newRow);
                 DS_LogContent.AcceptChanges();
-                DS_LogContent.WriteXml(mu);
+                DS_LogContent.WriteXml(statSettingsPath);
             }
         }
         /// <summary>
@@ -764,7 +778,7 @@ namespace ServerClient
             int value;
             DateTime scanDate = DateTime.Now - TimeSpan.FromDays(numOfDays);
             int maxDateNumber = int.Parse(scanDate.ToString("yyyyMMdd"));
-            DirectoryInfo di = new DirectoryInfo(cw + "\\Statistics");
+            DirectoryInfo di = new DirectoryInfo(_dbPath + "\\Statistics");
             FileInfo[] fi = di.GetFiles();
             foreach (FileInfo i in fi)
             {
@@ -783,7 +797,7 @@ namespace ServerClient
             }
             // Clears the cache so that surviving host and log types are checked again against the
             // index.
-            bw.Clear();
+            handledStrings.Clear();
             lock (locker_DT_Stat)
             {
                 foreach (DataRow dr in DS_LogContent.Tables[0].Rows)
@@ -794,7 +808,7 @@ namespace ServerClient
                     }
                 }
                 DS_LogContent.AcceptChanges();
-                DS_LogContent.WriteXml(mu);
+                DS_LogContent.WriteXml(statSettingsPath);
             }
         }
         /// <summary>
@@ -819,8 +833,8 @@ namespace ServerClient
                     {
                         tname = logType + id;
                         commS = "DROP TABLE " + tname + ";";
-                        hw.CommandText = commS;
-                        hw.Connection = ew;
+                        sqliteCommandAux.CommandText = commS;
+                        sqliteCommandAux.Connection = ew;
                         try
                         {
                             // Runs before ExecuteNonQuery, since the table name is joined into the
@@ -829,7 +843,7 @@ namespace ServerClient
                             {
                                 throw new ArgumentException("Invalid table name.");
                             }
-                            hw.ExecuteNonQuery();
+                            sqliteCommandAux.ExecuteNonQuery();
                             for (int i = 0;
                                 i < DS_LogContent.Tables[0].Rows.Count;
                                 i++)
@@ -846,13 +860,13 @@ namespace ServerClient
                             }
                             // Clears the cache so a later write for this host and type adds its
                             // index entry again.
-                            bw.Clear();
+                            handledStrings.Clear();
                             if (sqlTrans != null)
                             {
                                 sqlTrans.Commit();
                             }
                             DS_LogContent.Tables[0].AcceptChanges();
-                            DS_LogContent.WriteXml(mu);
+                            DS_LogContent.WriteXml(statSettingsPath);
                         }
                         catch (Exception)
                         {
@@ -889,19 +903,19 @@ namespace ServerClient
                                     throw new ArgumentException("Invalid table name.");
                                 }
                                 commS = "DROP TABLE " + tname + ";";
-                                hw.CommandText = commS;
-                                hw.Connection = ew;
-                                hw.ExecuteNonQuery();
+                                sqliteCommandAux.CommandText = commS;
+                                sqliteCommandAux.Connection = ew;
+                                sqliteCommandAux.ExecuteNonQuery();
                                 DS_LogContent.Tables[0].Rows[i].Delete();
                             }
                         }
-                        bw.Clear();
+                        handledStrings.Clear();
                         if (sqlTrans != null)
                         {
                             sqlTrans.Commit();
                         }
                         DS_LogContent.Tables[0].AcceptChanges();
-                        DS_LogContent.WriteXml(mu);
+                        DS_LogContent.WriteXml(statSettingsPath);
                     }
                     catch (Exception)
                     {

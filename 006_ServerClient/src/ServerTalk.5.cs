@@ -46,15 +46,15 @@ namespace ServerClient
                         DataRow dr_test_mode = _DS_ServiceSettings.Tables[0].Rows.Find("Code");
                         if (dr_test_mode != null)
                         {
-                            int mylong = String_To_Int(Decode_Value(Unscramble(dr_test_mode["Value"].ToString(), 777))); ;
+                            int mylong = String_To_Int(GetMd5Hash(Unscramble(dr_test_mode["Value"].ToString(), 777))); ;
                             if (mylong > 0)
                             {
-                                wu = true;
-                                gu = false;
+                                statusIsRegBasic = true;
+                                statusTrnProcess = false;
                             }
                             else
                             {
-                                wu = false;
+                                statusIsRegBasic = false;
                             }
                         }
 
@@ -178,7 +178,7 @@ namespace ServerClient
 
 
                         DS_ServiceSettings.AcceptChanges();
-                        DS_ServiceSettings.WriteXml(yu);
+                        DS_ServiceSettings.WriteXml(serviceSettingsPath);
                         return DS_ServiceSettings;
                     }
                     else
@@ -199,7 +199,7 @@ namespace ServerClient
 
             try
             {
-                h.LoadPublicFromXml(q);
+                rsaEncryption.LoadPublicFromXml(rsaKeyXml);
             }
             catch
             {
@@ -216,14 +216,14 @@ namespace ServerClient
 
                         if (drCPUID_IsTestMode != null)
                         {
-                            int mylong = Parse_Int(Decode_Value(Unscramble(drCPUID_IsTestMode["Value"].ToString(), 777)));
+                            int mylong = Parse_Int(GetMd5Hash(Unscramble(drCPUID_IsTestMode["Value"].ToString(), 777)));
                             if (mylong > 0)
                             {
-                                wu = true;
+                                statusIsRegBasic = true;
                             }
                             else
                             {
-                                wu = false;
+                                statusIsRegBasic = false;
                             }
                         }
 
@@ -251,7 +251,7 @@ namespace ServerClient
                             {
                                 byte[] decoded = System.Convert.FromBase64String(str_mylong);
                                 byte[] decrypted = null;
-                                decrypted = h.PublicDecryption(decoded);
+                                decrypted = rsaEncryption.PublicDecryption(decoded);
                                 str_mylong = Encoding.UTF8.GetString(decrypted);
                                 DateTime dt = DateTime.FromBinary(Convert.ToInt64(str_mylong));
                                 if (DateTime.Today <= dt)
@@ -269,7 +269,7 @@ namespace ServerClient
                 {
                 }
 
-                if (wu)
+                if (statusIsRegBasic)
                 {
                     return -1;
                 }
@@ -292,6 +292,28 @@ namespace ServerClient
                 output += Char.ConvertFromUtf32(c);
             }
             return output;
+        }
+
+        // The licence rule (which codes are valid) is not part of this library: every code
+        // counts as not registered / invalid.
+        private static int String_To_Int(string value)
+        {
+            return 0;
+        }
+
+        private static int Parse_Int(string value)
+        {
+            return 0;
+        }
+
+        private static string dec(string regCode)
+        {
+            return "";
+        }
+
+        private static int en(string value)
+        {
+            return -1;
         }
 
         public DataSet Get_DS_Users()
@@ -362,8 +384,8 @@ namespace ServerClient
                     }
                     DS_Users.AcceptChanges();
 
-                    XMLEncryptor xml = new XMLEncryptor("<passphrase>", "<salt>");
-                    xml.WriteEncryptedXML(DS_Users, tu);
+                    XMLEncryptor xml = new XMLEncryptor("YOUR_XML_USERNAME", "YOUR_XML_PASSWORD");
+                    xml.WriteEncryptedXML(DS_Users, usersPath);
 
                     return DS_Users;
                 }

@@ -88,10 +88,10 @@ namespace ServerClient
                                         NewRow1.ItemArray = myRow.ItemArray;
                                         NewRow1["Id"] = maxId;
                                         DS_Main.Tables[0].Rows.Add(NewRow1);
-                                        ow = lw.CreateCommand();
-                                        ow.CommandText = BuildInsertText(" Hosts", HostsColumnNames);
-                                        AddColumnParameters(ow, NewRow1, HostsColumnNames);
-                                        ow.ExecuteNonQuery();
+                                        sqliteCommandMain = lw.CreateCommand();
+                                        sqliteCommandMain.CommandText = BuildInsertText(" Hosts", HostsColumnNames);
+                                        AddColumnParameters(sqliteCommandMain, NewRow1, HostsColumnNames);
+                                        sqliteCommandMain.ExecuteNonQuery();
                                     }
                                     else
                                     {
@@ -110,10 +110,10 @@ namespace ServerClient
                                             if (MyRow2.Length > 0)
                                             {
                                                 MyRow1[0].ItemArray = myRow.ItemArray;
-                                                ow = lw.CreateCommand();
-                                                ow.CommandText = BuildUpdateText("Hosts", HostsColumnNames);
-                                                AddColumnParameters(ow, myRow, HostsColumnNames);
-                                                ow.ExecuteNonQuery();
+                                                sqliteCommandMain = lw.CreateCommand();
+                                                sqliteCommandMain.CommandText = BuildUpdateText("Hosts", HostsColumnNames);
+                                                AddColumnParameters(sqliteCommandMain, myRow, HostsColumnNames);
+                                                sqliteCommandMain.ExecuteNonQuery();
                                             }
                                             else
                                             {
@@ -136,10 +136,10 @@ namespace ServerClient
                                             if (MyRow1.Length > 0)
                                             {
                                                 MyRow1[0].Delete();
-                                                ow = lw.CreateCommand();
-                                                ow.CommandText = "delete from Hosts where Id=@Id;";
-                                                ow.Parameters.AddWithValue("@Id", myRow["Id"]);
-                                                ow.ExecuteNonQuery();
+                                                sqliteCommandMain = lw.CreateCommand();
+                                                sqliteCommandMain.CommandText = "delete from Hosts where Id=@Id;";
+                                                sqliteCommandMain.Parameters.AddWithValue("@Id", myRow["Id"]);
+                                                sqliteCommandMain.ExecuteNonQuery();
                                             }
                                         }
                                     }
@@ -158,10 +158,10 @@ namespace ServerClient
                                         NewRow1.ItemArray = myRow.ItemArray;
                                         NewRow1["Id"] = maxId;
                                         DS_Main.Tables[1].Rows.Add(NewRow1);
-                                        ow = lw.CreateCommand();
-                                        ow.CommandText = BuildInsertText("Groups", GroupsColumnNames);
-                                        AddColumnParameters(ow, NewRow1, GroupsColumnNames);
-                                        ow.ExecuteNonQuery();
+                                        sqliteCommandMain = lw.CreateCommand();
+                                        sqliteCommandMain.CommandText = BuildInsertText("Groups", GroupsColumnNames);
+                                        AddColumnParameters(sqliteCommandMain, NewRow1, GroupsColumnNames);
+                                        sqliteCommandMain.ExecuteNonQuery();
                                     }
                                     else
                                     {
@@ -180,11 +180,11 @@ namespace ServerClient
                                             if (MyRow2.Length > 0 || Convert.ToInt32(myRow["TopId"]) == -1)
                                             {
                                                 MyRow1[0].ItemArray = myRow.ItemArray;
-                                                ow = lw.CreateCommand();
-                                                ow.CommandText = BuildUpdateText("Groups", GroupsColumnNames);
-                                                AddColumnParameters(ow, myRow, GroupsColumnNames);
+                                                sqliteCommandMain = lw.CreateCommand();
+                                                sqliteCommandMain.CommandText = BuildUpdateText("Groups", GroupsColumnNames);
+                                                AddColumnParameters(sqliteCommandMain, myRow, GroupsColumnNames);
 
-                                                ow.ExecuteNonQuery();
+                                                sqliteCommandMain.ExecuteNonQuery();
                                             }
                                             else
                                             {
@@ -209,10 +209,10 @@ namespace ServerClient
                                                 if (Convert.ToInt32(myRow["TopId"]) > -1)
                                                 {
                                                     MyRow1[0].Delete();
-                                                    ow = lw.CreateCommand();
-                                                    ow.CommandText = "delete from Groups where Id=@Id;";
-                                                    ow.Parameters.AddWithValue("@Id", myRow["Id"]);
-                                                    ow.ExecuteNonQuery();
+                                                    sqliteCommandMain = lw.CreateCommand();
+                                                    sqliteCommandMain.CommandText = "delete from Groups where Id=@Id;";
+                                                    sqliteCommandMain.Parameters.AddWithValue("@Id", myRow["Id"]);
+                                                    sqliteCommandMain.ExecuteNonQuery();
                                                 }
                                             }
                                             else

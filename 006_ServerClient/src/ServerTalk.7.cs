@@ -7,7 +7,6 @@ using System.Data.SQLite;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Lifetime;
 using System.Security.Cryptography;
-using Security;
 namespace ServerClient
 {
     public partial class ServerTalk : MarshalByRefObject
@@ -39,8 +38,8 @@ namespace ServerClient
                                     {
                                         //Save it to the main dataset, then to database
                                         hostselect[0].ItemArray = R.ItemArray;
-                                        ow = lw.CreateCommand();
-                                        ow.CommandText = "update Hosts set GroupTopId=@GroupTopId, Enabled=@Enabled, Name=@Name"
+                                        sqliteCommandMain = lw.CreateCommand();
+                                        sqliteCommandMain.CommandText = "update Hosts set GroupTopId=@GroupTopId, Enabled=@Enabled, Name=@Name"
                                                                 + ", Description=@Description, IpAddress=@IpAddress"
                                                                 + ", AlarmOnExecute=@AlarmOnExecute, AlarmOnExecuteParameters=@AlarmOnExecuteParameters"
                                                                 + ", AlarmOffExecute=@AlarmOffExecute, AlarmOffExecuteParameters=@AlarmOffExecuteParameters"
@@ -74,8 +73,8 @@ namespace ServerClient
                                                             + " , ListTypeOfSmsRecepients=@ListTypeOfSmsRecepients, LocalListSmsRecepients=@LocalListSmsRecepients"
                                                             + ", AlarmOnSmsNotification=@AlarmOnSmsNotification, AlarmOffSmsNotification=@AlarmOffSmsNotification"
                                                             + " where Id=@Id;";
-                                        AddRowParameters(ow, R);
-                                        ow.ExecuteNonQuery();
+                                        AddRowParameters(sqliteCommandMain, R);
+                                        sqliteCommandMain.ExecuteNonQuery();
                                     }
                                     else
                                     {
@@ -101,8 +100,8 @@ namespace ServerClient
                                     if (groupselect2.Length > 0 || Convert.ToInt32(R["TopId"])==-1)
                                     {
                                         groupselect[0].ItemArray = R.ItemArray;
-                                        ow = lw.CreateCommand();
-                                        ow.CommandText = "update Groups set TopId=@TopId, Enabled=@Enabled, SortIndex=@SortIndex"
+                                        sqliteCommandMain = lw.CreateCommand();
+                                        sqliteCommandMain.CommandText = "update Groups set TopId=@TopId, Enabled=@Enabled, SortIndex=@SortIndex"
                                                                 + ", Name=@Name, Description=@Description"
                                                                 + ", GenerateAlarmEvents=@GenerateAlarmEvents, GenerateAlarmEventValue=@GenerateAlarmEventValue"
                                                                 + ", AlarmOnExecute=@AlarmOnExecute, AlarmOnExecuteParameters=@AlarmOnExecuteParameters"
@@ -116,8 +115,8 @@ namespace ServerClient
                                                                 + ", ListTypeOfSmsRecepients=@ListTypeOfSmsRecepients, LocalListSmsRecepients=@LocalListSmsRecepients"
                                                                 + ", AlarmOnSmsNotification=@AlarmOnSmsNotification, AlarmOffSmsNotification=@AlarmOffSmsNotification"
                                                                 + " where Id=@Id;";
-                                        AddRowParameters(ow, R);
-                                        ow.ExecuteNonQuery(); 
+                                        AddRowParameters(sqliteCommandMain, R);
+                                        sqliteCommandMain.ExecuteNonQuery(); 
                                     }
                                     else
                                     {
@@ -211,26 +210,26 @@ namespace ServerClient
                     if (_DS_Main != null)
                     {
                         // Clear Database
-                        ow = lw.CreateCommand();
-                        ow.CommandText = "delete from Hosts";
-                        ow.ExecuteNonQuery();
-                        ow = lw.CreateCommand();
-                        ow.CommandText = "delete from Groups";
-                        ow.ExecuteNonQuery();
+                        sqliteCommandMain = lw.CreateCommand();
+                        sqliteCommandMain.CommandText = "delete from Hosts";
+                        sqliteCommandMain.ExecuteNonQuery();
+                        sqliteCommandMain = lw.CreateCommand();
+                        sqliteCommandMain.CommandText = "delete from Groups";
+                        sqliteCommandMain.ExecuteNonQuery();
 
                         foreach (DataRow R in _DS_Main.Tables[0].Rows)
                         {
-                            ow = lw.CreateCommand();
-                            ow.CommandText = "insert into  Hosts " +
+                            sqliteCommandMain = lw.CreateCommand();
+                            sqliteCommandMain.CommandText = "insert into  Hosts " +
                                                     "( Id, GroupTopId, Enabled, Name, Description, IpAddress, AlarmOnExecute, AlarmOnExecuteParameters, AlarmOffExecute, AlarmOffExecuteParameters, AlarmOnEmailNotification, AlarmOffEmailNotification, AlarmOnSoundNotification, AlarmOffSoundNotification, AlarmOnTrayNotification, AlarmOffTrayNotification, AlarmOnNetworkNotification, AlarmOffNetworkNotification, PingSize, PingTTL, PingTimeout, PingInterval, PingAttemptsBeforeAlarmOn, PingAttemptsBeforeAlarmOff, AlarmLog, AlarmStatistics, PingLog, PingStatistics, AlarmOnNotificationsDelay, PingDonotFragment, AlarmOnPingResponseMore, AlarmOnPingResponseValue) " +
                                                     "values ( @Id , @GroupTopId , @Enabled , @Name , @Description , @IpAddress , @AlarmOnExecute , @AlarmOnExecuteParameters , @AlarmOffExecute , @AlarmOffExecuteParameters , @AlarmOnEmailNotification , @AlarmOffEmailNotification , @AlarmOnSoundNotification , @AlarmOffSoundNotification , @AlarmOnTrayNotification , @AlarmOffTrayNotification , @AlarmOnNetworkNotification , @AlarmOffNetworkNotification , @PingSize , @PingTTL , @PingTimeout , @PingInterval , @PingAttemptsBeforeAlarmOn , @PingAttemptsBeforeAlarmOff , @AlarmLog, @AlarmStatistics , @PingLog , @PingStatistics , @AlarmOnNotificationsDelay , @PingDonotFragment , @AlarmOnPingResponseMore , @AlarmOnPingResponseValue);";
-                            AddRowParameters(ow, R);
-                            ow.ExecuteNonQuery();
+                            AddRowParameters(sqliteCommandMain, R);
+                            sqliteCommandMain.ExecuteNonQuery();
                         }
                         foreach (DataRow R in _DS_Main.Tables[1].Rows)
                         {
-                            ow = lw.CreateCommand();
-                            ow.CommandText = "insert into Groups " +
+                            sqliteCommandMain = lw.CreateCommand();
+                            sqliteCommandMain.CommandText = "insert into Groups " +
                                                     "( Id, TopId, Enabled, SortIndex, Name, Description, GenerateAlarmEvents, GenerateAlarmEventValue, AlarmOnExecute, AlarmOnExecuteParameters, AlarmOffExecute, AlarmOffExecuteParameters, AlarmOnEmailNotification, AlarmOffEmailNotification, AlarmOnSoundNotification, AlarmOffSoundNotification, AlarmOnTrayNotification, AlarmOffTrayNotification, AlarmOnNetworkNotification, AlarmOffNetworkNotification) " +
                                                     "values ( @Id, @TopId,@Enabled, @SortIndex, @Name, @Description, "
                                                     + "@GenerateAlarmEvents, @GenerateAlarmEventValue"
@@ -240,8 +239,8 @@ namespace ServerClient
                                                     + "@AlarmOnSoundNotification, @AlarmOffSoundNotification, "
                                                     + "@AlarmOnTrayNotification, @AlarmOffTrayNotification, "
                                                     + "@AlarmOnNetworkNotification, @AlarmOffNetworkNotification);";
-                            AddRowParameters(ow, R);
-                            ow.ExecuteNonQuery();
+                            AddRowParameters(sqliteCommandMain, R);
+                            sqliteCommandMain.ExecuteNonQuery();
                         }
 
                         if (mytransaction != null)
@@ -315,7 +314,7 @@ namespace ServerClient
 
 
             //Managin registered Monitors
-            lock (zw)
+            lock (internalLocker)
             {
                 try
                 {
@@ -334,9 +333,9 @@ namespace ServerClient
                         foreach (DataRow dr in DT_RegisteredMonitors.Rows)
                         {
                             thisexists = false;
-                            foreach (HostUser hu in iu)
+                            foreach (LinkedTarget hu in linkedTargets)
                             {
-                                if (hu.userid == dr["Monitor1"].ToString())
+                                if (hu.UserIDz == dr["Monitor1"].ToString())
                                 {
                                     thisexists = true;
                                     break;
@@ -348,9 +347,9 @@ namespace ServerClient
                             }
 
                             thisexists = false;
-                            foreach (HostUser hu in iu)
+                            foreach (LinkedTarget hu in linkedTargets)
                             {
-                                if (hu.userid == dr["Monitor2"].ToString())
+                                if (hu.UserIDz == dr["Monitor2"].ToString())
                                 {
                                     thisexists = true;
                                     break;
@@ -361,9 +360,9 @@ namespace ServerClient
                                 dr["Monitor2"] = "";
                             }
                             thisexists = false;
-                            foreach (HostUser hu in iu)
+                            foreach (LinkedTarget hu in linkedTargets)
                             {
-                                if (hu.userid == dr["Monitor3"].ToString())
+                                if (hu.UserIDz == dr["Monitor3"].ToString())
                                 {
                                     thisexists = true;
                                     break;
@@ -462,7 +461,7 @@ namespace ServerClient
                     }
                     else
                     {
-                        if (wu)
+                        if (statusIsRegBasic)
                         {
                             x = -3;
                         }
@@ -483,14 +482,14 @@ namespace ServerClient
             
             thisexists = false;
             //Registrazión del cliente, si no existe registrarlo.
-            lock (zw)
+            lock (internalLocker)
             {              
-                foreach (HostUser hu in iu)
+                foreach (LinkedTarget hu in linkedTargets)
                 {
-                    if (hu.userid == UserId)
+                    if (hu.UserIDz == UserId)
                     {
                         thisexists = true;
-                        hu.revoveleasetime();
+                        hu.RefreshRequest();
                         break;
                     }
                 }
@@ -549,22 +548,22 @@ namespace ServerClient
         {
             set
             {
-                vu = value;
+                statusPingProcess = value;
             }
             get
             {
-                return vu;
+                return statusPingProcess;
             }
         }
         public bool _StatusTrnProcess
         {
             set
             {
-                gu = value;
+                statusTrnProcess = value;
             }
             get
             {
-                return gu;
+                return statusTrnProcess;
             }
         }
 
@@ -572,11 +571,11 @@ namespace ServerClient
         {
             set
             {
-                au = value;
+                statusNetworkNotification = value;
             }
             get
             {
-                return au;
+                return statusNetworkNotification;
             }
         }
 
@@ -584,11 +583,11 @@ namespace ServerClient
         {
             set
             {
-                ju = value;
+                statusEmailNotification = value;
             }
             get
             {
-                return ju;
+                return statusEmailNotification;
             }
         }
 
@@ -596,11 +595,11 @@ namespace ServerClient
         {
             set
             {
-                su = value;
+                statusSmsNotification = value;
             }
             get
             {
-                return su;
+                return statusSmsNotification;
             }
         }
 
@@ -630,54 +629,54 @@ namespace ServerClient
         /// </summary>
         public void RegisterHostToClient(string UserID, delCommsInfoId htc)
         {
-            lock (zw)
+            lock (internalLocker)
             {
-                iu.Add(new HostUser(UserID, htc));
+                linkedTargets.Add(new LinkedTarget(UserID, htc));
             }
 
-            if (xu != null)
+            if (_UserInfoHandler != null)
             {
-                xu(UserID);
+                _UserInfoHandler(UserID);
             }
         }
 
         //Delegates and Events
         public static delUserInfo NewUser
         {
-            set { xu = value; }
-            get { return xu; }
+            set { _UserInfoHandler = value; }
+            get { return _UserInfoHandler; }
         }
 
         public static delServerTalkToServer ServerTalkToServer
         {
-            set { ru = value; }
-            get { return ru; }
+            set { _ServerTalkToServerHandler = value; }
+            get { return _ServerTalkToServerHandler; }
         }
 
         public static delCommand OrderToServer
         {
-            set { ku = value; }
-            get { return ku; }
+            set { _CommandHandler = value; }
+            get { return _CommandHandler; }
         }
 
         //Methods Server to Client Communiation
         public static void RaiseHostToClient(string UserID, string Message, System.Data.DataSet Data, string identifier)
         {
-            lock (zw)
+            lock (internalLocker)
             {
-                foreach (HostUser hostuser in iu)
+                foreach (LinkedTarget hostuser in linkedTargets)
                 {
-                    if (hostuser.userid == UserID || UserID == "*")
+                    if (hostuser.UserIDz == UserID || UserID == "*")
                     {
-                        if (hostuser.channel != null)
+                        if (hostuser.HostToClient != null)
                         {
                             if (Message != null)
                             {
-                                hostuser.channel(new CommsInfo(Message), identifier);
+                                hostuser.HostToClient(new CommsInfo(Message), identifier);
                             }
                             else
                             {
-                                hostuser.channel(new CommsInfo(Data), null);
+                                hostuser.HostToClient(new CommsInfo(Data), null);
                             }
                         }
                     }
@@ -687,7 +686,7 @@ namespace ServerClient
 
         public void SendMessageToServer(string UserID, CommsInfo Message)
         {
-            ru(UserID, Message.Message);
+            _ServerTalkToServerHandler(UserID, Message.Message);
         }
     }
 }

@@ -24,7 +24,7 @@ namespace ServerClient
         
         public void SendCommand(Command cmd, object param, string Identifier, int DS_main_number)
         {
-            ku(cmd, param, Identifier, DS_main_number);
+            _CommandHandler(cmd, param, Identifier, DS_main_number);
         }
         private static List<LinkedTarget> linkedTargets = new List<LinkedTarget>();
         private class LinkedTarget
@@ -215,7 +215,7 @@ namespace ServerClient
         {
             DataSet dataSet;
             lock (locker_DS_Main)
-                dataSet = _Get_DS_Main(reloadDataset);
+                dataSet = InitializeDataSetAndDataAdapter(reloadDataset);
             return dataSet;
         }
         public static void Save_DT_Results(DataTable _DT_Results)

@@ -29,6 +29,13 @@ namespace ServerClient
         public static DataSet DS_Main;
         private static SQLiteCommandBuilder _ServiceSettingsCommandBuilder;
         private static SQLiteCommandBuilder _UsersCommandBuilder;
+        private static SQLiteConnection lw;
+        private static SQLiteConnection ew;
+        private static SQLiteDataAdapter qw;
+        private static SQLiteDataAdapter nw;
+        private static SQLiteCommandBuilder fw;
+        private static SQLiteCommandBuilder dw;
+        private static string _dbPath = Application.CommonAppDataPath + @"\Db";
 
         #region Ping
         public string[] PingGetIpAddress(string args)
@@ -125,13 +132,13 @@ namespace ServerClient
             private const Int32 _MONITOR_SEND_TIMEOUT = 1;
             public static void RefreshMonitors()
             {
-                lock (zw)
+                lock (internalLocker)
                 {
-                    if (iu.Count > 0)
+                    if (linkedTargets.Count > 0)
                     {
-                        foreach (s _Monitor in iu)
+                        foreach (LinkedTarget _Monitor in linkedTargets)
                         {
-                            if (_Monitor.by() == false) { iu.Remove(_Monitor); break; }
+                            if (_Monitor.ReduceRequest() == false) { linkedTargets.Remove(_Monitor); break; }
                         }
                     }
                 }
