@@ -9,7 +9,6 @@ using System.Data;
 using System.Data.SqlClient;
 using Microsoft.Win32;
 using System.Net.NetworkInformation;
-using ZedGraph;
 namespace PingAssist
 {
     /// <summary>

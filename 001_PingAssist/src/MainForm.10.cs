@@ -233,17 +233,17 @@ namespace PingAssist
                             // startup path.
                             if (MonitorSettings_HostListStyle == 1)
                             {
-                                this.btnViewHostList.Image = System.Drawing.Image.FromFile(Application.StartupPath + "\\Images\\graphical32.png");
-                                this.btnViewHostList1.Image = System.Drawing.Image.FromFile(Application.StartupPath + "\\Images\\graphical32.png");
-                                this.btnViewHostList.SmallImage = System.Drawing.Image.FromFile(Application.StartupPath + "\\Images\\graphical16.png");
-                                this.btnViewHostList1.SmallImage = System.Drawing.Image.FromFile(Application.StartupPath + "\\Images\\graphical16.png");
+                                this.btnViewHostList.Image = LoadImage("graphical32.png");
+                                this.btnViewHostList1.Image = LoadImage("graphical32.png");
+                                this.btnViewHostList.SmallImage = LoadImage("graphical16.png");
+                                this.btnViewHostList1.SmallImage = LoadImage("graphical16.png");
                             }
                             else
                             {
-                                this.btnViewHostList.Image = System.Drawing.Image.FromFile(Application.StartupPath + "\\Images\\normal32.png");
-                                this.btnViewHostList1.Image = System.Drawing.Image.FromFile(Application.StartupPath + "\\Images\\normal32.png");
-                                this.btnViewHostList.SmallImage = System.Drawing.Image.FromFile(Application.StartupPath + "\\Images\\normal16.png");
-                                this.btnViewHostList1.SmallImage = System.Drawing.Image.FromFile(Application.StartupPath + "\\Images\\normal16.png");
+                                this.btnViewHostList.Image = LoadImage("normal32.png");
+                                this.btnViewHostList1.Image = LoadImage("normal32.png");
+                                this.btnViewHostList.SmallImage = LoadImage("normal16.png");
+                                this.btnViewHostList1.SmallImage = LoadImage("normal16.png");
                             }
                         }
                     }
@@ -330,10 +330,10 @@ namespace PingAssist
                                 String UserName = System.Net.Dns.GetHostName() + " (" + txtUser.TextBoxText + ")";
                                 try
                                 {
-                                    // MakeCommand tells the service to apply the new settings. It
+                                    // ServiceSettings tells the service to apply the new settings. It
                                     // is sent whether or not the save succeeded, and a failure
                                     // here is ignored.
-                                    _client.SendCommand(Command.MakeCommand, IdHostForCmd, UserName, 0);
+                                    _client.SendCommand(Command.ServiceSettings, IdHostForCmd, UserName, 0);
                                 }
                                 catch 
                                 {
@@ -345,7 +345,7 @@ namespace PingAssist
                                 {
                                     try
                                     {
-                                        _client.SendCommand(Command.MakeStatisticsHosts, null, UserName, 0);
+                                        _client.SendCommand(Command.ReloadDbPath, null, UserName, 0);
                                     }
                                     catch
                                     {
@@ -432,17 +432,17 @@ namespace PingAssist
                             Load_ListViewHost1();
                             if (MonitorSettings_HostListStyle == 1)
                             {
-                                this.btnViewHostList.Image = System.Drawing.Image.FromFile(Application.StartupPath + "\\Images\\graphical32.png");
-                                this.btnViewHostList1.Image = System.Drawing.Image.FromFile(Application.StartupPath + "\\Images\\graphical32.png");
-                                this.btnViewHostList.SmallImage = System.Drawing.Image.FromFile(Application.StartupPath + "\\Images\\graphical16.png");
-                                this.btnViewHostList1.SmallImage = System.Drawing.Image.FromFile(Application.StartupPath + "\\Images\\graphical16.png");
+                                this.btnViewHostList.Image = LoadImage("graphical32.png");
+                                this.btnViewHostList1.Image = LoadImage("graphical32.png");
+                                this.btnViewHostList.SmallImage = LoadImage("graphical16.png");
+                                this.btnViewHostList1.SmallImage = LoadImage("graphical16.png");
                             }
                             else
                             {
-                                this.btnViewHostList.Image = System.Drawing.Image.FromFile(Application.StartupPath + "\\Images\\normal32.png");
-                                this.btnViewHostList1.Image = System.Drawing.Image.FromFile(Application.StartupPath + "\\Images\\normal32.png");
-                                this.btnViewHostList.SmallImage = System.Drawing.Image.FromFile(Application.StartupPath + "\\Images\\normal16.png");
-                                this.btnViewHostList1.SmallImage = System.Drawing.Image.FromFile(Application.StartupPath + "\\Images\\normal16.png");
+                                this.btnViewHostList.Image = LoadImage("normal32.png");
+                                this.btnViewHostList1.Image = LoadImage("normal32.png");
+                                this.btnViewHostList.SmallImage = LoadImage("normal16.png");
+                                this.btnViewHostList1.SmallImage = LoadImage("normal16.png");
                             }
                         }
                         // The restart check runs inside the try, so it happens only when the
@@ -592,7 +592,7 @@ namespace PingAssist
                                 String UserName = System.Net.Dns.GetHostName() + " (" + txtUser.TextBoxText + ")";
                                 try
                                 {
-                                    _client.SendCommand(Command.MakeCommand, IdHostForCmd, UserName, 0);
+                                    _client.SendCommand(Command.ServiceSettings, IdHostForCmd, UserName, 0);
                                 }
                                 catch 
                                 {
@@ -601,7 +601,7 @@ namespace PingAssist
                                 {
                                     try
                                     {
-                                        _client.SendCommand(Command.MakeStatisticsHosts, null, UserName, 0);
+                                        _client.SendCommand(Command.ReloadDbPath, null, UserName, 0);
                                     }
                                     catch
                                     {
@@ -740,7 +740,7 @@ namespace PingAssist
                                 {
                                     // The reload command is sent even when the save above failed.
                                     // Its own failure is ignored.
-                                    _client.SendCommand(Command.MakeCommand, IdHostForCmd, UserName, 0);
+                                    _client.SendCommand(Command.ServiceSettings, IdHostForCmd, UserName, 0);
                                 }
                                 catch 
                                 {
@@ -749,7 +749,7 @@ namespace PingAssist
                                 {
                                     try
                                     {
-                                        _client.SendCommand(Command.MakeStatisticsHosts, null, UserName, 0);
+                                        _client.SendCommand(Command.ReloadDbPath, null, UserName, 0);
                                     }
                                     catch
                                     {
@@ -881,7 +881,7 @@ namespace PingAssist
                                 String UserName = System.Net.Dns.GetHostName() + " (" + txtUser.TextBoxText + ")";
                                 try
                                 {
-                                    _client.SendCommand(Command.MakeCommand, IdHostForCmd, UserName, 0);
+                                    _client.SendCommand(Command.ServiceSettings, IdHostForCmd, UserName, 0);
                                 }
                                 catch 
                                 {
@@ -893,7 +893,7 @@ namespace PingAssist
                                         // The host statistics are rebuilt only after a folder
                                         // change that passed the check. If this fails, the user is
                                         // warned.
-                                        _client.SendCommand(Command.MakeStatisticsHosts, null, UserName, 0);
+                                        _client.SendCommand(Command.ReloadDbPath, null, UserName, 0);
                                     }
                                     catch
                                     {

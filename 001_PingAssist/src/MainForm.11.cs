@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using ServerClient;
 using ProgressODoom;
-using ZedGraph;
 using System.Drawing.Drawing2D;
 using System.Net;
 
@@ -140,7 +139,7 @@ namespace PingAssist
                                 string ClientDesc = Dns.GetHostName() + " (" + txtUser.TextBoxText + ")";
                                 try
                                 {
-                                    _client.SendCommand(Command.Send_CLT_SRV_PING_SERVICE_SETTINGS_CHANGED, IdHostForCmd, ClientDesc, 0); //send service settings changed
+                                    _client.SendCommand(Command.ServiceSettings, IdHostForCmd, ClientDesc, 0); //send service settings changed
                                 }
                                 catch { }
                                 //if database path changed clear statistics
@@ -148,7 +147,7 @@ namespace PingAssist
                                 {
                                     try
                                     {
-                                        _client.SendCommand(Command.Send_CLT_SRV_CLEAR_LOGS_AND_STATS, null, ClientDesc, 0);
+                                        _client.SendCommand(Command.ReloadDbPath, null, ClientDesc, 0);
                                     }
                                     catch
                                     {
@@ -307,7 +306,7 @@ namespace PingAssist
             System.Drawing.Pen pen = new System.Drawing.Pen(Color.FromArgb(255, 128, 128, 255), 4);
             e.Graphics.DrawPath(pen, path);
 
-            Image im = Image.FromFile(Application.StartupPath + "\\Images\\Help3_16.png");
+            Image im = LoadImage("Help3_16.png");
 
             e.Graphics.DrawImage(im,new Point(15,Bounds.Height-im.Height-10));
 
@@ -504,7 +503,7 @@ namespace PingAssist
             string ClientDesc = Dns.GetHostName() + " (" + txtUser.TextBoxText + ")";
             try
             {
-                _client.SendCommand(Command.Send_CLT_SRV_START_PING,IdHostForCmd,ClientDesc,0);
+                _client.SendCommand(Command.StartPingProcess,IdHostForCmd,ClientDesc,0);
             }
             catch (Exception ex)
             {
@@ -549,7 +548,7 @@ namespace PingAssist
             string ClientDesc = Dns.GetHostName() + " (" + txtUser.TextBoxText + ")";
             try
             {
-                _client.SendCommand(Command.Send_CLT_SRV_STOP_PING,IdHostForCmd,ClientDesc,0);
+                _client.SendCommand(Command.StopPingProcess,IdHostForCmd,ClientDesc,0);
             }
             catch (Exception ex)
             {
@@ -574,10 +573,10 @@ namespace PingAssist
             try
             {
                 MonitorSettings_HostListStyle = 0;
-                btnViewHostList.Image = Image.FromFile(Application.StartupPath + "\\Images\\normal32.png");
-                btnViewHostList.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\normal16.png");
-                btnViewHostList1.Image = Image.FromFile(Application.StartupPath + "\\Images\\normal32.png");
-                btnViewHostList1.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\normal16.png");
+                btnViewHostList.Image = LoadImage("normal32.png");
+                btnViewHostList.SmallImage = LoadImage("normal16.png");
+                btnViewHostList1.Image = LoadImage("normal32.png");
+                btnViewHostList1.SmallImage = LoadImage("normal16.png");
 
                 this.Cursor = Cursors.WaitCursor;
 
@@ -628,10 +627,10 @@ namespace PingAssist
             try
             {
                 MonitorSettings_HostListStyle = 1;
-                btnViewHostList.Image = Image.FromFile(Application.StartupPath + "\\Images\\graphical32.png");
-                btnViewHostList.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\graphical16.png");
-                btnViewHostList1.Image = Image.FromFile(Application.StartupPath + "\\Images\\graphical32.png");
-                btnViewHostList1.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\graphical16.png");
+                btnViewHostList.Image = LoadImage("graphical32.png");
+                btnViewHostList.SmallImage = LoadImage("graphical16.png");
+                btnViewHostList1.Image = LoadImage("graphical32.png");
+                btnViewHostList1.SmallImage = LoadImage("graphical16.png");
 
                 if (listViewHost1.Items.Count > 0)
                 {
@@ -700,14 +699,14 @@ namespace PingAssist
             if (MonitorSettings_EnableSoundNotification)
             {
                 MonitorSettings_EnableSoundNotification = false;
-                btnSoundNotifications.Image = Image.FromFile(Application.StartupPath + "\\Images\\soundntfoff32.png");
-                btnSoundNotifications.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\soundntfoff16.gif");
+                btnSoundNotifications.Image = LoadImage("soundntfoff32.png");
+                btnSoundNotifications.SmallImage = LoadImage("soundntfoff16.gif");
             }
             else
             {
                 MonitorSettings_EnableSoundNotification = true;
-                btnSoundNotifications.Image = Image.FromFile(Application.StartupPath + "\\Images\\soundntfon32.png");
-                btnSoundNotifications.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\soundntfon16.gif");
+                btnSoundNotifications.Image = LoadImage("soundntfon32.png");
+                btnSoundNotifications.SmallImage = LoadImage("soundntfon16.gif");
             }
 
             DataRow dr = DS_MonitorSettings.Tables[0].Rows.Find("EnableSoundAlarm");
@@ -725,14 +724,14 @@ namespace PingAssist
             if (MonitorSettings_EnableTrayNotification)
             {
                 MonitorSettings_EnableTrayNotification = false;
-                btnTrayNotifications.Image = Image.FromFile(Application.StartupPath + "\\Images\\trayntfoff32.png");
-                btnTrayNotifications.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\trayntfoff16.gif");
+                btnTrayNotifications.Image = LoadImage("trayntfoff32.png");
+                btnTrayNotifications.SmallImage = LoadImage("trayntfoff16.gif");
             }
             else
             {
                 MonitorSettings_EnableTrayNotification = true;
-                btnTrayNotifications.Image = Image.FromFile(Application.StartupPath + "\\Images\\trayntfon32.png");
-                btnTrayNotifications.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\trayntfon16.gif");
+                btnTrayNotifications.Image = LoadImage("trayntfon32.png");
+                btnTrayNotifications.SmallImage = LoadImage("trayntfon16.gif");
             }
 
             DataRow dr = DS_MonitorSettings.Tables[0].Rows.Find("EnableTrayAlarm");

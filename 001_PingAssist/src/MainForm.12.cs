@@ -11,7 +11,6 @@ using System.Runtime.InteropServices;
 using System.Security.Cryptography.X509Certificates;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using ZedGraph;
 using ProgressODoom;
 
 using ServerClient;
@@ -64,23 +63,23 @@ namespace PingAssist
                 string s = Dns.GetHostName() + " (" + txtUser.TextBoxText + ")";
                 // The command is sent first. If it throws, the catch leaves the local flag and the
                 // icon unchanged, so the button stays in step with the server.
-                _client.SendCommand(Command.ConsoleCommand_ChangeEmailNotification, null, s, 0);
+                _client.SendCommand(Command.EmailNotification, null, s, 0);
                 // The server command only toggles, so the local state is flipped to match it
                 // rather than being set from any reply.
                 if (MonitorSettings_EnableEmailNotification)
                 {
                     MonitorSettings_EnableEmailNotification = false;
                     FlagStatusEmailNotification = false;
-                    btnEmailNotifications.Image = Image.FromFile(Application.StartupPath + @"\Images\emailntfoff32.png");
-                    btnEmailNotifications.SmallImage = Image.FromFile(Application.StartupPath + @"\Images\emailntfoff16.gif");
+                    btnEmailNotifications.Image = LoadImage("emailntfoff32.png");
+                    btnEmailNotifications.SmallImage = LoadImage("emailntfoff16.gif");
 
                 }
                 else
                 {
                     MonitorSettings_EnableEmailNotification = true;
                     FlagStatusEmailNotification = true;
-                    btnEmailNotifications.Image = Image.FromFile(Application.StartupPath + @"\Images\emailntfon32.png");
-                    btnEmailNotifications.SmallImage = Image.FromFile(Application.StartupPath + @"\Images\emailntfon16.gif");
+                    btnEmailNotifications.Image = LoadImage("emailntfon32.png");
+                    btnEmailNotifications.SmallImage = LoadImage("emailntfon16.gif");
                 }
             }
             catch (Exception ex)
@@ -132,20 +131,20 @@ namespace PingAssist
                 string s = Dns.GetHostName() + " (" + txtUser.TextBoxText + ")";
                 // Like the email toggle, the command is sent before the local flag and icon
                 // change, so a failed send leaves both as they were.
-                _client.SendCommand(Command.ConsoleCommand_ChangeNetNotification, null, s, 0);
+                _client.SendCommand(Command.NetworkNotification, null, s, 0);
                 if (MonitorSettings_EnableNetworkNotification)
                 {
                     MonitorSettings_EnableNetworkNotification = false;
                     FlagStatusNetworkNotification = false;
-                    btnNetNotifications.Image = Image.FromFile(Application.StartupPath + @"\Images\netntfoff32.png");
-                    btnNetNotifications.SmallImage = Image.FromFile(Application.StartupPath + @"\Images\netntfoff16.gif");
+                    btnNetNotifications.Image = LoadImage("netntfoff32.png");
+                    btnNetNotifications.SmallImage = LoadImage("netntfoff16.gif");
                 }
                 else
                 {
                     MonitorSettings_EnableNetworkNotification = true;
                     FlagStatusNetworkNotification = true;
-                    btnNetNotifications.Image = Image.FromFile(Application.StartupPath + @"\Images\netntfon32.png");
-                    btnNetNotifications.SmallImage = Image.FromFile(Application.StartupPath + @"\Images\netntfon16.gif");
+                    btnNetNotifications.Image = LoadImage("netntfon32.png");
+                    btnNetNotifications.SmallImage = LoadImage("netntfon16.gif");
                 }
             }
             catch (Exception ex)
@@ -174,20 +173,20 @@ namespace PingAssist
             if (splitContainer1.Panel2Collapsed)
             {
                 MonitorSettings_ShowEvents = true;
-                btnViewEventLog.Image = Image.FromFile(Application.StartupPath + @"\Images\eventlogshow32.png");
-                btnViewEventLog1.Image = Image.FromFile(Application.StartupPath + @"\Images\eventlogshow32.png");
-                btnViewEventLog.SmallImage = Image.FromFile(Application.StartupPath + @"\Images\eventlogshow16.gif");
-                btnViewEventLog1.SmallImage = Image.FromFile(Application.StartupPath + @"\Images\eventlogshow16.gif");
+                btnViewEventLog.Image = LoadImage("eventlogshow32.png");
+                btnViewEventLog1.Image = LoadImage("eventlogshow32.png");
+                btnViewEventLog.SmallImage = LoadImage("eventlogshow16.gif");
+                btnViewEventLog1.SmallImage = LoadImage("eventlogshow16.gif");
                 splitContainer1.Panel2Collapsed = false;
                 MonitorSettings_ShowEvents = true;
             }
             else
             {
                 MonitorSettings_ShowEvents = false;
-                btnViewEventLog.Image = Image.FromFile(Application.StartupPath + @"\Images\eventloghide32.png");
-                btnViewEventLog1.Image = Image.FromFile(Application.StartupPath + @"\Images\eventloghide32.png");
-                btnViewEventLog.SmallImage = Image.FromFile(Application.StartupPath + @"\Images\eventloghide16.gif");
-                btnViewEventLog1.SmallImage = Image.FromFile(Application.StartupPath + @"\Images\eventloghide16.gif");
+                btnViewEventLog.Image = LoadImage("eventloghide32.png");
+                btnViewEventLog1.Image = LoadImage("eventloghide32.png");
+                btnViewEventLog.SmallImage = LoadImage("eventloghide16.gif");
+                btnViewEventLog1.SmallImage = LoadImage("eventloghide16.gif");
                 splitContainer1.Panel2Collapsed = true;
                 MonitorSettings_ShowEvents = false;
             }
@@ -833,7 +832,7 @@ namespace PingAssist
                             {
                                 // The new dataset number travels with the host Ids. A failure to
                                 // send is ignored, because the save has already succeeded.
-                                _client.SendCommand(Command.ConsoleCommand_ChangeState, IdHostForCmd, nameStr, DS_Main_Number);
+                                _client.SendCommand(Command.EditHost, IdHostForCmd, nameStr, DS_Main_Number);
                             }
                         }
                         catch

@@ -217,7 +217,7 @@ namespace PingAssist
                             // other clients refresh exactly the hosts saved here. DS_Main_Number
                             // lets them tell which data version they are receiving.
                             if (IdHostForCmd.Count > 0)
-                                _client.SendCommand(Command._2_Refresh_DS_Main, IdHostForCmd, userNameInfo, DS_Main_Number);
+                                _client.SendCommand(Command.EditHost, IdHostForCmd, userNameInfo, DS_Main_Number);
                         }
                         catch
                         {
@@ -577,7 +577,7 @@ namespace PingAssist
                         try
                         {
                             if (IdHostForCmd.Count > 0)
-                                _client.SendCommand(Command._2_Refresh_DS_Main, IdHostForCmd, userNameInfo, DS_Main_Number);
+                                _client.SendCommand(Command.EditHost, IdHostForCmd, userNameInfo, DS_Main_Number);
                         }
                         catch
                         {
@@ -710,7 +710,7 @@ namespace PingAssist
                     // The flag image is loaded from the Images\Flags folder next to the
                     // executable. A missing file throws, which ends up in the catch and undoes the
                     // language change.
-                    btnLanguages.Image = System.Drawing.Image.FromFile(Application.StartupPath + "\\Images\\Flags\\us32.png");
+                    btnLanguages.Image = LoadImage("Flags\\us32.png");
                     btnLanguages.Text = "English (US)";
                     
                     DS_ServiceSettings = DS;
@@ -727,7 +727,7 @@ namespace PingAssist
                         // The other clients are told to reload the service settings only when
                         // IdHostForCmd holds entries. The host list is passed as null.
                         if (IdHostForCmd.Count > 0)
-                            _client.SendCommand(Command._7_Refresh_DS_ServiceSettings, null, userNameInfo, 0);
+                            _client.SendCommand(Command.ChangeLanguage, null, userNameInfo, 0);
                     }
                     catch
                     {
@@ -795,7 +795,7 @@ namespace PingAssist
 
                     DS_ServiceSettings = DS;
 
-                    btnLanguages.Image = System.Drawing.Image.FromFile(Application.StartupPath + "\\Images\\Flags\\it32.png");
+                    btnLanguages.Image = LoadImage("Flags\\it32.png");
                     btnLanguages.Text = "Italiano (Italia)";
 
                     CultureInfo newCulture = new CultureInfo("it-IT");
@@ -806,7 +806,7 @@ namespace PingAssist
                     try
                     {
                         if (IdHostForCmd.Count > 0)
-                            _client.SendCommand(Command._7_Refresh_DS_ServiceSettings, null, userNameInfo, 0);
+                            _client.SendCommand(Command.ChangeLanguage, null, userNameInfo, 0);
                     }
                     catch
                     {
@@ -867,7 +867,7 @@ namespace PingAssist
 
                     DS_ServiceSettings = DS;
 
-                    btnLanguages.Image = System.Drawing.Image.FromFile(Application.StartupPath + "\\Images\\Flags\\pt32.png");
+                    btnLanguages.Image = LoadImage("Flags\\pt32.png");
                     btnLanguages.Text = "Português (Portugal)";
 
                     CultureInfo newCulture = new CultureInfo("pt-PT");
@@ -878,7 +878,7 @@ namespace PingAssist
                     try
                     {
                         if (IdHostForCmd.Count > 0)
-                            _client.SendCommand(Command._7_Refresh_DS_ServiceSettings, null, userNameInfo, 0);
+                            _client.SendCommand(Command.ChangeLanguage, null, userNameInfo, 0);
                     }
                     catch
                     {

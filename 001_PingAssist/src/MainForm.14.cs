@@ -11,7 +11,6 @@ using System.Globalization;
 using System.Diagnostics;
 using System.Net;
 using System.Threading;
-using ZedGraph;
 
 namespace PingAssist
 {
@@ -50,7 +49,7 @@ namespace PingAssist
                     // save itself failed.
                     DS_ServiceSettings = ds;
 
-                    btnLanguages.Image = Image.FromFile(Application.StartupPath + "\\Images\\Flags\\cz32.png");
+                    btnLanguages.Image = LoadImage("Flags\\cz32.png");
                     btnLanguages.Text = "Česky (Česko)";
 
                     // This changes only the UI culture of the current thread. Forms that are
@@ -67,7 +66,7 @@ namespace PingAssist
                         // ignored so that a stored language change is not reported as a failure.
                         if (IdHostForCmd.Count > 0)
                         {
-                            _client.SendCommand(Command.UpdateStatus, null, computerName, 0);
+                            _client.SendCommand(Command.ChangeLanguage, null, computerName, 0);
                         }
                     }
                     catch
@@ -133,7 +132,7 @@ namespace PingAssist
 
                     DS_ServiceSettings = ds;
 
-                    btnLanguages.Image = Image.FromFile(Application.StartupPath + "\\Images\\Flags\\de32.png");
+                    btnLanguages.Image = LoadImage("Flags\\de32.png");
                     btnLanguages.Text = "Deutsch (Deutschland)";
 
                     Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("de-DE");
@@ -144,7 +143,7 @@ namespace PingAssist
                     {
                         if (IdHostForCmd.Count > 0)
                         {
-                            _client.SendCommand(Command.UpdateStatus, null, computerName, 0);
+                            _client.SendCommand(Command.ChangeLanguage, null, computerName, 0);
                         }
                     }
                     catch
@@ -202,7 +201,7 @@ namespace PingAssist
 
                     DS_ServiceSettings = ds;
 
-                    btnLanguages.Image = Image.FromFile(Application.StartupPath + "\\Images\\Flags\\ru32.png");
+                    btnLanguages.Image = LoadImage("Flags\\ru32.png");
 
                     Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("ru-RU");
 
@@ -212,7 +211,7 @@ namespace PingAssist
                     {
                         if (IdHostForCmd.Count > 0)
                         {
-                            _client.SendCommand(Command.UpdateStatus, null, computerName, 0);
+                            _client.SendCommand(Command.ChangeLanguage, null, computerName, 0);
                         }
                     }
                     catch
@@ -269,7 +268,7 @@ namespace PingAssist
 
                     DS_ServiceSettings = ds;
 
-                    btnLanguages.Image = Image.FromFile(Application.StartupPath + "\\Images\\Flags\\zh-chs32.png");
+                    btnLanguages.Image = LoadImage("Flags\\zh-chs32.png");
                     btnLanguages.Text = "zh-CHS – 簡體中文";
 
                     Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("zh-CHS");
@@ -280,7 +279,7 @@ namespace PingAssist
                     {
                         if (IdHostForCmd.Count > 0)
                         {
-                            _client.SendCommand(Command.UpdateStatus, null, computerName, 0);
+                            _client.SendCommand(Command.ChangeLanguage, null, computerName, 0);
                         }
                     }
                     catch
@@ -337,7 +336,7 @@ namespace PingAssist
 
                     DS_ServiceSettings = ds;
 
-                    btnLanguages.Image = Image.FromFile(Application.StartupPath + "\\Images\\Flags\\zh-cht32.png");
+                    btnLanguages.Image = LoadImage("Flags\\zh-cht32.png");
                     btnLanguages.Text = "繁體中文";
 
                     Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("zh-CHT");
@@ -348,7 +347,7 @@ namespace PingAssist
                     {
                         if (IdHostForCmd.Count > 0)
                         {
-                            _client.SendCommand(Command.UpdateStatus, null, computerName, 0);
+                            _client.SendCommand(Command.ChangeLanguage, null, computerName, 0);
                         }
                     }
                     catch

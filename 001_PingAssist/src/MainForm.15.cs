@@ -12,7 +12,6 @@ using System.Drawing.Imaging;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Resources;
-using ZedGraph;
 using ServerClient;
 using PingAssist.Properties;
 
@@ -302,23 +301,23 @@ namespace PingAssist
                 System.String name = System.Net.Dns.GetHostName() + " (" + txtUser.TextBoxText + ")";//!n - login 
                 // The command carries no on/off value, so the server flips its own state and the
                 // local flag is flipped to match only after the send did not throw.
-                _client.SendCommand(ServerClient.Command.EnableDisableServiceEventNotification, null, name, 0);
+                _client.SendCommand(ServerClient.Command.SmsNotification, null, name, 0);
                 //проверим статус
                 if (MonitorSettings_EnableSmsNotification)
                 {
                     MonitorSettings_EnableSmsNotification = false;
                     FlagStatusSmsNotification = false;
 
-                    btnSmsNotifications.Image = Image.FromFile(Application.StartupPath + "\\Images\\smsntfoff32.png");
-                    btnSmsNotifications.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\smsntfoff16.png");
+                    btnSmsNotifications.Image = LoadImage("smsntfoff32.png");
+                    btnSmsNotifications.SmallImage = LoadImage("smsntfoff16.png");
                 }
                 else
                 {
                     MonitorSettings_EnableSmsNotification = true;
                     FlagStatusSmsNotification = true;
 
-                    btnSmsNotifications.Image = Image.FromFile(Application.StartupPath + "\\Images\\smsntfon32.png");
-                    btnSmsNotifications.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\smsntfon16.png");
+                    btnSmsNotifications.Image = LoadImage("smsntfon32.png");
+                    btnSmsNotifications.SmallImage = LoadImage("smsntfon16.png");
                 }
             }
             catch (Exception e)
@@ -412,7 +411,7 @@ namespace PingAssist
                                             else
                                             {
                                                 // Only an accepted new directory sets this flag,
-                                                // which sends ReLoginSM after saving.
+                                                // which sends ReloadDbPath after saving.
                                                 streamingstart = true;
                                             }
                                         }
@@ -453,7 +452,7 @@ namespace PingAssist
                                 {
                                     // This command goes out whether or not the save succeeded, and
                                     // a failure to send it is silently ignored.
-                                    _client.SendCommand(ServerClient.Command.UpdateMonitorsAndHosts, IdHostForCmd, name, 0);
+                                    _client.SendCommand(ServerClient.Command.ServiceSettings, IdHostForCmd, name, 0);
                                 }
                                 catch { }
                                 //send command2
@@ -461,7 +460,7 @@ namespace PingAssist
                                 {
                                     try
                                     {
-                                        _client.SendCommand(ServerClient.Command.ReLoginSM, null, name, 0);
+                                        _client.SendCommand(ServerClient.Command.ReloadDbPath, null, name, 0);
                                     }
                                     catch
                                     {

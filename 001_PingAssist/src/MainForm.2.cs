@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using ZedGraph;
 using System.Threading;
 using System.Net.NetworkInformation;
 using System.Net.Mail;
@@ -104,25 +103,25 @@ namespace PingAssist
             btnAbout.ToolTipTitle = regToolTipTitle.Replace(btnAbout.Text, " ");
             btnBuy.ToolTipTitle = regToolTipTitle.Replace(btnBuy.Text, " ");
             btnKey.ToolTipTitle = regToolTipTitle.Replace(btnKey.Text, " ");
-            // Every Image.FromFile call in this method throws if the file is missing under the
+            // Every LoadImage call in this method throws if the file is missing under the
             // startup folder. No exception is caught here, so one missing image aborts the rest of
             // the load, including service state and users.
-            enUSlanguage.Image = Image.FromFile(Application.StartupPath + "\\Images\\Flags\\us.png");
-            btnLanguage_en_US.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\Flags\\us.png");
-            ruRUlanguage.Image = Image.FromFile(Application.StartupPath + "\\Images\\Flags\\ru.png");
-            btnLanguage_ru_RU.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\Flags\\ru.png");
-            itITlanguage.Image = Image.FromFile(Application.StartupPath + "\\Images\\Flags\\it.png");
-            btnLanguage_it_IT.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\Flags\\it.png");
-            ptPTlanguage.Image = Image.FromFile(Application.StartupPath + "\\Images\\Flags\\pt.png");
-            btnLanguage_pt_PT.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\Flags\\pt.png");
-            deDElanguage.Image = Image.FromFile(Application.StartupPath + "\\Images\\Flags\\de.png");
-            btnLanguage_de_DE.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\Flags\\de.png");
-            csCZlanguage.Image = Image.FromFile(Application.StartupPath + "\\Images\\Flags\\cz.png");
-            btnLanguage_cs_CZ.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\Flags\\cz.png");
-            zhCHSlanguage.Image = Image.FromFile(Application.StartupPath + "\\Images\\Flags\\zh-chs.png");
-            btnLanguage_zh_CHS.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\Flags\\zh-chs.png");
-            zhCHTlanguage.Image = Image.FromFile(Application.StartupPath + "\\Images\\Flags\\zh-cht.png");
-            btnLanguage_zh_CHT.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\Flags\\zh-cht.png");
+            enUSlanguage.Image = LoadImage("Flags\\us.png");
+            btnLanguage_en_US.SmallImage = LoadImage("Flags\\us.png");
+            ruRUlanguage.Image = LoadImage("Flags\\ru.png");
+            btnLanguage_ru_RU.SmallImage = LoadImage("Flags\\ru.png");
+            itITlanguage.Image = LoadImage("Flags\\it.png");
+            btnLanguage_it_IT.SmallImage = LoadImage("Flags\\it.png");
+            ptPTlanguage.Image = LoadImage("Flags\\pt.png");
+            btnLanguage_pt_PT.SmallImage = LoadImage("Flags\\pt.png");
+            deDElanguage.Image = LoadImage("Flags\\de.png");
+            btnLanguage_de_DE.SmallImage = LoadImage("Flags\\de.png");
+            csCZlanguage.Image = LoadImage("Flags\\cz.png");
+            btnLanguage_cs_CZ.SmallImage = LoadImage("Flags\\cz.png");
+            zhCHSlanguage.Image = LoadImage("Flags\\zh-chs.png");
+            btnLanguage_zh_CHS.SmallImage = LoadImage("Flags\\zh-chs.png");
+            zhCHTlanguage.Image = LoadImage("Flags\\zh-cht.png");
+            btnLanguage_zh_CHT.SmallImage = LoadImage("Flags\\zh-cht.png");
 
             // The culture is matched by its exact name, so a culture like "ru-UA" or "en-GB" falls
             // through to the English defaults in the final else branch.
@@ -132,7 +131,7 @@ namespace PingAssist
 				// the ribbon button gets a larger 32-pixel flag and a native-language name fixed
 				// in this code.
 				languages.Image = ruRUlanguage.Image;
-				btnLanguages.Image = Image.FromFile(Application.StartupPath + "\\Images\\Flags\\ru32.png");
+				btnLanguages.Image = LoadImage("Flags\\ru32.png");
 				languages.Text = ruRUlanguage.Text;
 				btnLanguages.Text = "Русский (Россия)";
                 btnLogin.ToolTipTitle = "Авторизация";
@@ -143,7 +142,7 @@ namespace PingAssist
 			else if (Thread.CurrentThread.CurrentUICulture.ToString() == "en-US")
 			{
 				languages.Image = enUSlanguage.Image;
-				btnLanguages.Image = Image.FromFile(Application.StartupPath + "\\Images\\Flags\\us32.png");
+				btnLanguages.Image = LoadImage("Flags\\us32.png");
 				languages.Text = enUSlanguage.Text;
 				btnLanguages.Text = "English (US)";
                 btnLogin.ToolTipTitle = "Authentication";
@@ -152,7 +151,7 @@ namespace PingAssist
 			else if (Thread.CurrentThread.CurrentUICulture.ToString() == "it-IT")
 			{
 				languages.Image = itITlanguage.Image;
-				btnLanguages.Image = Image.FromFile(Application.StartupPath + "\\Images\\Flags\\it32.png");
+				btnLanguages.Image = LoadImage("Flags\\it32.png");
 				languages.Text = itITlanguage.Text;
 				btnLanguages.Text = "Italiano (Italia)";
                 btnLogin.ToolTipTitle = "Autenticazione";
@@ -161,7 +160,7 @@ namespace PingAssist
 			else if (Thread.CurrentThread.CurrentUICulture.ToString() == "pt-PT")
 			{
 				languages.Image = ptPTlanguage.Image;
-				btnLanguages.Image = Image.FromFile(Application.StartupPath + "\\Images\\Flags\\pt32.png");
+				btnLanguages.Image = LoadImage("Flags\\pt32.png");
 				languages.Text = ptPTlanguage.Text;
 				btnLanguages.Text = "Português";
                 btnLogin.ToolTipTitle = "Autenticação";
@@ -170,7 +169,7 @@ namespace PingAssist
 			else if (Thread.CurrentThread.CurrentUICulture.ToString() == "de-DE")
 			{
 				languages.Image = deDElanguage.Image;
-				btnLanguages.Image = Image.FromFile(Application.StartupPath + "\\Images\\Flags\\de32.png");
+				btnLanguages.Image = LoadImage("Flags\\de32.png");
 				languages.Text = deDElanguage.Text;
 				btnLanguages.Text = "Deutsch (Deutschland)";
                 btnLogin.ToolTipTitle = "Authentifikation";
@@ -180,7 +179,7 @@ namespace PingAssist
             else if (Thread.CurrentThread.CurrentUICulture.ToString() == "cs-CZ")
             {
                 languages.Image = csCZlanguage.Image;
-                btnLanguages.Image = Image.FromFile(Application.StartupPath + "\\Images\\Flags\\cz32.png");
+                btnLanguages.Image = LoadImage("Flags\\cz32.png");
                 languages.Text = csCZlanguage.Text;
                 btnLanguages.Text = "Česky (Česko)";
                 btnLogin.ToolTipTitle = "Ověření pravosti";
@@ -189,7 +188,7 @@ namespace PingAssist
 			else if (Thread.CurrentThread.CurrentUICulture.ToString() == "zh-CHS")
 			{
 				languages.Image = zhCHSlanguage.Image;
-				btnLanguages.Image = Image.FromFile(Application.StartupPath + "\\Images\\Flags\\zh-chs32.png");
+				btnLanguages.Image = LoadImage("Flags\\zh-chs32.png");
 				languages.Text = zhCHSlanguage.Text;
 				btnLanguages.Text = "簡體中文";
                 btnLogin.ToolTipTitle = "权限";
@@ -198,7 +197,7 @@ namespace PingAssist
 			else if (Thread.CurrentThread.CurrentUICulture.ToString() == "zh-CHT")
 			{
 				languages.Image = zhCHTlanguage.Image;
-				btnLanguages.Image = Image.FromFile(Application.StartupPath + "\\Images\\Flags\\zh-cht32.png");
+				btnLanguages.Image = LoadImage("Flags\\zh-cht32.png");
 				languages.Text = zhCHTlanguage.Text;
 				btnLanguages.Text = "繁體中文";
                 btnLogin.ToolTipTitle = "權限";
@@ -207,150 +206,150 @@ namespace PingAssist
 			else
 			{
 				languages.Image = enUSlanguage.Image;
-				btnLanguages.Image = Image.FromFile(Application.StartupPath + "\\Images\\Flags\\us32.png");
+				btnLanguages.Image = LoadImage("Flags\\us32.png");
 				languages.Text = enUSlanguage.Text;
 				btnLanguages.Text = "English (US)";
                 btnLogin.ToolTipTitle = "Authentication";
                 helpProvider1.HelpNamespace = Application.StartupPath + "\\Help\\English.chm";
 			}
-			ribbon1.OrbImage = Image.FromFile(Application.StartupPath + "\\Images\\orb32.png");
-			ribbonOrbMenuStart.Image = Image.FromFile(Application.StartupPath + "\\Images\\start32.png");
-            ribbonOrbMenuStop.Image = Image.FromFile(Application.StartupPath + "\\Images\\stop32.png");
-            ribbonOrbMenuSettings.Image = Image.FromFile(Application.StartupPath + "\\Images\\settingsall32.png");
-            btnStart.Image = Image.FromFile(Application.StartupPath + "\\Images\\start32.png");
-            btnStart.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\start16.gif");
-            btnStop.Image = Image.FromFile(Application.StartupPath + "\\Images\\stop32.png");
-            btnStop.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\stop16.gif");
-            btnViewEventLog.Image = Image.FromFile(Application.StartupPath + "\\Images\\eventlogshow32.png");
-            btnViewEventLog1.Image = Image.FromFile(Application.StartupPath + "\\Images\\eventlogshow32.png");
-            btnViewEventLog.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\eventlogshow16.gif");
-            btnViewEventLog1.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\eventlogshow16.gif");
-            btnOpenAlarmLog.Image = Image.FromFile(Application.StartupPath + "\\Images\\alarmlogshow32.png");
-            btnOpenAlarmLog1.Image = Image.FromFile(Application.StartupPath + "\\Images\\alarmlogshow32.png");
-            btnOpenAlarmLog.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\alarmlogshow16.gif");
-            btnOpenAlarmLog1.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\alarmlogshow16.gif");
-            btnClearAlarmLog.Image = Image.FromFile(Application.StartupPath + "\\Images\\alarmlogclear32.png");
-            btnClearAlarmLog.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\alarmlogclear16.gif");
-            btnClearAllAlarmLog.Image = Image.FromFile(Application.StartupPath + "\\Images\\alarmlogclearall32.png");
-            btnClearAllAlarmLog.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\alarmlogclearall16.gif");
-            btnOpenPingLog.Image = Image.FromFile(Application.StartupPath + "\\Images\\pinglogshow32.png");
-            btnOpenPingLog1.Image = Image.FromFile(Application.StartupPath + "\\Images\\pinglogshow32.png");
-            btnOpenPingLog.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\pinglogshow16.gif");
-            btnOpenPingLog1.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\pinglogshow16.gif");
-            btnClearPingLog.Image = Image.FromFile(Application.StartupPath + "\\Images\\pinglogclear32.png");
-            btnClearPingLog.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\pinglogclear16.gif");
-            btnClearAllPingLog.Image = Image.FromFile(Application.StartupPath + "\\Images\\pinglogclearall32.png");
-            btnClearAllPingLog.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\pinglogclearall16.gif");
-            btnOpenPingStatistics.Image = Image.FromFile(Application.StartupPath + "\\Images\\pingstatisticsshow32.png");
-            btnOpenPingStatistics1.Image = Image.FromFile(Application.StartupPath + "\\Images\\pingstatisticsshow32.png");
-            btnOpenPingStatistics.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\pingstatisticsshow16.gif");
-            btnOpenPingStatistics1.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\pingstatisticsshow16.gif");
-            btnClearPingStatistics.Image = Image.FromFile(Application.StartupPath + "\\Images\\pingstatisticsclear32.png");
-            btnClearPingStatistics.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\pingstatisticsclear16.gif");
-            btnClearAllPingStatistics.Image = Image.FromFile(Application.StartupPath + "\\Images\\pingstatisticsclearall32.png");
-            btnClearAllPingStatistics.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\pingstatisticsclearall16.gif");
-            btnClearEventLog.Image = Image.FromFile(Application.StartupPath + "\\Images\\eventlogclear32.png");
-            btnClearEventLog.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\eventlogclear16.gif");
+			ribbon1.OrbImage = LoadImage("orb32.png");
+			ribbonOrbMenuStart.Image = LoadImage("start32.png");
+            ribbonOrbMenuStop.Image = LoadImage("stop32.png");
+            ribbonOrbMenuSettings.Image = LoadImage("settingsall32.png");
+            btnStart.Image = LoadImage("start32.png");
+            btnStart.SmallImage = LoadImage("start16.gif");
+            btnStop.Image = LoadImage("stop32.png");
+            btnStop.SmallImage = LoadImage("stop16.gif");
+            btnViewEventLog.Image = LoadImage("eventlogshow32.png");
+            btnViewEventLog1.Image = LoadImage("eventlogshow32.png");
+            btnViewEventLog.SmallImage = LoadImage("eventlogshow16.gif");
+            btnViewEventLog1.SmallImage = LoadImage("eventlogshow16.gif");
+            btnOpenAlarmLog.Image = LoadImage("alarmlogshow32.png");
+            btnOpenAlarmLog1.Image = LoadImage("alarmlogshow32.png");
+            btnOpenAlarmLog.SmallImage = LoadImage("alarmlogshow16.gif");
+            btnOpenAlarmLog1.SmallImage = LoadImage("alarmlogshow16.gif");
+            btnClearAlarmLog.Image = LoadImage("alarmlogclear32.png");
+            btnClearAlarmLog.SmallImage = LoadImage("alarmlogclear16.gif");
+            btnClearAllAlarmLog.Image = LoadImage("alarmlogclearall32.png");
+            btnClearAllAlarmLog.SmallImage = LoadImage("alarmlogclearall16.gif");
+            btnOpenPingLog.Image = LoadImage("pinglogshow32.png");
+            btnOpenPingLog1.Image = LoadImage("pinglogshow32.png");
+            btnOpenPingLog.SmallImage = LoadImage("pinglogshow16.gif");
+            btnOpenPingLog1.SmallImage = LoadImage("pinglogshow16.gif");
+            btnClearPingLog.Image = LoadImage("pinglogclear32.png");
+            btnClearPingLog.SmallImage = LoadImage("pinglogclear16.gif");
+            btnClearAllPingLog.Image = LoadImage("pinglogclearall32.png");
+            btnClearAllPingLog.SmallImage = LoadImage("pinglogclearall16.gif");
+            btnOpenPingStatistics.Image = LoadImage("pingstatisticsshow32.png");
+            btnOpenPingStatistics1.Image = LoadImage("pingstatisticsshow32.png");
+            btnOpenPingStatistics.SmallImage = LoadImage("pingstatisticsshow16.gif");
+            btnOpenPingStatistics1.SmallImage = LoadImage("pingstatisticsshow16.gif");
+            btnClearPingStatistics.Image = LoadImage("pingstatisticsclear32.png");
+            btnClearPingStatistics.SmallImage = LoadImage("pingstatisticsclear16.gif");
+            btnClearAllPingStatistics.Image = LoadImage("pingstatisticsclearall32.png");
+            btnClearAllPingStatistics.SmallImage = LoadImage("pingstatisticsclearall16.gif");
+            btnClearEventLog.Image = LoadImage("eventlogclear32.png");
+            btnClearEventLog.SmallImage = LoadImage("eventlogclear16.gif");
             // The notification buttons start with their "on" images here. The email, network and
             // SMS buttons are then overwritten below from the service state. The sound and tray
             // buttons are not revisited in this method, so they keep the "on" image.
-            btnSoundNotifications.Image = Image.FromFile(Application.StartupPath + "\\Images\\soundntfon32.png");
-            btnSoundNotifications.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\soundntfon16.gif");
-            btnTrayNotifications.Image = Image.FromFile(Application.StartupPath + "\\Images\\trayntfon32.png");
-            btnTrayNotifications.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\trayntfon16.gif");
-            btnEmailNotifications.Image = Image.FromFile(Application.StartupPath + "\\Images\\emailntfon32.png");
-            btnEmailNotifications.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\emailntfon16.gif");
-            btnNetNotifications.Image = Image.FromFile(Application.StartupPath + "\\Images\\netntfon32.png");
-            btnNetNotifications.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\netntfon16.gif");
-            btnSmsNotifications.Image = Image.FromFile(Application.StartupPath + "\\Images\\smsntfon32.png");
-            btnSmsNotifications.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\smsntfon16.png");
-            btnCollapseGroup.Image = Image.FromFile(Application.StartupPath + "\\Images\\collapse16.png");
-            btnCollapseGroup.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\collapse16.png");
-            btnExpandGroup.Image = Image.FromFile(Application.StartupPath + "\\Images\\expand16.png");
-            btnExpandGroup.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\expand16.png");
-            btnAddHost.Image = Image.FromFile(Application.StartupPath + "\\Images\\addhost32.png");
-            btnAddHost.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\addhost16.gif");
-            btnEditHost.Image = Image.FromFile(Application.StartupPath + "\\Images\\edithost32.png");
-            btnEditHost.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\edithost16.gif");
-            btnDeleteHost.Image = Image.FromFile(Application.StartupPath + "\\Images\\deletehost32.png");
-            btnDeleteHost.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\deletehost16.gif");
-            btnSelectAll.Image = Image.FromFile(Application.StartupPath + "\\Images\\select16.gif");
-            btnSelectAll.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\select16.gif");
-            btnCutHost.Image = Image.FromFile(Application.StartupPath + "\\Images\\cut16.gif");
-            btnCutHost.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\cut16.gif");
-            btnCopyHost.Image = Image.FromFile(Application.StartupPath + "\\Images\\copy16.gif");
-            btnCopyHost.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\copy16.gif");
-            btnPasteHost.Image = Image.FromFile(Application.StartupPath + "\\Images\\paste32.png");
-            btnPasteHost.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\paste16.gif");
-            btnGroups.Image = Image.FromFile(Application.StartupPath + "\\Images\\groupson-32.png");
-            btnGroups1.Image = Image.FromFile(Application.StartupPath + "\\Images\\groupson-32.png");
-            btnGroups.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\groupson-16.gif");
-            btnGroups1.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\groupson-16.gif");
-            btnAddGroup.Image = Image.FromFile(Application.StartupPath + "\\Images\\addgroup32.png");
-            btnAddGroup.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\addgroup16.gif");
-            btnDeleteGroup.Image = Image.FromFile(Application.StartupPath + "\\Images\\deletegroup32.png");
-            btnDeleteGroup.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\deletegroup16.gif");
-            btnEditGroup.Image = Image.FromFile(Application.StartupPath + "\\Images\\editgroup32.png");
-            btnEditGroup.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\editgroup16.gif");
-            btnGstart.Image = Image.FromFile(Application.StartupPath + "\\Images\\gstart32.png");
-            btnGstart.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\gstart16.gif");
-            btnContents.Image = Image.FromFile(Application.StartupPath + "\\Images\\contents32.png");
-            btnContents.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\contents16.gif");
-            btnHomePage.Image = Image.FromFile(Application.StartupPath + "\\Images\\homepage32.png");
-            btnHomePage.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\homepage16.gif");
-            btnBugReport.Image = Image.FromFile(Application.StartupPath + "\\Images\\bugreport32.png");
-            btnBugReport.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\bugreport16.gif");
-            btnAbout.Image = Image.FromFile(Application.StartupPath + "\\Images\\about32.png");
-            btnAbout.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\about16.gif");
-            btnBuy.Image = Image.FromFile(Application.StartupPath + "\\Images\\buy32.png");
-            btnBuy.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\buy16.gif");
-            btnKey.Image = Image.FromFile(Application.StartupPath + "\\Images\\key32.png");
-            btnKey.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\key16.gif");
+            btnSoundNotifications.Image = LoadImage("soundntfon32.png");
+            btnSoundNotifications.SmallImage = LoadImage("soundntfon16.gif");
+            btnTrayNotifications.Image = LoadImage("trayntfon32.png");
+            btnTrayNotifications.SmallImage = LoadImage("trayntfon16.gif");
+            btnEmailNotifications.Image = LoadImage("emailntfon32.png");
+            btnEmailNotifications.SmallImage = LoadImage("emailntfon16.gif");
+            btnNetNotifications.Image = LoadImage("netntfon32.png");
+            btnNetNotifications.SmallImage = LoadImage("netntfon16.gif");
+            btnSmsNotifications.Image = LoadImage("smsntfon32.png");
+            btnSmsNotifications.SmallImage = LoadImage("smsntfon16.png");
+            btnCollapseGroup.Image = LoadImage("collapse16.png");
+            btnCollapseGroup.SmallImage = LoadImage("collapse16.png");
+            btnExpandGroup.Image = LoadImage("expand16.png");
+            btnExpandGroup.SmallImage = LoadImage("expand16.png");
+            btnAddHost.Image = LoadImage("addhost32.png");
+            btnAddHost.SmallImage = LoadImage("addhost16.gif");
+            btnEditHost.Image = LoadImage("edithost32.png");
+            btnEditHost.SmallImage = LoadImage("edithost16.gif");
+            btnDeleteHost.Image = LoadImage("deletehost32.png");
+            btnDeleteHost.SmallImage = LoadImage("deletehost16.gif");
+            btnSelectAll.Image = LoadImage("select16.gif");
+            btnSelectAll.SmallImage = LoadImage("select16.gif");
+            btnCutHost.Image = LoadImage("cut16.gif");
+            btnCutHost.SmallImage = LoadImage("cut16.gif");
+            btnCopyHost.Image = LoadImage("copy16.gif");
+            btnCopyHost.SmallImage = LoadImage("copy16.gif");
+            btnPasteHost.Image = LoadImage("paste32.png");
+            btnPasteHost.SmallImage = LoadImage("paste16.gif");
+            btnGroups.Image = LoadImage("groupson-32.png");
+            btnGroups1.Image = LoadImage("groupson-32.png");
+            btnGroups.SmallImage = LoadImage("groupson-16.gif");
+            btnGroups1.SmallImage = LoadImage("groupson-16.gif");
+            btnAddGroup.Image = LoadImage("addgroup32.png");
+            btnAddGroup.SmallImage = LoadImage("addgroup16.gif");
+            btnDeleteGroup.Image = LoadImage("deletegroup32.png");
+            btnDeleteGroup.SmallImage = LoadImage("deletegroup16.gif");
+            btnEditGroup.Image = LoadImage("editgroup32.png");
+            btnEditGroup.SmallImage = LoadImage("editgroup16.gif");
+            btnGstart.Image = LoadImage("gstart32.png");
+            btnGstart.SmallImage = LoadImage("gstart16.gif");
+            btnContents.Image = LoadImage("contents32.png");
+            btnContents.SmallImage = LoadImage("contents16.gif");
+            btnHomePage.Image = LoadImage("homepage32.png");
+            btnHomePage.SmallImage = LoadImage("homepage16.gif");
+            btnBugReport.Image = LoadImage("bugreport32.png");
+            btnBugReport.SmallImage = LoadImage("bugreport16.gif");
+            btnAbout.Image = LoadImage("about32.png");
+            btnAbout.SmallImage = LoadImage("about16.gif");
+            btnBuy.Image = LoadImage("buy32.png");
+            btnBuy.SmallImage = LoadImage("buy16.gif");
+            btnKey.Image = LoadImage("key32.png");
+            btnKey.SmallImage = LoadImage("key16.gif");
 
             // A style value of 1 selects the graphical icon. Every other value, including 0 and
             // unknown ones, shows the normal icon.
             if (MonitorSettings_HostListStyle == 1)
             {
-                btnViewHostList.Image = Image.FromFile(Application.StartupPath + "\\Images\\graphical32.png");
-                btnViewHostList1.Image = Image.FromFile(Application.StartupPath + "\\Images\\graphical32.png");
-                btnViewHostList.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\graphical16.png");
-                btnViewHostList1.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\graphical16.png");
+                btnViewHostList.Image = LoadImage("graphical32.png");
+                btnViewHostList1.Image = LoadImage("graphical32.png");
+                btnViewHostList.SmallImage = LoadImage("graphical16.png");
+                btnViewHostList1.SmallImage = LoadImage("graphical16.png");
             }
             else
             {
-                btnViewHostList.Image = Image.FromFile(Application.StartupPath + "\\Images\\normal32.png");
-                btnViewHostList1.Image = Image.FromFile(Application.StartupPath + "\\Images\\normal32.png");
-                btnViewHostList.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\normal16.png");
-                btnViewHostList1.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\normal16.png");
+                btnViewHostList.Image = LoadImage("normal32.png");
+                btnViewHostList1.Image = LoadImage("normal32.png");
+                btnViewHostList.SmallImage = LoadImage("normal16.png");
+                btnViewHostList1.SmallImage = LoadImage("normal16.png");
             }
             // The explicit Normal and Graphical choices always carry their own icon, whatever the
             // current style is.
-            btnViewHostListNormal.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\normal16.png");
-            btnViewHostListNormal1.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\normal16.png");
-            btnViewHostListGraphical.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\graphical16.png");
-            btnViewHostListGraphical1.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\graphical16.png");
+            btnViewHostListNormal.SmallImage = LoadImage("normal16.png");
+            btnViewHostListNormal1.SmallImage = LoadImage("normal16.png");
+            btnViewHostListGraphical.SmallImage = LoadImage("graphical16.png");
+            btnViewHostListGraphical1.SmallImage = LoadImage("graphical16.png");
 
-            btnLogin.Image = Image.FromFile(Application.StartupPath + "\\Images\\login32.png");
-            btnLogin.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\login16.gif");
-            btnUsers.Image = Image.FromFile(Application.StartupPath + "\\Images\\users32-1.png");
-            btnUsers.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\users16.gif");
+            btnLogin.Image = LoadImage("login32.png");
+            btnLogin.SmallImage = LoadImage("login16.gif");
+            btnUsers.Image = LoadImage("users32-1.png");
+            btnUsers.SmallImage = LoadImage("users16.gif");
             // This panel uses the same login image as the login button.
-            ribbonPanel9.Image = Image.FromFile(Application.StartupPath + "\\Images\\login32.png");
+            ribbonPanel9.Image = LoadImage("login32.png");
 
-            btnAllSettings.Image = Image.FromFile(Application.StartupPath + "\\Images\\settingsall32.png");
-            btnAllSettings.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\settingsall16.gif");
-            btnMonitorSettings.Image = Image.FromFile(Application.StartupPath + "\\Images\\monitorsettings32.png");
-            btnMonitorSettings.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\monitorsettings16.gif");
-            btnServiceSettings.Image = Image.FromFile(Application.StartupPath + "\\Images\\servicesettings32.png");
-            btnServiceSettings.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\servicesettings16.gif");
-            btnServiceSettingsEml.Image = Image.FromFile(Application.StartupPath + "\\Images\\serviceemailsettings32.png");
-            btnServiceSettingsEml.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\serviceemailsettings16.gif");
-            btnServiceSettingsNet.Image = Image.FromFile(Application.StartupPath + "\\Images\\servicenetsettings32.png");
-            btnServiceSettingsNet.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\servicenetsettings16.gif");
-            btnServiceSettingsSms.Image = Image.FromFile(Application.StartupPath + "\\Images\\servicesmssettings32.png");
-            btnServiceSettingsSms.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\servicesmssettings16.png");
-            btnServiceSettingsTasks.Image = Image.FromFile(Application.StartupPath + "\\Images\\servicesettingstasks32.png");
-            btnServiceSettingsTasks.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\servicesettingstasks16.gif");
+            btnAllSettings.Image = LoadImage("settingsall32.png");
+            btnAllSettings.SmallImage = LoadImage("settingsall16.gif");
+            btnMonitorSettings.Image = LoadImage("monitorsettings32.png");
+            btnMonitorSettings.SmallImage = LoadImage("monitorsettings16.gif");
+            btnServiceSettings.Image = LoadImage("servicesettings32.png");
+            btnServiceSettings.SmallImage = LoadImage("servicesettings16.gif");
+            btnServiceSettingsEml.Image = LoadImage("serviceemailsettings32.png");
+            btnServiceSettingsEml.SmallImage = LoadImage("serviceemailsettings16.gif");
+            btnServiceSettingsNet.Image = LoadImage("servicenetsettings32.png");
+            btnServiceSettingsNet.SmallImage = LoadImage("servicenetsettings16.gif");
+            btnServiceSettingsSms.Image = LoadImage("servicesmssettings32.png");
+            btnServiceSettingsSms.SmallImage = LoadImage("servicesmssettings16.png");
+            btnServiceSettingsTasks.Image = LoadImage("servicesettingstasks32.png");
+            btnServiceSettingsTasks.SmallImage = LoadImage("servicesettingstasks16.gif");
 
             // The enabled state of Start and Stop is mirrored across three places: the ribbon, the
             // tray menu and the orb menu. All three must change together, or one entry point will
@@ -387,15 +386,15 @@ namespace PingAssist
             // service's state wins over any locally saved email setting on every load.
             if (_client.StatusEmailNotification == true)
             {
-                btnEmailNotifications.Image = Image.FromFile(Application.StartupPath + "\\Images\\emailntfon32.png");
-                btnEmailNotifications.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\emailntfon16.gif");
+                btnEmailNotifications.Image = LoadImage("emailntfon32.png");
+                btnEmailNotifications.SmallImage = LoadImage("emailntfon16.gif");
                 FlagStatusEmailNotification = true;
                 MonitorSettings_EnableEmailNotification = true;
             }
             else
             {
-                btnEmailNotifications.Image = Image.FromFile(Application.StartupPath + "\\Images\\emailntfoff32.png");
-                btnEmailNotifications.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\emailntfoff16.gif");
+                btnEmailNotifications.Image = LoadImage("emailntfoff32.png");
+                btnEmailNotifications.SmallImage = LoadImage("emailntfoff16.gif");
                 FlagStatusEmailNotification = false;
                 MonitorSettings_EnableEmailNotification = false;
             }
@@ -403,15 +402,15 @@ namespace PingAssist
             // notifications.
             if (_client.StatusNetworkNotification == true)
             {
-                btnNetNotifications.Image = Image.FromFile(Application.StartupPath + "\\Images\\netntfon32.png");
-                btnNetNotifications.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\netntfon16.gif");
+                btnNetNotifications.Image = LoadImage("netntfon32.png");
+                btnNetNotifications.SmallImage = LoadImage("netntfon16.gif");
                 FlagStatusNetworkNotification = true;
                 MonitorSettings_EnableNetworkNotification = true;
             }
             else
             {
-                btnNetNotifications.Image = Image.FromFile(Application.StartupPath + "\\Images\\netntfoff32.png");
-                btnNetNotifications.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\netntfoff16.gif");
+                btnNetNotifications.Image = LoadImage("netntfoff32.png");
+                btnNetNotifications.SmallImage = LoadImage("netntfoff16.gif");
                 FlagStatusNetworkNotification = false;
                 MonitorSettings_EnableNetworkNotification = false;
             }
@@ -419,15 +418,15 @@ namespace PingAssist
             // files, not GIF files, at both sizes.
             if (_client.StatusSmsNotification == true)
             {
-                btnSmsNotifications.Image = Image.FromFile(Application.StartupPath + "\\Images\\smsntfon32.png");
-                btnSmsNotifications.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\smsntfon16.png");
+                btnSmsNotifications.Image = LoadImage("smsntfon32.png");
+                btnSmsNotifications.SmallImage = LoadImage("smsntfon16.png");
                 FlagStatusSmsNotification = true;
                 MonitorSettings_EnableSmsNotification = true;
             }
             else
             {
-                btnSmsNotifications.Image = Image.FromFile(Application.StartupPath + "\\Images\\smsntfoff32.png");
-                btnSmsNotifications.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\smsntfoff16.png");
+                btnSmsNotifications.Image = LoadImage("smsntfoff32.png");
+                btnSmsNotifications.SmallImage = LoadImage("smsntfoff16.png");
                 FlagStatusSmsNotification = false;
                 MonitorSettings_EnableSmsNotification = false;
             }

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;//
-using ZedGraph;
 using System.Media;
 using ServerClient;
 
@@ -134,8 +133,9 @@ namespace PingAssist
 		private static Image LoadImage(string fileName)
 		{
 			// Image.FromFile throws if the file is missing under the Images folder next to the
-			// executable.
-			return Image.FromFile(Application.StartupPath + "\\Images\\" + fileName);
+			// executable. The path is built with the platform's separator, as GDI+ under Mono
+			// takes no backslash paths.
+			return Image.FromFile(System.IO.Path.Combine(Application.StartupPath, "Images", fileName.Replace('\\', System.IO.Path.DirectorySeparatorChar)));
 		}
 
 		#endregion

@@ -12,8 +12,6 @@ using System.Resources;
 
 using Microsoft.Win32;
 using ServerClient;
-using ZedGraph;
-using MonthCalendar;
 using ProgressODoom;
 
 using PingAssist.Properties;
@@ -420,7 +418,7 @@ namespace PingAssist
 		/// Adds a host. The server status, login and edit right are checked first. The host dialog
 		/// is then shown, and the new row is added locally to the selected group (or group 0 when
 		/// the panel is collapsed). Changes are then sent with Save_DS_Main. On success the new
-		/// host is selected and a Host_StartStop command is sent for it.
+		/// host is selected and an AddHost command is sent for it.
 		/// </summary>
 		private void btnAddHost_Click(object sender, EventArgs e)
 		{
@@ -710,7 +708,7 @@ namespace PingAssist
                                             // Failure to start monitoring is ignored because the
                                             // host is already saved. The Id list is cleared either
                                             // way.
-                                            _client.SendCommand(Command.Host_StartStop, this.IdHostForCmd, ClientMachineName, DS_Main_Number);
+                                            _client.SendCommand(Command.AddHost, this.IdHostForCmd, ClientMachineName, DS_Main_Number);
                                         }
                                     }
                                     catch { }

@@ -203,7 +203,7 @@ namespace PingAssist
                             // Other clients are told about the change with the server's new data
                             // number. A failure to notify is ignored, so it cannot undo a save
                             // that the server has already stored.
-                            if (IdHostForCmd.Count > 0) _client.SendCommand(Command.REFRESH_DS_MAIN_CLIENT_HOST, IdHostForCmd, user_name, DS_Main_Number);
+                            if (IdHostForCmd.Count > 0) _client.SendCommand(Command.EditHost, IdHostForCmd, user_name, DS_Main_Number);
                         }
                         catch { }
                         IdHostForCmd.Clear();
@@ -433,7 +433,7 @@ namespace PingAssist
                         {
                             // The ids gathered before the save are sent to the other clients so
                             // they can drop those hosts. A failure to send is ignored.
-                            _client.SendCommand(Command.REFRESH_MONIOR_CLIENT_DELETE_HOST, IdHostForCmd, user_name, DS_Main_Number);
+                            _client.SendCommand(Command.DeleteHost, IdHostForCmd, user_name, DS_Main_Number);
                         }
                         catch { }
                         IdHostForCmd.Clear();

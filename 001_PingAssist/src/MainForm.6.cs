@@ -11,7 +11,6 @@ using System.Data.SqlClient;
 using System.Data;
 using System.Runtime.Serialization.Formatters.Binary;
 using Microsoft.Win32;
-using ZedGraph;
 using ProgressODoom;
 using ServerClient;
 
@@ -326,7 +325,7 @@ namespace PingAssist
                                 {
                                     // A failed broadcast is ignored. The save has already
                                     // succeeded, so other workstations only miss this refresh.
-                                    _client.SendCommand(ServerClient.Command.UpdateHosts, IdHostForCmd, UserInfoSend, DS_Main_Number);
+                                    _client.SendCommand(ServerClient.Command.MoveHost, IdHostForCmd, UserInfoSend, DS_Main_Number);
                                 }
                                 catch { }
                                 
@@ -357,9 +356,9 @@ namespace PingAssist
                                 String UserInfoSend = Dns.GetHostName() + " (" + txtUser.TextBoxText + ")";
                                 try
                                 {
-                                    // As with a cut, a failed NewHost broadcast is ignored once
+                                    // As with a cut, a failed AddHost broadcast is ignored once
                                     // the save has succeeded.
-                                    _client.SendCommand(ServerClient.Command.NewHost, IdHostForCmd, UserInfoSend, DS_Main_Number);
+                                    _client.SendCommand(ServerClient.Command.AddHost, IdHostForCmd, UserInfoSend, DS_Main_Number);
                                 }
                                 catch { } 
                                 
@@ -812,7 +811,7 @@ namespace PingAssist
                             String UserInfoSend = Dns.GetHostName() + " (" + txtUser.TextBoxText + ")";
                             try
                             {
-                                _client.SendCommand(ServerClient.Command.EnabledDisabledHosts, IdHostForCmd, UserInfoSend, DS_Main_Number);
+                                _client.SendCommand(ServerClient.Command.CheckHost, IdHostForCmd, UserInfoSend, DS_Main_Number);
                             }
                             catch { } 
                             

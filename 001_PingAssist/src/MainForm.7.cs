@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using ServerClient;
-using ZedGraph;
 
 namespace PingAssist
 {
@@ -484,7 +483,7 @@ namespace PingAssist
                                 String sUser = Dns.GetHostName() + " (" + this.txtUser.TextBoxText + ")";
                                 try
                                 {
-                                    this._client.SendCommand(ServerClient.Command.ReloadHostsCommand, this.IdHostForCmd, sUser, this.DS_Main_Number);
+                                    this._client.SendCommand(ServerClient.Command.AddGroup, this.IdHostForCmd, sUser, this.DS_Main_Number);
                                 }
                                 catch { }
 
@@ -681,7 +680,7 @@ namespace PingAssist
                                             String sUser = Dns.GetHostName() + " (" + this.txtUser.TextBoxText + ")";
                                             try
                                             {
-                                                this._client.SendCommand(ServerClient.Command.ChangedParametersCommand, this.IdHostForCmd, sUser, this.DS_Main_Number);
+                                                this._client.SendCommand(ServerClient.Command.EditGroup, this.IdHostForCmd, sUser, this.DS_Main_Number);
                                             }
                                             catch { }
                                         }

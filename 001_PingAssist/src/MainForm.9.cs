@@ -29,10 +29,10 @@ namespace PingAssist
                 MonitorSettings_ShowGroups = true;
                 // Every click loads new Image objects from disk, and a missing image file throws
                 // FileNotFoundException before the panel state changes.
-                btnGroups.Image = Image.FromFile(Application.StartupPath + "\\Images\\groupson-32.png");
-                btnGroups1.Image = Image.FromFile(Application.StartupPath + "\\Images\\groupson-32.png");
-                btnGroups.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\groupson-16.gif");
-                btnGroups1.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\groupson-16.gif");
+                btnGroups.Image = LoadImage("groupson-32.png");
+                btnGroups1.Image = LoadImage("groupson-32.png");
+                btnGroups.SmallImage = LoadImage("groupson-16.gif");
+                btnGroups1.SmallImage = LoadImage("groupson-16.gif");
                 splitContainer2.Panel1Collapsed = false;
                 // The groups ribbon panel is enabled only while the groups panel is visible.
                 ribbonPanel1.Enabled = true;
@@ -40,10 +40,10 @@ namespace PingAssist
             else
             {
                 MonitorSettings_ShowGroups = false;
-                btnGroups.Image = Image.FromFile(Application.StartupPath + "\\Images\\groupsoff-32.png");
-                btnGroups1.Image = Image.FromFile(Application.StartupPath + "\\Images\\groupsoff-32.png");
-                btnGroups.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\groupsoff-16.gif");
-                btnGroups1.SmallImage = Image.FromFile(Application.StartupPath + "\\Images\\groupsoff-16.gif");
+                btnGroups.Image = LoadImage("groupsoff-32.png");
+                btnGroups1.Image = LoadImage("groupsoff-32.png");
+                btnGroups.SmallImage = LoadImage("groupsoff-16.gif");
+                btnGroups1.SmallImage = LoadImage("groupsoff-16.gif");
                 splitContainer2.Panel1Collapsed = true;
                 ribbonPanel1.Enabled = false;
             }

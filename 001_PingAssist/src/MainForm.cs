@@ -89,6 +89,15 @@ namespace PingAssist
                 {
                     public string Name;
                     public string Password;
+                    public bool LoginStatus;
+                    public bool AdminStatus;
+                    public bool StartStopPing;
+                    public bool EditHost;
+                    public bool EditServiceSettings;
+                    public bool EnableDisableServiceNotifications;
+                    public bool EnableDisableMonitorNotifications;
+                    public bool EditMonitorSettings;
+                    public bool ClearLogsAndStatistics;
                 }
                 private UserAccount User = new UserAccount();
                 private DataSet DS_Users = new DataSet();
@@ -578,6 +587,7 @@ namespace PingAssist
                 // 1000 ms. A Windows Forms Timer rejects an interval below 1, so the value must
                 // stay at 1 or more.
                 tmrUpdateResults.Interval = 1000 * RelustsUpdateInterval;			
+                bkgUpdateResults.DoWork += new DoWorkEventHandler(bkgUpdateResults_DoWork);
                 // The scrolling timer ticks every 200 ms. It is only configured here, not started.
                 timerScrolling.Interval = 200;
                 timerScrolling.Tick += new EventHandler(timerScrolling_Tick);

@@ -4,12 +4,10 @@ using System.Drawing;
 using System.Windows.Forms;
 using PingAssist;
 using PingAssist.Properties;
-using ZedGraph;
 using System.Data;
 using System.Net.NetworkInformation;
 using System.Data.SqlClient;
 using ServerClient;
-using ProgressODoom;
 namespace PingAssist
 {
     public partial class SettingsForm :Form

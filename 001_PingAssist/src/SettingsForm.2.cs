@@ -3,13 +3,10 @@ using System.Data;
 using System.Windows.Forms;
 using System.Net.Mail;
 using System.Net.NetworkInformation;
-using PingMonitor.Properties;
 
-using ProgressODoom;
 using PingAssist;
 
 using ServerClient;
-using MonthCalendar;
 
 namespace PingAssist {
   public partial class SettingsForm : Form {

@@ -312,7 +312,7 @@ namespace PingAssist
       {
         // The test email is sent through the service, not from this machine. Any exception it
         // throws is shown with its message.
-        _client.SendCommand(ServerClient.Command.Email, args, string.Empty, 0);
+        _client.SendCommand(ServerClient.Command.EmailTest, args, string.Empty, 0);
         MessageBox.Show(Properties.Resources.SettingForm_EmailTestOk, "Ping Assist", MessageBoxButtons.OK, MessageBoxIcon.Information);
       }
       catch (Exception ex)

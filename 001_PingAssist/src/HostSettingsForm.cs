@@ -1,0 +1,564 @@
+using System;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace PingAssist
+{
+    /// <summary>
+    /// Edits one host row of DS_Main (table Hosts). A new host starts from the template kept in
+    /// the monitor settings; "Save as template" writes this host's values back to that template.
+    /// OK writes every value into the row given to the constructor, which GetRow hands back. The
+    /// detailed part of the form is shown or hidden by "More options", and getStatusMoreoptions
+    /// tells the caller which state the user left it in.
+    /// </summary>
+    public class HostSettingsForm : Form
+    {
+        private IContainer components = null;
+        private TextBox txtName;
+        private TextBox txtIpAddress;
+        private TextBox txtDescription;
+        private Button btnMoreOptions;
+        private TabControl tabOptions;
+        private NumericUpDown numPingSize;
+        private NumericUpDown numPingTTL;
+        private NumericUpDown numPingTimeout;
+        private NumericUpDown numPingInterval;
+        private NumericUpDown numPingAttemptsAlarmOn;
+        private NumericUpDown numPingAttemptsAlarmOff;
+        private CheckBox chkPingDonotFragment;
+        private CheckBox chkAlarmOnPingResponseMore;
+        private NumericUpDown numAlarmOnPingResponseValue;
+        private CheckBox chkUseScheduler;
+        private Button btnScheduler;
+        private CheckBox[] chkAlarmOn;
+        private CheckBox[] chkAlarmOff;
+        private NumericUpDown numAlarmOnNotificationsDelay;
+        private ComboBox[] cmbListType;
+        private TextBox[] txtLocalList;
+        private TextBox txtAlarmOnExecute;
+        private TextBox txtAlarmOnExecuteParameters;
+        private TextBox txtAlarmOffExecute;
+        private TextBox txtAlarmOffExecuteParameters;
+        private CheckBox chkAlarmLog;
+        private CheckBox chkAlarmStatistics;
+        private CheckBox chkPingLog;
+        private CheckBox chkPingStatistics;
+        private CheckBox chkSaveTemplate;
+        private Button btnOK;
+        private Button btnCancel;
+
+        // Column name parts, in the order of the notification and recipient controls.
+        static readonly string[] notifications = { "Email", "Sound", "Tray", "Network", "Sms" };
+        static readonly string[] recipients = { "Email", "Network", "Sms" };
+        static readonly string[] days = { "Sunday", "Monday", "Tuesday", "Wednesday", "Thursday", "Friday", "Saturday" };
+
+        DataRow row;
+        bool moreOptions;
+        ServerClient.Client _client;
+        string _serviceAddress;
+        DataSet DS_MonitorSettings;
+
+        // The schedule is edited in SchedulerForm: [0..6] days, ranges 2 to 6 switches, 12 times.
+        bool[] statusDays = new bool[7];
+        bool[] useRange = new bool[6];
+        DateTime[] ranges = new DateTime[12];
+
+        public HostSettingsForm(bool isEdit, DataRow hostRow, ServerClient.Client client, string serviceAddress, DataSet _DS_MonitorSettings, bool moreOptions)
+        {
+            InitializeComponent();
+            row = hostRow;
+            _client = client;
+            _serviceAddress = serviceAddress;
+            DS_MonitorSettings = _DS_MonitorSettings;
+            SetMoreOptions(moreOptions);
+            if (isEdit)
+            {
+                Text = "Host settings";
+                LoadRow();
+            }
+            else
+            {
+                Text = "New host";
+                LoadTemplate();
+            }
+        }
+
+        public DataRow GetRow
+        {
+            get { return row; }
+        }
+
+        public bool IsTplSave
+        {
+            get { return chkSaveTemplate.Checked; }
+        }
+
+        public bool getStatusMoreoptions
+        {
+            get { return moreOptions; }
+        }
+
+        static bool ToBool(object value)
+        {
+            return value != null && value != DBNull.Value && Convert.ToBoolean(value);
+        }
+
+        static void SetNum(NumericUpDown num, object value)
+        {
+            if (value != null && value != DBNull.Value)
+            {
+                num.Value = Math.Max(num.Minimum, Math.Min(num.Maximum, Convert.ToDecimal(value)));
+            }
+        }
+
+        static DateTime ToTime(object value)
+        {
+            if (value == null || value == DBNull.Value || Convert.ToInt64(value) < DateTimePicker.MinimumDateTime.Ticks)
+                return DateTime.Today;
+            return new DateTime(Convert.ToInt64(value));
+        }
+
+        object Template(string key)
+        {
+            DataRow dr = DS_MonitorSettings == null ? null : DS_MonitorSettings.Tables[0].Rows.Find(key);
+            return dr == null ? null : dr["Value"];
+        }
+
+        /// <summary>
+        /// A new host takes the ping, notification and log options of the template; its other
+        /// options start at their plain defaults.
+        /// </summary>
+        private void LoadTemplate()
+        {
+            SetNum(numPingSize, Template("PingSize"));
+            SetNum(numPingTTL, Template("PingTTL"));
+            SetNum(numPingTimeout, Template("PingTimeout"));
+            SetNum(numPingInterval, Template("PingInterval"));
+            SetNum(numPingAttemptsAlarmOn, Template("PingAttemptsBeforeAlarmOn"));
+            SetNum(numPingAttemptsAlarmOff, Template("PingAttemptsBeforeAlarmOff"));
+            for (int i = 0; i < notifications.Length; i++)
+            {
+                chkAlarmOn[i].Checked = ToBool(Template("AlarmOn" + notifications[i] + "Notification"));
+                chkAlarmOff[i].Checked = ToBool(Template("AlarmOff" + notifications[i] + "Notification"));
+            }
+            chkAlarmLog.Checked = ToBool(Template("AlarmLog"));
+            chkAlarmStatistics.Checked = ToBool(Template("AlarmStatistics"));
+            chkPingLog.Checked = ToBool(Template("PingLog"));
+            chkPingStatistics.Checked = ToBool(Template("PingStatistics"));
+            for (int i = 0; i < 7; i++) statusDays[i] = true;
+            for (int i = 0; i < 12; i++) ranges[i] = DateTime.Today;
+        }
+
+        private void LoadRow()
+        {
+            txtName.Text = row["Name"].ToString();
+            txtIpAddress.Text = row["IpAddress"].ToString();
+            txtDescription.Text = row["Description"].ToString();
+            SetNum(numPingSize, row["PingSize"]);
+            SetNum(numPingTTL, row["PingTTL"]);
+            SetNum(numPingTimeout, row["PingTimeout"]);
+            SetNum(numPingInterval, row["PingInterval"]);
+            SetNum(numPingAttemptsAlarmOn, row["PingAttemptsBeforeAlarmOn"]);
+            SetNum(numPingAttemptsAlarmOff, row["PingAttemptsBeforeAlarmOff"]);
+            chkPingDonotFragment.Checked = ToBool(row["PingDonotFragment"]);
+            chkAlarmOnPingResponseMore.Checked = ToBool(row["AlarmOnPingResponseMore"]);
+            SetNum(numAlarmOnPingResponseValue, row["AlarmOnPingResponseValue"]);
+            for (int i = 0; i < notifications.Length; i++)
+            {
+                chkAlarmOn[i].Checked = ToBool(row["AlarmOn" + notifications[i] + "Notification"]);
+                chkAlarmOff[i].Checked = ToBool(row["AlarmOff" + notifications[i] + "Notification"]);
+            }
+            SetNum(numAlarmOnNotificationsDelay, row["AlarmOnNotificationsDelay"]);
+            for (int i = 0; i < recipients.Length; i++)
+            {
+                object type = row["ListTypeOf" + recipients[i] + "Recepients"];
+                if (type != DBNull.Value && Convert.ToInt32(type) >= 1 && Convert.ToInt32(type) <= 3)
+                    cmbListType[i].SelectedIndex = Convert.ToInt32(type) - 1;
+                txtLocalList[i].Text = row["LocalList" + recipients[i] + "Recepients"].ToString();
+            }
+            txtAlarmOnExecute.Text = row["AlarmOnExecute"].ToString();
+            txtAlarmOnExecuteParameters.Text = row["AlarmOnExecuteParameters"].ToString();
+            txtAlarmOffExecute.Text = row["AlarmOffExecute"].ToString();
+            txtAlarmOffExecuteParameters.Text = row["AlarmOffExecuteParameters"].ToString();
+            chkAlarmLog.Checked = ToBool(row["AlarmLog"]);
+            chkAlarmStatistics.Checked = ToBool(row["AlarmStatistics"]);
+            chkPingLog.Checked = ToBool(row["PingLog"]);
+            chkPingStatistics.Checked = ToBool(row["PingStatistics"]);
+            chkUseScheduler.Checked = ToBool(row["UseScheduler"]);
+            for (int i = 0; i < 7; i++) statusDays[i] = ToBool(row["status" + days[i]]);
+            for (int i = 1; i < 6; i++) useRange[i] = ToBool(row["useRange" + (i + 1)]);
+            for (int i = 0; i < 12; i++) ranges[i] = ToTime(row["range" + (i / 2 + 1) + "_" + (i % 2 + 1)]);
+        }
+
+        private void SaveRow()
+        {
+            row["Name"] = txtName.Text;
+            row["IpAddress"] = txtIpAddress.Text.Trim();
+            row["Description"] = txtDescription.Text;
+            row["PingSize"] = numPingSize.Value;
+            row["PingTTL"] = numPingTTL.Value;
+            row["PingTimeout"] = numPingTimeout.Value;
+            row["PingInterval"] = numPingInterval.Value;
+            row["PingAttemptsBeforeAlarmOn"] = numPingAttemptsAlarmOn.Value;
+            row["PingAttemptsBeforeAlarmOff"] = numPingAttemptsAlarmOff.Value;
+            row["PingDonotFragment"] = chkPingDonotFragment.Checked;
+            row["AlarmOnPingResponseMore"] = chkAlarmOnPingResponseMore.Checked;
+            row["AlarmOnPingResponseValue"] = numAlarmOnPingResponseValue.Value;
+            for (int i = 0; i < notifications.Length; i++)
+            {
+                row["AlarmOn" + notifications[i] + "Notification"] = chkAlarmOn[i].Checked;
+                row["AlarmOff" + notifications[i] + "Notification"] = chkAlarmOff[i].Checked;
+            }
+            row["AlarmOnNotificationsDelay"] = numAlarmOnNotificationsDelay.Value;
+            for (int i = 0; i < recipients.Length; i++)
+            {
+                row["ListTypeOf" + recipients[i] + "Recepients"] = cmbListType[i].SelectedIndex + 1;
+                row["LocalList" + recipients[i] + "Recepients"] = txtLocalList[i].Text;
+            }
+            row["AlarmOnExecute"] = txtAlarmOnExecute.Text;
+            row["AlarmOnExecuteParameters"] = txtAlarmOnExecuteParameters.Text;
+            row["AlarmOffExecute"] = txtAlarmOffExecute.Text;
+            row["AlarmOffExecuteParameters"] = txtAlarmOffExecuteParameters.Text;
+            row["AlarmLog"] = chkAlarmLog.Checked;
+            row["AlarmStatistics"] = chkAlarmStatistics.Checked;
+            row["PingLog"] = chkPingLog.Checked;
+            row["PingStatistics"] = chkPingStatistics.Checked;
+            row["UseScheduler"] = chkUseScheduler.Checked;
+            for (int i = 0; i < 7; i++) row["status" + days[i]] = statusDays[i];
+            for (int i = 1; i < 6; i++) row["useRange" + (i + 1)] = useRange[i];
+            for (int i = 0; i < 12; i++) row["range" + (i / 2 + 1) + "_" + (i % 2 + 1)] = ranges[i].Ticks;
+        }
+
+        void SetTemplate(string key, object value)
+        {
+            DataRow dr = DS_MonitorSettings.Tables[0].Rows.Find(key);
+            if (dr == null)
+            {
+                dr = DS_MonitorSettings.Tables[0].NewRow();
+                dr["Key"] = key;
+                dr["Value"] = value;
+                DS_MonitorSettings.Tables[0].Rows.Add(dr);
+            }
+            else
+            {
+                dr["Value"] = value;
+            }
+        }
+
+        private void SaveTemplate()
+        {
+            SetTemplate("PingSize", numPingSize.Value);
+            SetTemplate("PingTTL", numPingTTL.Value);
+            SetTemplate("PingTimeout", numPingTimeout.Value);
+            SetTemplate("PingInterval", numPingInterval.Value);
+            SetTemplate("PingAttemptsBeforeAlarmOn", numPingAttemptsAlarmOn.Value);
+            SetTemplate("PingAttemptsBeforeAlarmOff", numPingAttemptsAlarmOff.Value);
+            for (int i = 0; i < notifications.Length; i++)
+            {
+                SetTemplate("AlarmOn" + notifications[i] + "Notification", chkAlarmOn[i].Checked);
+                SetTemplate("AlarmOff" + notifications[i] + "Notification", chkAlarmOff[i].Checked);
+            }
+            SetTemplate("AlarmLog", chkAlarmLog.Checked);
+            SetTemplate("AlarmStatistics", chkAlarmStatistics.Checked);
+            SetTemplate("PingLog", chkPingLog.Checked);
+            SetTemplate("PingStatistics", chkPingStatistics.Checked);
+        }
+
+        private void btnOK_Click(object sender, EventArgs e)
+        {
+            if (txtIpAddress.Text.Trim() == "")
+            {
+                MessageBox.Show("Enter the IP address or DNS name of the host.", "Ping Assist", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+            SaveRow();
+            if (chkSaveTemplate.Checked && DS_MonitorSettings != null)
+            {
+                SaveTemplate();
+            }
+            DialogResult = DialogResult.OK;
+        }
+
+        private void SetMoreOptions(bool show)
+        {
+            moreOptions = show;
+            tabOptions.Visible = show;
+            btnMoreOptions.Text = show ? "<< Fewer options" : "More options >>";
+            ClientSize = new Size(ClientSize.Width, show ? 446 : 156);
+        }
+
+        private void btnMoreOptions_Click(object sender, EventArgs e)
+        {
+            SetMoreOptions(!moreOptions);
+        }
+
+        private void chkAlarmOnPingResponseMore_CheckedChanged(object sender, EventArgs e)
+        {
+            numAlarmOnPingResponseValue.Enabled = chkAlarmOnPingResponseMore.Checked;
+        }
+
+        private void chkUseScheduler_CheckedChanged(object sender, EventArgs e)
+        {
+            btnScheduler.Enabled = chkUseScheduler.Checked;
+        }
+
+        private void btnScheduler_Click(object sender, EventArgs e)
+        {
+            SchedulerForm dlg = new SchedulerForm();
+            dlg.GetSunday = statusDays[0];
+            dlg.GetMonday = statusDays[1];
+            dlg.GetTuesday = statusDays[2];
+            dlg.GetWednesday = statusDays[3];
+            dlg.GetThursday = statusDays[4];
+            dlg.GetFriday = statusDays[5];
+            dlg.GetSaturday = statusDays[6];
+            dlg.GetRange2 = useRange[1];
+            dlg.GetRange3 = useRange[2];
+            dlg.GetRange4 = useRange[3];
+            dlg.GetRange5 = useRange[4];
+            dlg.GetRange6 = useRange[5];
+            dlg.GetRange1_1 = ranges[0];
+            dlg.GetRange1_2 = ranges[1];
+            dlg.GetRange2_1 = ranges[2];
+            dlg.GetRange2_2 = ranges[3];
+            dlg.GetRange3_1 = ranges[4];
+            dlg.GetRange3_2 = ranges[5];
+            dlg.GetRange4_1 = ranges[6];
+            dlg.GetRange4_2 = ranges[7];
+            dlg.GetRange5_1 = ranges[8];
+            dlg.GetRange5_2 = ranges[9];
+            dlg.GetRange6_1 = ranges[10];
+            dlg.GetRange6_2 = ranges[11];
+            if (dlg.ShowDialog() == DialogResult.OK)
+            {
+                statusDays = new bool[] { dlg.GetSunday, dlg.GetMonday, dlg.GetTuesday, dlg.GetWednesday, dlg.GetThursday, dlg.GetFriday, dlg.GetSaturday };
+                useRange = new bool[] { true, dlg.GetRange2, dlg.GetRange3, dlg.GetRange4, dlg.GetRange5, dlg.GetRange6 };
+                ranges = new DateTime[] { dlg.GetRange1_1, dlg.GetRange1_2, dlg.GetRange2_1, dlg.GetRange2_2, dlg.GetRange3_1, dlg.GetRange3_2,
+                    dlg.GetRange4_1, dlg.GetRange4_2, dlg.GetRange5_1, dlg.GetRange5_2, dlg.GetRange6_1, dlg.GetRange6_2 };
+            }
+            dlg.Dispose();
+        }
+
+        /// <summary>
+        /// The program run on alarm lives on the service's machine, so it is picked there.
+        /// </summary>
+        private void btnBrowse_Click(object sender, EventArgs e)
+        {
+            FileDialogForm dlg = new FileDialogForm(_client, _serviceAddress);
+            if (dlg.ShowDialog() == DialogResult.OK && dlg.GetFileName != null)
+            {
+                ((TextBox)((Button)sender).Tag).Text = dlg.GetFileName;
+            }
+            dlg.Dispose();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows Form Designer generated code
+
+        Label AddLabel(Control parent, string text, int x, int y)
+        {
+            Label label = new Label();
+            label.AutoSize = true;
+            label.Location = new Point(x, y + 3);
+            label.Text = text;
+            parent.Controls.Add(label);
+            return label;
+        }
+
+        TextBox AddTextBox(Control parent, int x, int y, int width)
+        {
+            TextBox txt = new TextBox();
+            txt.Location = new Point(x, y);
+            txt.Size = new Size(width, 20);
+            parent.Controls.Add(txt);
+            return txt;
+        }
+
+        NumericUpDown AddNumeric(Control parent, string text, int y, int min, int max, int value)
+        {
+            AddLabel(parent, text, 10, y);
+            NumericUpDown num = new NumericUpDown();
+            num.Location = new Point(250, y);
+            num.Size = new Size(80, 20);
+            num.Minimum = min;
+            num.Maximum = max;
+            num.Value = value;
+            parent.Controls.Add(num);
+            return num;
+        }
+
+        CheckBox AddCheckBox(Control parent, string text, int x, int y)
+        {
+            CheckBox chk = new CheckBox();
+            chk.AutoSize = true;
+            chk.Location = new Point(x, y);
+            chk.Text = text;
+            parent.Controls.Add(chk);
+            return chk;
+        }
+
+        TextBox AddProgram(Control parent, string text, int y)
+        {
+            AddLabel(parent, text, 10, y);
+            TextBox txt = AddTextBox(parent, 130, y, 280);
+            Button btn = new Button();
+            btn.Location = new Point(415, y - 1);
+            btn.Size = new Size(30, 22);
+            btn.Text = "...";
+            btn.Tag = txt;
+            btn.Click += new EventHandler(this.btnBrowse_Click);
+            parent.Controls.Add(btn);
+            return txt;
+        }
+
+        private void InitializeComponent()
+        {
+            string[] notificationNames = { "E-mail", "Sound", "Tray", "Network message", "SMS" };
+            string[] recipientNames = { "E-mail recipients:", "Network recipients:", "SMS recipients:" };
+            this.SuspendLayout();
+            this.ClientSize = new Size(484, 446);
+
+            AddLabel(this, "Name:", 12, 12);
+            this.txtName = AddTextBox(this, 120, 12, 350);
+            AddLabel(this, "IP address / DNS name:", 12, 38);
+            this.txtIpAddress = AddTextBox(this, 160, 38, 310);
+            AddLabel(this, "Description:", 12, 64);
+            this.txtDescription = AddTextBox(this, 120, 64, 350);
+            this.btnMoreOptions = new Button();
+            this.btnMoreOptions.Location = new Point(12, 94);
+            this.btnMoreOptions.Size = new Size(120, 23);
+            this.btnMoreOptions.Click += new EventHandler(this.btnMoreOptions_Click);
+            this.Controls.Add(this.btnMoreOptions);
+
+            this.tabOptions = new TabControl();
+            this.tabOptions.Location = new Point(12, 124);
+            this.tabOptions.Size = new Size(460, 256);
+            TabPage tabPing = new TabPage("Ping");
+            TabPage tabNotifications = new TabPage("Notifications");
+            TabPage tabRecipients = new TabPage("Recipients");
+            TabPage tabActions = new TabPage("Actions");
+            TabPage tabLogs = new TabPage("Logs");
+            this.tabOptions.TabPages.AddRange(new TabPage[] { tabPing, tabNotifications, tabRecipients, tabActions, tabLogs });
+            this.Controls.Add(this.tabOptions);
+            // 
+            // tabPing
+            // 
+            this.numPingSize = AddNumeric(tabPing, "Packet size (bytes):", 8, 1, 65500, 32);
+            this.numPingTTL = AddNumeric(tabPing, "TTL:", 32, 1, 255, 255);
+            this.numPingTimeout = AddNumeric(tabPing, "Timeout (ms):", 56, 1, 60000, 5000);
+            this.numPingInterval = AddNumeric(tabPing, "Interval (s):", 80, 1, 86400, 60);
+            this.numPingAttemptsAlarmOn = AddNumeric(tabPing, "Failed pings before alarm on:", 104, 1, 1000, 2);
+            this.numPingAttemptsAlarmOff = AddNumeric(tabPing, "Successful pings before alarm off:", 128, 1, 1000, 2);
+            this.chkPingDonotFragment = AddCheckBox(tabPing, "Do not fragment", 10, 152);
+            this.chkAlarmOnPingResponseMore = AddCheckBox(tabPing, "Alarm when the response takes more than (ms):", 10, 176);
+            this.chkAlarmOnPingResponseMore.CheckedChanged += new EventHandler(this.chkAlarmOnPingResponseMore_CheckedChanged);
+            this.numAlarmOnPingResponseValue = new NumericUpDown();
+            this.numAlarmOnPingResponseValue.Location = new Point(330, 175);
+            this.numAlarmOnPingResponseValue.Size = new Size(80, 20);
+            this.numAlarmOnPingResponseValue.Maximum = 60000;
+            this.numAlarmOnPingResponseValue.Value = 1000;
+            this.numAlarmOnPingResponseValue.Enabled = false;
+            tabPing.Controls.Add(this.numAlarmOnPingResponseValue);
+            this.chkUseScheduler = AddCheckBox(tabPing, "Ping on a schedule", 10, 200);
+            this.chkUseScheduler.CheckedChanged += new EventHandler(this.chkUseScheduler_CheckedChanged);
+            this.btnScheduler = new Button();
+            this.btnScheduler.Enabled = false;
+            this.btnScheduler.Location = new Point(250, 196);
+            this.btnScheduler.Size = new Size(80, 23);
+            this.btnScheduler.Text = "Scheduler...";
+            this.btnScheduler.Click += new EventHandler(this.btnScheduler_Click);
+            tabPing.Controls.Add(this.btnScheduler);
+            // 
+            // tabNotifications
+            // 
+            AddLabel(tabNotifications, "Alarm on:", 10, 8);
+            AddLabel(tabNotifications, "Alarm off:", 220, 8);
+            this.chkAlarmOn = new CheckBox[notifications.Length];
+            this.chkAlarmOff = new CheckBox[notifications.Length];
+            for (int i = 0; i < notifications.Length; i++)
+            {
+                this.chkAlarmOn[i] = AddCheckBox(tabNotifications, notificationNames[i], 20, 32 + 24 * i);
+                this.chkAlarmOff[i] = AddCheckBox(tabNotifications, notificationNames[i], 230, 32 + 24 * i);
+            }
+            this.numAlarmOnNotificationsDelay = AddNumeric(tabNotifications, "Delay alarm-on notifications (min):", 164, 0, 1440, 0);
+            // 
+            // tabRecipients
+            // 
+            this.cmbListType = new ComboBox[recipients.Length];
+            this.txtLocalList = new TextBox[recipients.Length];
+            for (int i = 0; i < recipients.Length; i++)
+            {
+                AddLabel(tabRecipients, recipientNames[i], 10, 8 + 60 * i);
+                this.cmbListType[i] = new ComboBox();
+                this.cmbListType[i].DropDownStyle = ComboBoxStyle.DropDownList;
+                this.cmbListType[i].Items.AddRange(new object[] { "General list", "General and local list", "Local list" });
+                this.cmbListType[i].SelectedIndex = 0;
+                this.cmbListType[i].Location = new Point(130, 8 + 60 * i);
+                this.cmbListType[i].Size = new Size(200, 21);
+                tabRecipients.Controls.Add(this.cmbListType[i]);
+                AddLabel(tabRecipients, "Local list:", 20, 34 + 60 * i);
+                this.txtLocalList[i] = AddTextBox(tabRecipients, 130, 34 + 60 * i, 310);
+            }
+            // 
+            // tabActions
+            // 
+            this.txtAlarmOnExecute = AddProgram(tabActions, "Run on alarm on:", 10);
+            AddLabel(tabActions, "Parameters:", 10, 36);
+            this.txtAlarmOnExecuteParameters = AddTextBox(tabActions, 130, 36, 280);
+            this.txtAlarmOffExecute = AddProgram(tabActions, "Run on alarm off:", 76);
+            AddLabel(tabActions, "Parameters:", 10, 102);
+            this.txtAlarmOffExecuteParameters = AddTextBox(tabActions, 130, 102, 280);
+            // 
+            // tabLogs
+            // 
+            this.chkAlarmLog = AddCheckBox(tabLogs, "Alarm log", 10, 10);
+            this.chkAlarmStatistics = AddCheckBox(tabLogs, "Alarm statistics", 10, 34);
+            this.chkPingLog = AddCheckBox(tabLogs, "Ping log", 10, 58);
+            this.chkPingStatistics = AddCheckBox(tabLogs, "Ping statistics", 10, 82);
+            // 
+            // chkSaveTemplate, btnOK, btnCancel
+            // 
+            this.chkSaveTemplate = AddCheckBox(this, "Save as template for new hosts", 12, 0);
+            this.chkSaveTemplate.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+            this.chkSaveTemplate.Location = new Point(12, 416);
+            this.btnOK = new Button();
+            this.btnOK.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+            this.btnOK.Location = new Point(316, 412);
+            this.btnOK.Size = new Size(75, 23);
+            this.btnOK.Text = "OK";
+            this.btnOK.Click += new EventHandler(this.btnOK_Click);
+            this.btnCancel = new Button();
+            this.btnCancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+            this.btnCancel.DialogResult = DialogResult.Cancel;
+            this.btnCancel.Location = new Point(397, 412);
+            this.btnCancel.Size = new Size(75, 23);
+            this.btnCancel.Text = "Cancel";
+            this.Controls.Add(this.btnOK);
+            this.Controls.Add(this.btnCancel);
+            // 
+            // HostSettingsForm
+            // 
+            this.AcceptButton = this.btnOK;
+            this.CancelButton = this.btnCancel;
+            this.FormBorderStyle = FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "HostSettingsForm";
+            this.StartPosition = FormStartPosition.CenterParent;
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+
+        #endregion
+    }
+}
