@@ -127,5 +127,14 @@ namespace PingAssist
             }
             return s.ToString();
         }
+
+        /// <summary>
+        /// The registration level of a hashed code; above zero means registered. The rule that
+        /// tells valid codes is not in this tree, so every code counts as not registered.
+        /// </summary>
+        private int GetAccessLevel(string codeHash)
+        {
+            return 0;
+        }
     }
 }

@@ -20,17 +20,17 @@ namespace PingAssist
 			PingFunctional.HostClass host = (PingFunctional.HostClass)hostObject;
 			// The TTL and don't-fragment options are rebuilt on every call, so setting changes
 			// take effect on the next ping, including the retry pings made further down.
-			PingOptions poptions = new PingOptions(host.get_PingTTL(), host.get_PingDonotFragment());
+			PingOptions poptions = new PingOptions(host.PingTTL, host.PingDonotFragment);
             PingReply preply = null;
 			try
 			{
 				// A non-success reply and an exception are two separate paths. A status such as a
 				// timeout goes to the else branch, while errors thrown by Send go to the catch
 				// block. Both count as lost packets and both move toward an alarm.
-				preply = host.hostPing.Send(host.get_IpAddress(), host.get_PingTimeout(), host.buffer, poptions);
+				preply = host.hostPing.Send(host.IpAddress, host.PingTimeout, host.buffer, poptions);
 				if (preply.Status == IPStatus.Success)
 				{
-					if (host.get_PingLog())
+					if (host.PingLog)
 					{
 						// The log, event and alarm tables are shared by all host threads. Every
 						// row is added under a lock on its own table so that concurrent Rows.Add
@@ -39,7 +39,7 @@ namespace PingAssist
 						{
 							DataRow drp = pingLogTable.NewRow();
 							drp["LogType"] = "PingLog";
-							drp["HostID"] = host.get_ID();
+							drp["HostID"] = host.ID;
 							// Builds a yyyyMMdd key, for example 2024, 3 and 7 become "20240307".
 							// The zero padding keeps string order the same as date order.
 							drp["DateTimeString"] = System.DateTime.Now.Year.ToString("D4") + 
@@ -57,7 +57,7 @@ namespace PingAssist
 							pingLogTable.AcceptChanges();
 						}
 					}
-					if (host.get_AlarmFlaf())
+					if (host.AlarmFlaf)
 					{
 						// While the alarm is on, every success counts down toward clearing it. The
 						// countdown restarts only when it reaches zero here, when a failure resets
@@ -65,30 +65,30 @@ namespace PingAssist
 						host.numtriesalarmoff--;
 						if (host.numtriesalarmoff <= 0)
 						{
-							host.numtriesalarmoff = host.get_PingAttemptsBeforeAlarmOff();
+							host.numtriesalarmoff = host.PingAttemptsBeforeAlarmOff;
 							// When response-time alarming is on, a reply only counts toward
 							// clearing if it is within the limit. A slow reply keeps the alarm and
 							// only updates the status text.
-							if (host.get_AlarmOnPingResponseMore())
+							if (host.AlarmOnPingResponseMore)
 							{
-								if (preply.RoundtripTime <= host.get_AlarmOnPingResponseValue())
+								if (preply.RoundtripTime <= host.AlarmOnPingResponseValue)
 								{
-									host.ForResultTable.set_LastPingStatus(preply.Status.ToString());
-									if (host.get_IsAlarmOnNotificationsSended())
+									host.ForResultTable.LastPingStatus = preply.Status.ToString();
+									if (host.IsAlarmOnNotificationsSended)
 									{
-										host.ForResultTable.set_AlarmStatus(GetHostAlarmOffStatus(host));
+										host.ForResultTable.AlarmStatus = GetHostAlarmOffStatus(host);
 									}
 									ClearHostAlarm(host, preply.RoundtripTime.ToString() + " ms");
 								}
 								else
-									host.ForResultTable.set_LastPingStatus("Ping response > " + host.get_AlarmOnPingResponseValue().ToString() + " ms (" + ((int)preply.RoundtripTime).ToString() + " ms)");
+									host.ForResultTable.LastPingStatus = "Ping response > " + host.AlarmOnPingResponseValue.ToString() + " ms (" + ((int)preply.RoundtripTime).ToString() + " ms)";
 							}
 							else
 							{
-								host.ForResultTable.set_LastPingStatus(preply.Status.ToString());
-								if (host.get_IsAlarmOnNotificationsSended())
+								host.ForResultTable.LastPingStatus = preply.Status.ToString();
+								if (host.IsAlarmOnNotificationsSended)
 								{
-									host.ForResultTable.set_AlarmStatus(GetHostAlarmOffStatus(host));
+									host.ForResultTable.AlarmStatus = GetHostAlarmOffStatus(host);
 								}
 								ClearHostAlarm(host, preply.RoundtripTime.ToString() + " ms");
 							}
@@ -106,23 +106,23 @@ namespace PingAssist
 					}
 					else
 					{
-						if (host.get_AlarmOnPingResponseMore())
+						if (host.AlarmOnPingResponseMore)
 						{
-							if (preply.RoundtripTime > host.get_AlarmOnPingResponseValue())
+							if (preply.RoundtripTime > host.AlarmOnPingResponseValue)
 							{
 								// A slow reply counts toward raising the alarm just as a lost
 								// packet does. The check happens only while no alarm is active.
 								host.numtriesalarmon--;
 								if (host.numtriesalarmon <= 0)
 								{
-									host.numtriesalarmon = host.get_PingAttemptsBeforeAlarmOn();
+									host.numtriesalarmon = host.PingAttemptsBeforeAlarmOn;
 									// Raising the alarm also resets the clear countdown, so
 									// clearing again needs a full run of
 									// PingAttemptsBeforeAlarmOff good replies.
-									host.numtriesalarmoff = host.get_PingAttemptsBeforeAlarmOff();
-									host.ForResultTable.set_LastPingStatus("Ping response > " + host.get_AlarmOnPingResponseValue().ToString() + " ms (" + ((int)preply.RoundtripTime).ToString() + " ms)");
-									RaiseHostAlarm(host, "Ping response > " + host.get_AlarmOnPingResponseValue().ToString() + " ms (" + ((int)preply.RoundtripTime).ToString() + " ms)");
-									host.ForResultTable.set_LastPingStatus("Ping response > " + host.get_AlarmOnPingResponseValue().ToString() + " ms (" + ((int)preply.RoundtripTime).ToString() + " ms)");
+									host.numtriesalarmoff = host.PingAttemptsBeforeAlarmOff;
+									host.ForResultTable.LastPingStatus = "Ping response > " + host.AlarmOnPingResponseValue.ToString() + " ms (" + ((int)preply.RoundtripTime).ToString() + " ms)";
+									RaiseHostAlarm(host, "Ping response > " + host.AlarmOnPingResponseValue.ToString() + " ms (" + ((int)preply.RoundtripTime).ToString() + " ms)");
+									host.ForResultTable.LastPingStatus = "Ping response > " + host.AlarmOnPingResponseValue.ToString() + " ms (" + ((int)preply.RoundtripTime).ToString() + " ms)";
 								}
 								else
 								{
@@ -132,83 +132,83 @@ namespace PingAssist
 							}
 							else
 							{
-								host.ForResultTable.set_LastPingStatus(preply.Status.ToString());
+								host.ForResultTable.LastPingStatus = preply.Status.ToString();
 								// A fast reply breaks a run of slow or lost replies, so the raise
 								// countdown starts over.
-								host.numtriesalarmon = host.get_PingAttemptsBeforeAlarmOn();
+								host.numtriesalarmon = host.PingAttemptsBeforeAlarmOn;
 							}
 						}
 						else
 						{
-							host.ForResultTable.set_LastPingStatus(preply.Status.ToString());
-							host.numtriesalarmon = host.get_PingAttemptsBeforeAlarmOn();
+							host.ForResultTable.LastPingStatus = preply.Status.ToString();
+							host.numtriesalarmon = host.PingAttemptsBeforeAlarmOn;
 						}
 					}
-					host.ForResultTable.set_LastPingResponse((int)preply.RoundtripTime);
+					host.ForResultTable.LastPingResponse = (int)preply.RoundtripTime;
 					// -1 marks "no reply recorded yet". Without this seed, the minimum would stay
 					// at -1, since no round-trip time is below it.
-					if (host.ForResultTable.get_MinPingResponse() == -1)
+					if (host.ForResultTable.MinPingResponse == -1)
 					{
-						host.ForResultTable.set_MinPingResponse((int)preply.RoundtripTime);
+						host.ForResultTable.MinPingResponse = (int)preply.RoundtripTime;
 					}
-					if (preply.RoundtripTime < host.ForResultTable.get_MinPingResponse())
+					if (preply.RoundtripTime < host.ForResultTable.MinPingResponse)
 					{
-						host.ForResultTable.set_MinPingResponse((int)preply.RoundtripTime);
+						host.ForResultTable.MinPingResponse = (int)preply.RoundtripTime;
 					}
-					if (preply.RoundtripTime > host.ForResultTable.get_MaxPingResponse())
+					if (preply.RoundtripTime > host.ForResultTable.MaxPingResponse)
 					{
-						host.ForResultTable.set_MaxPingResponse((int)preply.RoundtripTime);
+						host.ForResultTable.MaxPingResponse = (int)preply.RoundtripTime;
 					}
-					host.set_AverageCount(host.get_AverageCount() + 1);
+					host.AverageCount = host.AverageCount + 1;
 					// LostPacketsCount is the total number of attempts, both successes and
 					// failures. It is the denominator of the loss percentage, so it is incremented
 					// on every path.
-					host.set_LostPacketsCount(host.get_LostPacketsCount() + 1);
+					host.LostPacketsCount = host.LostPacketsCount + 1;
 					// This is an incremental mean, avg += (x - avg) / n. For example, with avg 20,
 					// n becoming 3 and x 50: 20 + 30/3 = 30. It assumes AverageSum holds the mean
 					// itself, not a running total.
-					host.set_AverageSum(host.get_AverageSum() + (preply.RoundtripTime - host.get_AverageSum()) / host.get_AverageCount()); //Average
-					host.ForResultTable.set_AveragePingResponse((int)host.get_AverageSum());
+					host.AverageSum = host.AverageSum + (preply.RoundtripTime - host.AverageSum) / host.AverageCount; //Average
+					host.ForResultTable.AveragePingResponse = (int)host.AverageSum;
 					// Percent lost, for example 3 lost of 40 attempts gives 300/40 = 7.
 					// Multiplying by 100 before dividing keeps the precision.
-					host.ForResultTable.set_LostPackets(Convert.ToInt32(100 * host.get_LostPackets() / host.get_LostPacketsCount()));
+					host.ForResultTable.LostPackets = Convert.ToInt32(100 * host.LostPackets / host.LostPacketsCount);
 					// The statistics counters run alongside the result-table counters but are
 					// separate, so each set can be reset on its own.
-					if (host.get_PingStatistics())
+					if (host.PingStatistics)
 					{
-						if (host.ForStatistics.get_MinPingResponse() == -1)
+						if (host.ForStatistics.MinPingResponse == -1)
 						{
-							host.ForStatistics.set_MinPingResponse((int)preply.RoundtripTime);
+							host.ForStatistics.MinPingResponse = (int)preply.RoundtripTime;
 						}
-						if (preply.RoundtripTime < host.ForStatistics.get_MinPingResponse())
+						if (preply.RoundtripTime < host.ForStatistics.MinPingResponse)
 						{
-							host.ForStatistics.set_MinPingResponse((int)preply.RoundtripTime);
+							host.ForStatistics.MinPingResponse = (int)preply.RoundtripTime;
 						}
-						if (preply.RoundtripTime > host.ForStatistics.get_MaxPingResponse())
+						if (preply.RoundtripTime > host.ForStatistics.MaxPingResponse)
 						{
-							host.ForStatistics.set_MaxPingResponse((int)preply.RoundtripTime);
+							host.ForStatistics.MaxPingResponse = (int)preply.RoundtripTime;
 						}
-						host.set_AverageCountStat(host.get_AverageCountStat() + 1);
-						host.set_LostPacketsStatCount(host.get_LostPacketsStatCount() + 1);
-						host.set_AverageSumStat(host.get_AverageSumStat() + (preply.RoundtripTime - host.get_AverageSumStat()) / host.get_AverageCountStat()); //Average
-						host.ForStatistics.set_AveragePingResponse((int)host.get_AverageSumStat());
-						host.ForStatistics.set_LostPackets(Convert.ToInt32(100 * host.get_LostPacketsStat() / host.get_LostPacketsStatCount()));
+						host.AverageCountStat = host.AverageCountStat + 1;
+						host.LostPacketsStatCount = host.LostPacketsStatCount + 1;
+						host.AverageSumStat = host.AverageSumStat + (preply.RoundtripTime - host.AverageSumStat) / host.AverageCountStat; //Average
+						host.ForStatistics.AveragePingResponse = (int)host.AverageSumStat;
+						host.ForStatistics.LostPackets = Convert.ToInt32(100 * host.LostPacketsStat / host.LostPacketsStatCount);
 					}
 					// After any successful reply, the raise countdown is back at its full value.
-					host.numtriesalarmon = host.get_PingAttemptsBeforeAlarmOn();
+					host.numtriesalarmon = host.PingAttemptsBeforeAlarmOn;
 					// Notifications wait until the alarm has lasted longer than
 					// AlarmOnNotificationsDelay minutes, for example 5 gives 300 seconds of
 					// PrevDur. A delay of 0 sends at once. The sent flag makes sure they are
 					// queued only once per alarm. This check also runs on successful pings, so a
 					// delayed notice can go out while the host is answering.
-					if (host.get_AlarmFlaf() && !host.get_IsAlarmOnNotificationsSended())
+					if (host.AlarmFlaf && !host.IsAlarmOnNotificationsSended)
 					{
-						if (host.get_PrevDur().TotalSeconds > Convert.ToDouble(host.get_AlarmOnNotificationsDelay()) * 60 ||
-							Convert.ToDouble(host.get_AlarmOnNotificationsDelay()) == 0)
+						if (host.PrevDur.TotalSeconds > Convert.ToDouble(host.AlarmOnNotificationsDelay) * 60 ||
+							Convert.ToDouble(host.AlarmOnNotificationsDelay) == 0)
 						{
-							host.set_IsAlarmOnNotificationsSended(true);
-							host.ForResultTable.set_AlarmStatus(GetHostAlarmOnStatus(host));
-							if (host.AlarmOnNotification.get_Email() || host.AlarmOnNotification.get_Network() || host.AlarmOnNotification.get_Sms())
+							host.IsAlarmOnNotificationsSended = true;
+							host.ForResultTable.AlarmStatus = GetHostAlarmOnStatus(host);
+							if (host.AlarmOnNotification.Email || host.AlarmOnNotification.Network || host.AlarmOnNotification.Sms)
 							{
 								// The language setting selects which localized table in reportData
 								// supplies the event text. The "Language" row must exist,
@@ -221,39 +221,39 @@ namespace PingAssist
 								bool isAlarmRecepientsEmailNecessary = false;
 								bool isAlarmRecepientsNetworkNecessary = false;
 								bool isAlarmRecepientsSmsNecessary = false;
-								if (host.AlarmOnNotification.get_Email())
+								if (host.AlarmOnNotification.Email)
 								{
 									// List type 1 sends to the general recipients only, 3 sends to
 									// the host's local lists only, and 2 sends to both. Types 1
 									// and 2 queue a row in alarmEvents.
-									if (host.get_ListTypeOfEmailRecepients() == 1 || host.get_ListTypeOfEmailRecepients() == 2)
+									if (host.ListTypeOfEmailRecepients == 1 || host.ListTypeOfEmailRecepients == 2)
 										isRecepientsEmailNecessary = true;
 								}
-								if (host.AlarmOnNotification.get_Network())
+								if (host.AlarmOnNotification.Network)
 								{
-									if (host.get_ListTypeOfNetworkRecepients() == 1 || host.get_ListTypeOfNetworkRecepients() == 2)
+									if (host.ListTypeOfNetworkRecepients == 1 || host.ListTypeOfNetworkRecepients == 2)
 										isRecepientsNetworkNecessary = true;
 								}
-								if (host.AlarmOnNotification.get_Sms())
+								if (host.AlarmOnNotification.Sms)
 								{
-									if (host.get_ListTypeOfSmsRecepients() == 1 || host.get_ListTypeOfSmsRecepients() == 2)
+									if (host.ListTypeOfSmsRecepients == 1 || host.ListTypeOfSmsRecepients == 2)
 										isRecepientsSmsNecessary = true;
 								}
-								if (host.AlarmOnNotification.get_Email())
+								if (host.AlarmOnNotification.Email)
 								{
 									// Types 2 and 3 queue a row in alarmLogTable, which also
 									// carries the host's local recipient lists.
-									if (host.get_ListTypeOfEmailRecepients() == 2 || host.get_ListTypeOfEmailRecepients() == 3)
+									if (host.ListTypeOfEmailRecepients == 2 || host.ListTypeOfEmailRecepients == 3)
 										isAlarmRecepientsEmailNecessary = true;
 								}
-								if (host.AlarmOnNotification.get_Network())
+								if (host.AlarmOnNotification.Network)
 								{
-									if (host.get_ListTypeOfNetworkRecepients() == 2 || host.get_ListTypeOfNetworkRecepients() == 3)
+									if (host.ListTypeOfNetworkRecepients == 2 || host.ListTypeOfNetworkRecepients == 3)
 										isAlarmRecepientsNetworkNecessary = true;
 								}
-								if (host.AlarmOnNotification.get_Sms())
+								if (host.AlarmOnNotification.Sms)
 								{
-									if (host.get_ListTypeOfSmsRecepients() == 2 || host.get_ListTypeOfSmsRecepients() == 3)
+									if (host.ListTypeOfSmsRecepients == 2 || host.ListTypeOfSmsRecepients == 3)
 										isAlarmRecepientsSmsNecessary = true;
 								}
 								if (isRecepientsEmailNecessary || isRecepientsNetworkNecessary || isRecepientsSmsNecessary)
@@ -263,14 +263,14 @@ namespace PingAssist
 										DataRow dr = alarmEvents.NewRow();
 										dr["Date"] = host.AlarmDateTime.ToShortDateString();
 										dr["Time"] = host.AlarmDateTime.ToLongTimeString();
-										dr["HostName"] = host.get_Name();
+										dr["HostName"] = host.Name;
 										dr["GroupName"] = "";
-										dr["IP"] = host.get_IpAddress();
+										dr["IP"] = host.IpAddress;
 										dr["Event"] = reportData.Tables[LanguageString].Rows[0]["EventAlarmOn"].ToString();
 										dr["Event_Type"] = "AlarmOn";
-										if (host.get_AlarmOnPingResponseMore() && preply.RoundtripTime > host.get_AlarmOnPingResponseValue())
+										if (host.AlarmOnPingResponseMore && preply.RoundtripTime > host.AlarmOnPingResponseValue)
 										{
-											dr["Description"] = "Ping response > " + host.get_AlarmOnPingResponseValue().ToString() + " ms (" + ((int)preply.RoundtripTime).ToString() + " ms)";
+											dr["Description"] = "Ping response > " + host.AlarmOnPingResponseValue.ToString() + " ms (" + ((int)preply.RoundtripTime).ToString() + " ms)";
 										}
 										else
 										{
@@ -290,14 +290,14 @@ namespace PingAssist
 										DataRow dr = alarmLogTable.NewRow();
 										dr["Date"] = host.AlarmDateTime.ToShortDateString();
 										dr["Time"] = host.AlarmDateTime.ToLongTimeString();
-										dr["HostName"] = host.get_Name();
+										dr["HostName"] = host.Name;
 										dr["GroupName"] = "";
-										dr["IP"] = host.get_IpAddress();
+										dr["IP"] = host.IpAddress;
 										dr["Event"] = reportData.Tables[LanguageString].Rows[0]["EventAlarmOn"].ToString();
 										dr["Event_Type"] = "AlarmOn";
-										if (host.get_AlarmOnPingResponseMore() && preply.RoundtripTime > host.get_AlarmOnPingResponseValue())
+										if (host.AlarmOnPingResponseMore && preply.RoundtripTime > host.AlarmOnPingResponseValue)
 										{
-											dr["Description"] = "Ping response > " + host.get_AlarmOnPingResponseValue().ToString() + " ms (" + ((int)preply.RoundtripTime).ToString() + " ms)";
+											dr["Description"] = "Ping response > " + host.AlarmOnPingResponseValue.ToString() + " ms (" + ((int)preply.RoundtripTime).ToString() + " ms)";
 										}
 										else
 										{
@@ -306,9 +306,9 @@ namespace PingAssist
 										dr["SendEmail"] = isAlarmRecepientsEmailNecessary;
 										dr["SendNetwork"] = isAlarmRecepientsNetworkNecessary;
 										dr["SendSms"] = isAlarmRecepientsSmsNecessary;
-										dr["LocalEmailList"] = host.get_LocalListEmailRecepients();
-										dr["LocalNetworkList"] = host.get_LocalListNetworkRecepients();
-										dr["LocalSmsList"] = host.get_LocalListSmsRecepients();
+										dr["LocalEmailList"] = host.LocalListEmailRecepients;
+										dr["LocalNetworkList"] = host.LocalListNetworkRecepients;
+										dr["LocalSmsList"] = host.LocalListSmsRecepients;
 										alarmLogTable.Rows.Add(dr);
 										alarmLogTable.AcceptChanges();
 									}
@@ -321,16 +321,16 @@ namespace PingAssist
 				{
 					// A non-success status counts as a lost packet, even though no exception
 					// occurred.
-					host.set_LostPackets(host.get_LostPackets() + 1);
-					host.set_LostPacketsCount(host.get_LostPacketsCount() + 1);
-					host.ForResultTable.set_LostPackets(Convert.ToInt32(100 * host.get_LostPackets() / host.get_LostPacketsCount()));
-					if (host.get_PingLog())
+					host.LostPackets = host.LostPackets + 1;
+					host.LostPacketsCount = host.LostPacketsCount + 1;
+					host.ForResultTable.LostPackets = Convert.ToInt32(100 * host.LostPackets / host.LostPacketsCount);
+					if (host.PingLog)
 					{
 						lock (pingLogTable)
 						{
 							DataRow drp = pingLogTable.NewRow();
 							drp["LogType"] = "PingLog";
-							drp["HostID"] = host.get_ID();
+							drp["HostID"] = host.ID;
 							drp["DateTimeString"] = System.DateTime.Now.Year.ToString("D4") + 
 														System.DateTime.Now.Month.ToString("D2") +
 														System.DateTime.Now.Day.ToString("D2");
@@ -343,19 +343,19 @@ namespace PingAssist
 							pingLogTable.AcceptChanges();
 						}
 					}
-					if (host.get_PingStatistics())
+					if (host.PingStatistics)
 					{
-						host.set_LostPacketsStat(host.get_LostPacketsStat() + 1);
-						host.set_LostPacketsStatCount(host.get_LostPacketsStatCount() + 1);
-						host.ForStatistics.set_LostPackets(Convert.ToInt32(100 * host.get_LostPacketsStat() / host.get_LostPacketsStatCount()));
+						host.LostPacketsStat = host.LostPacketsStat + 1;
+						host.LostPacketsStatCount = host.LostPacketsStatCount + 1;
+						host.ForStatistics.LostPackets = Convert.ToInt32(100 * host.LostPacketsStat / host.LostPacketsStatCount);
 					}
-					if (!host.get_AlarmFlaf())
+					if (!host.AlarmFlaf)
 					{
 						host.numtriesalarmon--;
 						if (host.numtriesalarmon <= 0)
 						{
-							host.numtriesalarmon = host.get_PingAttemptsBeforeAlarmOn();
-							host.ForResultTable.set_LastPingStatus(preply.Status.ToString());
+							host.numtriesalarmon = host.PingAttemptsBeforeAlarmOn;
+							host.ForResultTable.LastPingStatus = preply.Status.ToString();
 							RaiseHostAlarm(host, preply.Status.ToString());
 						}
 						else
@@ -368,16 +368,16 @@ namespace PingAssist
 					{
 						// While the alarm is active, a failure resets the clear countdown.
 						// Clearing therefore needs consecutive good replies.
-						host.numtriesalarmoff = host.get_PingAttemptsBeforeAlarmOff();
+						host.numtriesalarmoff = host.PingAttemptsBeforeAlarmOff;
 					}
-					if (host.get_AlarmFlaf() && !host.get_IsAlarmOnNotificationsSended())
+					if (host.AlarmFlaf && !host.IsAlarmOnNotificationsSended)
 					{
-						if (host.get_PrevDur().TotalSeconds > Convert.ToDouble(host.get_AlarmOnNotificationsDelay()) * 60 ||
-							Convert.ToDouble(host.get_AlarmOnNotificationsDelay()) == 0)
+						if (host.PrevDur.TotalSeconds > Convert.ToDouble(host.AlarmOnNotificationsDelay) * 60 ||
+							Convert.ToDouble(host.AlarmOnNotificationsDelay) == 0)
 						{
-							host.set_IsAlarmOnNotificationsSended(true);
-							host.ForResultTable.set_AlarmStatus(GetHostAlarmOnStatus(host));
-							if (host.AlarmOnNotification.get_Email() || host.AlarmOnNotification.get_Network() || host.AlarmOnNotification.get_Sms())
+							host.IsAlarmOnNotificationsSended = true;
+							host.ForResultTable.AlarmStatus = GetHostAlarmOnStatus(host);
+							if (host.AlarmOnNotification.Email || host.AlarmOnNotification.Network || host.AlarmOnNotification.Sms)
 							{
 								DataRow drl = serviceSettings.Tables[0].Rows.Find("Language");
 								string LanguageString = drl["Value"].ToString();
@@ -387,34 +387,34 @@ namespace PingAssist
 								bool isAlarmRecepientsEmailNecessary = false;
 								bool isAlarmRecepientsNetworkNecessary = false;
 								bool isAlarmRecepientsSmsNecessary = false;
-								if (host.AlarmOnNotification.get_Email())
+								if (host.AlarmOnNotification.Email)
 								{
-									if (host.get_ListTypeOfEmailRecepients() == 1 || host.get_ListTypeOfEmailRecepients() == 2)
+									if (host.ListTypeOfEmailRecepients == 1 || host.ListTypeOfEmailRecepients == 2)
 										isRecepientsEmailNecessary = true;
 								}
-								if (host.AlarmOnNotification.get_Network())
+								if (host.AlarmOnNotification.Network)
 								{
-									if (host.get_ListTypeOfNetworkRecepients() == 1 || host.get_ListTypeOfNetworkRecepients() == 2)
+									if (host.ListTypeOfNetworkRecepients == 1 || host.ListTypeOfNetworkRecepients == 2)
 										isRecepientsNetworkNecessary = true;
 								}
-								if (host.AlarmOnNotification.get_Sms())
+								if (host.AlarmOnNotification.Sms)
 								{
-									if (host.get_ListTypeOfSmsRecepients() == 1 || host.get_ListTypeOfSmsRecepients() == 2)
+									if (host.ListTypeOfSmsRecepients == 1 || host.ListTypeOfSmsRecepients == 2)
 										isRecepientsSmsNecessary = true;
 								}
-								if (host.AlarmOnNotification.get_Email())
+								if (host.AlarmOnNotification.Email)
 								{
-									if (host.get_ListTypeOfEmailRecepients() == 2 || host.get_ListTypeOfEmailRecepients() == 3)
+									if (host.ListTypeOfEmailRecepients == 2 || host.ListTypeOfEmailRecepients == 3)
 										isAlarmRecepientsEmailNecessary = true;
 								}
-								if (host.AlarmOnNotification.get_Network())
+								if (host.AlarmOnNotification.Network)
 								{
-									if (host.get_ListTypeOfNetworkRecepients() == 2 || host.get_ListTypeOfNetworkRecepients() == 3)
+									if (host.ListTypeOfNetworkRecepients == 2 || host.ListTypeOfNetworkRecepients == 3)
 										isAlarmRecepientsNetworkNecessary = true;
 								}
-								if (host.AlarmOnNotification.get_Sms())
+								if (host.AlarmOnNotification.Sms)
 								{
-									if (host.get_ListTypeOfSmsRecepients() == 2 || host.get_ListTypeOfSmsRecepients() == 3)
+									if (host.ListTypeOfSmsRecepients == 2 || host.ListTypeOfSmsRecepients == 3)
 										isAlarmRecepientsSmsNecessary = true;
 								}
 								if (isRecepientsEmailNecessary || isRecepientsNetworkNecessary || isRecepientsSmsNecessary)
@@ -424,9 +424,9 @@ namespace PingAssist
 										DataRow dr = alarmEvents.NewRow();
 										dr["Date"] = host.AlarmDateTime.ToShortDateString();
 										dr["Time"] = host.AlarmDateTime.ToLongTimeString();
-										dr["HostName"] = host.get_Name();
+										dr["HostName"] = host.Name;
 										dr["GroupName"] = "";
-										dr["IP"] = host.get_IpAddress();
+										dr["IP"] = host.IpAddress;
 										dr["Event"] = reportData.Tables[LanguageString].Rows[0]["EventAlarmOn"].ToString();
 										dr["Event_Type"] = "AlarmOn";
 										if (preply.Status.ToString() == "1231")
@@ -451,9 +451,9 @@ namespace PingAssist
 										DataRow dr = alarmLogTable.NewRow();
 										dr["Date"] = host.AlarmDateTime.ToShortDateString();
 										dr["Time"] = host.AlarmDateTime.ToLongTimeString();
-										dr["HostName"] = host.get_Name();
+										dr["HostName"] = host.Name;
 										dr["GroupName"] = "";
-										dr["IP"] = host.get_IpAddress();
+										dr["IP"] = host.IpAddress;
 										dr["Event"] = reportData.Tables[LanguageString].Rows[0]["EventAlarmOn"].ToString();
 										dr["Event_Type"] = "AlarmOn";
 										if (preply.Status.ToString() == "1231")
@@ -467,9 +467,9 @@ namespace PingAssist
 										dr["SendEmail"] = isAlarmRecepientsEmailNecessary;
 										dr["SendNetwork"] = isAlarmRecepientsNetworkNecessary;
 										dr["SendSms"] = isAlarmRecepientsSmsNecessary;
-										dr["LocalEmailList"] = host.get_LocalListEmailRecepients();
-										dr["LocalNetworkList"] = host.get_LocalListNetworkRecepients();
-										dr["LocalSmsList"] = host.get_LocalListSmsRecepients();
+										dr["LocalEmailList"] = host.LocalListEmailRecepients;
+										dr["LocalNetworkList"] = host.LocalListNetworkRecepients;
+										dr["LocalSmsList"] = host.LocalListSmsRecepients;
 										alarmLogTable.Rows.Add(dr);
 										alarmLogTable.AcceptChanges();
 									}
@@ -480,23 +480,23 @@ namespace PingAssist
 				}
 				// Clears the in-progress flag so the scheduler can start the next ping for this
 				// host. Nested retry calls clear it too, before this outer call has finished.
-				host.set_Pinging(false);
+				host.Pinging = false;
 			}
 			catch (Exception ex)
 			{
 				string ErrorMessageText = "";
 				// An exception from Send is treated as a lost packet and counts toward the alarm,
 				// just as a failed status does.
-				host.set_LostPackets(host.get_LostPackets() + 1);
-				host.set_LostPacketsCount(host.get_LostPacketsCount() + 1);
-				host.ForResultTable.set_LostPackets(Convert.ToInt32(100 * host.get_LostPackets() / host.get_LostPacketsCount()));
-				if (host.get_PingStatistics())
+				host.LostPackets = host.LostPackets + 1;
+				host.LostPacketsCount = host.LostPacketsCount + 1;
+				host.ForResultTable.LostPackets = Convert.ToInt32(100 * host.LostPackets / host.LostPacketsCount);
+				if (host.PingStatistics)
 				{
-					host.set_LostPacketsStat(host.get_LostPacketsStat() + 1);
-					host.set_LostPacketsStatCount(host.get_LostPacketsStatCount() + 1);
-					host.ForStatistics.set_LostPackets(Convert.ToInt32(100 * host.get_LostPacketsStat() / host.get_LostPacketsStatCount()));
+					host.LostPacketsStat = host.LostPacketsStat + 1;
+					host.LostPacketsStatCount = host.LostPacketsStatCount + 1;
+					host.ForStatistics.LostPackets = Convert.ToInt32(100 * host.LostPacketsStat / host.LostPacketsStatCount);
 				}
-				if (!host.get_AlarmFlaf())
+				if (!host.AlarmFlaf)
 				{
 					host.numtriesalarmon--;
 					if (host.numtriesalarmon == 0)
@@ -506,19 +506,19 @@ namespace PingAssist
 						if (ex.InnerException != null)
 						{
 							ErrorMessageText = ex.InnerException.Message.ToString();
-							host.ForResultTable.set_LastPingStatus(ex.InnerException.Message.ToString());
+							host.ForResultTable.LastPingStatus = ex.InnerException.Message.ToString();
 							RaiseHostAlarm(host, ex.InnerException.Message.ToString());
 						}
 						else if (ex.Message != null)
 						{
 							ErrorMessageText = ex.Message;
-							host.ForResultTable.set_LastPingStatus(ex.Message);
+							host.ForResultTable.LastPingStatus = ex.Message;
 							RaiseHostAlarm(host, ex.Message);
 						}
 						else
 						{
 							ErrorMessageText = "Unknown problem";
-							host.ForResultTable.set_LastPingStatus("Unknown problem");
+							host.ForResultTable.LastPingStatus = "Unknown problem";
 							RaiseHostAlarm(host, "Unknown problem");
 						}
 					}
@@ -528,14 +528,14 @@ namespace PingAssist
 						this.PingHost(hostObject);
 					}
 				}
-				if (host.get_AlarmFlaf() && !host.get_IsAlarmOnNotificationsSended())
+				if (host.AlarmFlaf && !host.IsAlarmOnNotificationsSended)
 				{
-					if (host.get_PrevDur().TotalSeconds > Convert.ToDouble(host.get_AlarmOnNotificationsDelay()) * 60 ||
-						Convert.ToDouble(host.get_AlarmOnNotificationsDelay()) == 0)
+					if (host.PrevDur.TotalSeconds > Convert.ToDouble(host.AlarmOnNotificationsDelay) * 60 ||
+						Convert.ToDouble(host.AlarmOnNotificationsDelay) == 0)
 					{
-						host.set_IsAlarmOnNotificationsSended(true);
-						host.ForResultTable.set_AlarmStatus(GetHostAlarmOnStatus(host));
-						if (host.AlarmOnNotification.get_Email() || host.AlarmOnNotification.get_Network() || host.AlarmOnNotification.get_Sms())
+						host.IsAlarmOnNotificationsSended = true;
+						host.ForResultTable.AlarmStatus = GetHostAlarmOnStatus(host);
+						if (host.AlarmOnNotification.Email || host.AlarmOnNotification.Network || host.AlarmOnNotification.Sms)
 						{
 							DataRow drl = serviceSettings.Tables[0].Rows.Find("Language");
 							string LanguageString = drl["Value"].ToString();
@@ -545,34 +545,34 @@ namespace PingAssist
 							bool isAlarmRecepientsEmailNecessary = false;
 							bool isAlarmRecepientsNetworkNecessary = false;
 							bool isAlarmRecepientsSmsNecessary = false;
-							if (host.AlarmOnNotification.get_Email())
+							if (host.AlarmOnNotification.Email)
 							{
-								if (host.get_ListTypeOfEmailRecepients() == 1 || host.get_ListTypeOfEmailRecepients() == 2)
+								if (host.ListTypeOfEmailRecepients == 1 || host.ListTypeOfEmailRecepients == 2)
 									isRecepientsEmailNecessary = true;
 							}
-							if (host.AlarmOnNotification.get_Network())
+							if (host.AlarmOnNotification.Network)
 							{
-								if (host.get_ListTypeOfNetworkRecepients() == 1 || host.get_ListTypeOfNetworkRecepients() == 2)
+								if (host.ListTypeOfNetworkRecepients == 1 || host.ListTypeOfNetworkRecepients == 2)
 									isRecepientsNetworkNecessary = true;
 							}
-							if (host.AlarmOnNotification.get_Sms())
+							if (host.AlarmOnNotification.Sms)
 							{
-								if (host.get_ListTypeOfSmsRecepients() == 1 || host.get_ListTypeOfSmsRecepients() == 2)
+								if (host.ListTypeOfSmsRecepients == 1 || host.ListTypeOfSmsRecepients == 2)
 									isRecepientsSmsNecessary = true;
 							}
-							if (host.AlarmOnNotification.get_Email())
+							if (host.AlarmOnNotification.Email)
 							{
-								if (host.get_ListTypeOfEmailRecepients() == 2 || host.get_ListTypeOfEmailRecepients() == 3)
+								if (host.ListTypeOfEmailRecepients == 2 || host.ListTypeOfEmailRecepients == 3)
 									isAlarmRecepientsEmailNecessary = true;
 							}
-							if (host.AlarmOnNotification.get_Network())
+							if (host.AlarmOnNotification.Network)
 							{
-								if (host.get_ListTypeOfNetworkRecepients() == 2 || host.get_ListTypeOfNetworkRecepients() == 3)
+								if (host.ListTypeOfNetworkRecepients == 2 || host.ListTypeOfNetworkRecepients == 3)
 									isAlarmRecepientsNetworkNecessary = true;
 							}
-							if (host.AlarmOnNotification.get_Sms())
+							if (host.AlarmOnNotification.Sms)
 							{
-								if (host.get_ListTypeOfSmsRecepients() == 2 || host.get_ListTypeOfSmsRecepients() == 3)
+								if (host.ListTypeOfSmsRecepients == 2 || host.ListTypeOfSmsRecepients == 3)
 									isAlarmRecepientsSmsNecessary = true;
 							}
 							if (isRecepientsEmailNecessary || isRecepientsNetworkNecessary || isRecepientsSmsNecessary)
@@ -582,9 +582,9 @@ namespace PingAssist
 									DataRow dr = alarmEvents.NewRow();
 									dr["Date"] = host.AlarmDateTime.ToShortDateString();
 									dr["Time"] = host.AlarmDateTime.ToLongTimeString();
-									dr["HostName"] = host.get_Name();
+									dr["HostName"] = host.Name;
 									dr["GroupName"] = "";
-									dr["IP"] = host.get_IpAddress();
+									dr["IP"] = host.IpAddress;
 									dr["Event"] = reportData.Tables[LanguageString].Rows[0]["EventAlarmOn"].ToString();
 									dr["Event_Type"] = "AlarmOn";
 									// ErrorMessageText is set only in the call that raised the
@@ -605,18 +605,18 @@ namespace PingAssist
 									DataRow dr = alarmLogTable.NewRow();
 									dr["Date"] = host.AlarmDateTime.ToShortDateString();
 									dr["Time"] = host.AlarmDateTime.ToLongTimeString();
-									dr["HostName"] = host.get_Name();
+									dr["HostName"] = host.Name;
 									dr["GroupName"] = "";
-									dr["IP"] = host.get_IpAddress();
+									dr["IP"] = host.IpAddress;
 									dr["Event"] = reportData.Tables[LanguageString].Rows[0]["EventAlarmOn"].ToString();
 									dr["Event_Type"] = "AlarmOn";
 									dr["Description"] = ErrorMessageText;
 									dr["SendEmail"] = isAlarmRecepientsEmailNecessary;
 									dr["SendNetwork"] = isAlarmRecepientsNetworkNecessary;
 									dr["SendSms"] = isAlarmRecepientsSmsNecessary;
-									dr["LocalEmailList"] = host.get_LocalListEmailRecepients();
-									dr["LocalNetworkList"] = host.get_LocalListNetworkRecepients();
-									dr["LocalSmsList"] = host.get_LocalListSmsRecepients();
+									dr["LocalEmailList"] = host.LocalListEmailRecepients;
+									dr["LocalNetworkList"] = host.LocalListNetworkRecepients;
+									dr["LocalSmsList"] = host.LocalListSmsRecepients;
 									alarmLogTable.Rows.Add(dr);
 									alarmLogTable.AcceptChanges();
 								}
@@ -624,13 +624,13 @@ namespace PingAssist
 						}
 					}
 				}
-				if (host.get_PingLog())
+				if (host.PingLog)
 				{
 					lock (pingLogTable)
 					{
 						DataRow drp = pingLogTable.NewRow();
 						drp["LogType"] = "PingLog";
-						drp["HostID"] = host.get_ID();
+						drp["HostID"] = host.ID;
 						drp["DateTimeString"] = System.DateTime.Now.Year.ToString("D4") + 
 													System.DateTime.Now.Month.ToString("D2") +
 													System.DateTime.Now.Day.ToString("D2");
@@ -643,7 +643,7 @@ namespace PingAssist
 						pingLogTable.AcceptChanges();
 					}
 				}
-				host.set_Pinging(false);
+				host.Pinging = false;
 			}
 		}
 	}

@@ -501,11 +501,14 @@ namespace PingAssist
             catch (Exception e)
             {
                 // Any non-SMTP failure is written to a fixed local file, which is overwritten on
-                // each failure. If that folder is missing, the StreamWriter throws out of this
-                // method.
+                // each failure. If that folder is missing, the write is skipped.
+                try
+                {
                 StreamWriter writer = new System.IO.StreamWriter(@"c:\1\ttttt.txt");
                 writer.WriteLine(e.Message);
                 writer.Close();
+                }
+                catch { }
             }
         }
 
@@ -947,9 +950,13 @@ namespace PingAssist
             }
             catch (Exception e)
             {
+                try
+                {
                 StreamWriter writer = new System.IO.StreamWriter(@"c:\1\ttttt.txt");
                 writer.WriteLine(e.Message);
                 writer.Close();
+                }
+                catch { }
             }
 
         }

@@ -45,11 +45,11 @@ namespace PingAssist
                 {
                     foreach (HostClass host in hosts)
                     {
-                        if (host.get_AlarmFlaf())
+                        if (host.AlarmFlaf)
                         {
                             sumAlarming++;
                         }
-                        if (host.get_Enabled())
+                        if (host.Enabled)
                         {
                             Enabled++;
                         }
@@ -144,11 +144,11 @@ namespace PingAssist
                             {
                                 foreach (GroupClass group in groups)
                                 {
-                                    if (group.get_Enabled())
+                                    if (group.Enabled)
                                     {
                                         htmlSpecial = htmlSpecial + "<table width=\"100%\" border=\"1\">\n";
                                         htmlSpecial = htmlSpecial + "<tr bgcolor=\"#0099FF\">\n";
-                                        htmlSpecial = htmlSpecial + "<td colspan=\"7\"><div align=\"center\"><strong>" + group.get_Name().ToString() + "</strong></div></td></tr>\n";
+                                        htmlSpecial = htmlSpecial + "<td colspan=\"7\"><div align=\"center\"><strong>" + group.Name.ToString() + "</strong></div></td></tr>\n";
 
                                         htmlSpecial = htmlSpecial + "<td width=\"22%\"><div align=\"left\">" + reportData.Tables[currenLang].Rows[0]["Name"].ToString() + "</div></td>\n";
                                         htmlSpecial = htmlSpecial + "<td width=\"13%\"><div align=\"center\">" + reportData.Tables[currenLang].Rows[0]["PingResponse"].ToString() + "</div></td>\n";
@@ -167,114 +167,114 @@ namespace PingAssist
                                             // its GroupTopId. Enabled hosts with no matching
                                             // enabled group are counted in the totals but do not
                                             // appear in any table.
-                                            if (host.get_GroupTopId() == group.get_ID() && host.get_Enabled())
+                                            if (host.GroupTopId == group.ID && host.Enabled)
                                             {
                                                 htmlSpecial = htmlSpecial + "<tr>\n";
-                                                if (host.get_AlarmFlaf())
+                                                if (host.AlarmFlaf)
                                                 {
-                                                    if (host.get_Name() != "")
+                                                    if (host.Name != "")
                                                     {
-                                                        htmlSpecial = htmlSpecial + "<td><span class=\"style3\">" + host.get_Name() + "</td>\n";
+                                                        htmlSpecial = htmlSpecial + "<td><span class=\"style3\">" + host.Name + "</td>\n";
                                                     }
                                                     else
                                                     {
-                                                        htmlSpecial = htmlSpecial + "<td><span class=\"style3\">" + host.get_IpAddress() + "</td>\n";
+                                                        htmlSpecial = htmlSpecial + "<td><span class=\"style3\">" + host.IpAddress + "</td>\n";
                                                     }
-                                                    htmlSpecial = htmlSpecial + "<td><div align=\"center\"><span class=\"style3\">" + host.ForResultTable.get_LastPingStatus() + "</div></td>\n";
+                                                    htmlSpecial = htmlSpecial + "<td><div align=\"center\"><span class=\"style3\">" + host.ForResultTable.LastPingStatus + "</div></td>\n";
                                                     // A value of -1 means no data, and a dashed cell is
                                                     // shown in its place.
-                                                    if (host.ForStatistics.get_MinPingResponse() == -1)
+                                                    if (host.ForStatistics.MinPingResponse == -1)
                                                     {
                                                         htmlSpecial = htmlSpecial + "<td><div align=\"center\">------</div></td>\n";
                                                     }
                                                     else
                                                     {
-                                                        htmlSpecial = htmlSpecial + "<td><div align=\"center\">" + host.ForResultTable.get_MinPingResponse() + "</div></td>\n";
+                                                        htmlSpecial = htmlSpecial + "<td><div align=\"center\">" + host.ForResultTable.MinPingResponse + "</div></td>\n";
                                                     }
 
-                                                    if (host.ForStatistics.get_AveragePingResponse() == -1)
+                                                    if (host.ForStatistics.AveragePingResponse == -1)
                                                     {
                                                         htmlSpecial = htmlSpecial + "<td><div align=\"center\">------</div></td>\n";
                                                     }
                                                     else
                                                     {
-                                                        htmlSpecial = htmlSpecial + "<td><div align=\"center\">" + host.ForResultTable.get_AveragePingResponse() + "</div></td>\n";
+                                                        htmlSpecial = htmlSpecial + "<td><div align=\"center\">" + host.ForResultTable.AveragePingResponse + "</div></td>\n";
                                                     }
 
-                                                    if (host.ForStatistics.get_MaxPingResponse() == -1)
+                                                    if (host.ForStatistics.MaxPingResponse == -1)
                                                     {
                                                         htmlSpecial = htmlSpecial + "<td><div align=\"center\">------</div></td>\n";
                                                     }
                                                     else
                                                     {
-                                                        htmlSpecial = htmlSpecial + "<td><div align=\"center\">" + host.ForResultTable.get_MaxPingResponse() + "</div></td>\n";
+                                                        htmlSpecial = htmlSpecial + "<td><div align=\"center\">" + host.ForResultTable.MaxPingResponse + "</div></td>\n";
                                                     }
-                                                    if (host.ForStatistics.get_LostPackets() == -1)
+                                                    if (host.ForStatistics.LostPackets == -1)
                                                     {
                                                         htmlSpecial = htmlSpecial + "<td><div align=\"center\">------</div></td>\n";
                                                     }
                                                     else
                                                     {
-                                                        htmlSpecial = htmlSpecial + "<td><div align=\"center\">" + host.ForResultTable.get_LostPackets() + "</div></td>\n";
+                                                        htmlSpecial = htmlSpecial + "<td><div align=\"center\">" + host.ForResultTable.LostPackets + "</div></td>\n";
                                                     }
-                                                    htmlSpecial = htmlSpecial + "<td><div align=\"center\"><span class=\"style3\">" + host.ForResultTable.get_Duration() + "</div></td>\n";
+                                                    htmlSpecial = htmlSpecial + "<td><div align=\"center\"><span class=\"style3\">" + host.ForResultTable.Duration + "</div></td>\n";
                                                 }
                                                 else
                                                 {
-                                                    if (host.get_Name() != "")
+                                                    if (host.Name != "")
                                                     {
-                                                        htmlSpecial = htmlSpecial + "<td><span class=\"style8\">" + host.get_Name() + "</td>\n";
+                                                        htmlSpecial = htmlSpecial + "<td><span class=\"style8\">" + host.Name + "</td>\n";
                                                     }
                                                     else
                                                     {
-                                                        htmlSpecial = htmlSpecial + "<td><span class=\"style8\">" + host.get_IpAddress() + "</td>\n";
+                                                        htmlSpecial = htmlSpecial + "<td><span class=\"style8\">" + host.IpAddress + "</td>\n";
                                                     }
                                                     // A healthy host shows its last response time in the
                                                     // second column. An alarmed host shows its last ping
                                                     // status there instead.
-                                                    if (host.ForResultTable.get_LastPingResponse() == -1)
+                                                    if (host.ForResultTable.LastPingResponse == -1)
                                                     {
                                                         htmlSpecial = htmlSpecial + "<td><div align=\"center\">------</div></td>\n";
                                                     }
                                                     else
                                                     {
-                                                        htmlSpecial = htmlSpecial + "<td><div align=\"center\"><span class=\"style8\">" + host.ForResultTable.get_LastPingResponse() + "</div></td>\n";
+                                                        htmlSpecial = htmlSpecial + "<td><div align=\"center\"><span class=\"style8\">" + host.ForResultTable.LastPingResponse + "</div></td>\n";
                                                     }
-                                                    if (host.ForStatistics.get_MinPingResponse() == -1)
+                                                    if (host.ForStatistics.MinPingResponse == -1)
                                                     {
                                                         htmlSpecial = htmlSpecial + "<td><div align=\"center\">------</div></td>\n";
                                                     }
                                                     else
                                                     {
-                                                        htmlSpecial = htmlSpecial + "<td><div align=\"center\">" + host.ForResultTable.get_MinPingResponse() + "</div></td>\n";
+                                                        htmlSpecial = htmlSpecial + "<td><div align=\"center\">" + host.ForResultTable.MinPingResponse + "</div></td>\n";
                                                     }
-                                                    if (host.ForStatistics.get_AveragePingResponse() == -1)
+                                                    if (host.ForStatistics.AveragePingResponse == -1)
                                                     {
                                                         htmlSpecial = htmlSpecial + "<td><div align=\"center\">------</div></td>\n";
                                                     }
                                                     else
                                                     {
-                                                        htmlSpecial = htmlSpecial + "<td><div align=\"center\">" + host.ForResultTable.get_AveragePingResponse() + "</div></td>\n";
+                                                        htmlSpecial = htmlSpecial + "<td><div align=\"center\">" + host.ForResultTable.AveragePingResponse + "</div></td>\n";
                                                     }
 
-                                                    if (host.ForStatistics.get_MaxPingResponse() == -1)
+                                                    if (host.ForStatistics.MaxPingResponse == -1)
                                                     {
                                                         htmlSpecial = htmlSpecial + "<td><div align=\"center\">------</div></td>\n";
                                                     }
                                                     else
                                                     {
-                                                        htmlSpecial = htmlSpecial + "<td><div align=\"center\">" + host.ForResultTable.get_MaxPingResponse() + "</div></td>\n";
+                                                        htmlSpecial = htmlSpecial + "<td><div align=\"center\">" + host.ForResultTable.MaxPingResponse + "</div></td>\n";
                                                     }
 
-                                                    if (host.ForStatistics.get_LostPackets() == -1)
+                                                    if (host.ForStatistics.LostPackets == -1)
                                                     {
                                                         htmlSpecial = htmlSpecial + "<td><div align=\"center\">------</div></td>\n";
                                                     }
                                                     else
                                                     {
-                                                        htmlSpecial = htmlSpecial + "<td><div align=\"center\">" + host.ForResultTable.get_LostPackets() + "</div></td>\n";
+                                                        htmlSpecial = htmlSpecial + "<td><div align=\"center\">" + host.ForResultTable.LostPackets + "</div></td>\n";
                                                     }
-                                                    htmlSpecial = htmlSpecial + "<td><div align=\"center\"><span class=\"style8\">" + host.ForResultTable.get_Duration() + "</div></td>\n";
+                                                    htmlSpecial = htmlSpecial + "<td><div align=\"center\"><span class=\"style8\">" + host.ForResultTable.Duration + "</div></td>\n";
                                                 }
 
                                                 htmlSpecial = htmlSpecial + "</tr>\n";

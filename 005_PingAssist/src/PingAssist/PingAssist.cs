@@ -119,8 +119,9 @@ namespace PingAssist
         protected override void OnStart(string[] f)
         {
             // Asks the service control manager for 10 more seconds, because loading settings and
-            // data can go past the default start timeout.
-            this.RequestAdditionalTime(10000);
+            // data can go past the default start timeout. mono-service has no such request and
+            // throws NotImplementedException, so there the start goes on without it.
+            try { this.RequestAdditionalTime(10000); } catch (NotImplementedException) { }
             
             #region Первоначальная настройка службы
 
@@ -300,7 +301,9 @@ namespace PingAssist
             pollTimer.AutoReset = true;
             pollTimer.Interval = 30 * 1000;
             // Timer events run on pool threads, so the handlers can overlap with each other and
-            // with client commands.
+            // with client commands. Each handler is taken off before it is added, so a reload that
+            // runs this again keeps one handler per timer.
+            pollTimer.Elapsed -= new System.Timers.ElapsedEventHandler(OnTimerElapsed);
             pollTimer.Elapsed += new System.Timers.ElapsedEventHandler(OnTimerElapsed);
             pollTimer.Stop();
 
@@ -309,6 +312,7 @@ namespace PingAssist
             // one-second pace.
             pingTimer.AutoReset = false;
             pingTimer.Interval = 1000;
+            pingTimer.Elapsed -= new System.Timers.ElapsedEventHandler(OnPingTimerElapsed);
             pingTimer.Elapsed += new System.Timers.ElapsedEventHandler(OnPingTimerElapsed);
             pingTimer.Stop();
 
@@ -316,12 +320,14 @@ namespace PingAssist
             schedulerTimer.AutoReset = false;
             // Fires once, 100 ms after setup, because AutoReset is off.
             schedulerTimer.Interval = 100;
+            schedulerTimer.Elapsed -= new System.Timers.ElapsedEventHandler(OnSchedulerTick);
             schedulerTimer.Elapsed += new System.Timers.ElapsedEventHandler(OnSchedulerTick);
             schedulerTimer.Start();
 
             delayTimer.Enabled = true;
             delayTimer.AutoReset = false;
             delayTimer.Interval = 1000;
+            delayTimer.Elapsed -= new System.Timers.ElapsedEventHandler(OnWatchdogTick);
             delayTimer.Elapsed += new System.Timers.ElapsedEventHandler(OnWatchdogTick);
             delayTimer.Stop();
            

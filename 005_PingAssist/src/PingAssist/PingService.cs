@@ -7,7 +7,6 @@ using System.Data;
 using System.Diagnostics;
 using System.ServiceProcess;
 using System.Timers;
-using Lormedex.ServiceUtils;
 
 namespace PingAssist { public partial class PingAssist : ServiceBase { 
   /// <summary>

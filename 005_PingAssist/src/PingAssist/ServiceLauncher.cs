@@ -5,7 +5,6 @@ using System.Security.Cryptography;
 using System.IO.Compression;
 using System.Data.SqlClient;
 using System.Net.NetworkInformation;
-using Lormedex.ServiceUtils;
 
 namespace PingAssist
 {
