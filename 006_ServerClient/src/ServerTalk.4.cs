@@ -323,7 +323,12 @@ namespace ServerClient
             lw.Open();
             SQLiteCommand command = lw.CreateCommand();
             command.CommandText = "create table if not exists Hosts (Id integer primary key, " + string.Join(", ", HostsColumnNames, 1, HostsColumnNames.Length - 1) + ");"
-                + "create table if not exists Groups (Id integer primary key, " + string.Join(", ", GroupsColumnNames, 1, GroupsColumnNames.Length - 1) + ");";
+                + "create table if not exists Groups (Id integer primary key, " + string.Join(", ", GroupsColumnNames, 1, GroupsColumnNames.Length - 1) + ");"
+                // The tree of groups hangs from one root group (TopId -1), which a new database gets.
+                + "insert into Groups (" + string.Join(", ", GroupsColumnNames) + ") select " + string.Join(", ", System.Array.ConvertAll(GroupsColumnNames,
+                    c => c == "TopId" ? "-1" : c == "Enabled" ? "1" : c == "Name" ? "@Name" : c == "Description" || c.Contains("Execute") || c.StartsWith("LocalList") ? "''" : "0"))
+                + " where not exists (select 1 from Groups);";
+            command.Parameters.AddWithValue("@Name", "Hosts");
             command.ExecuteNonQuery();
             lw.Close();
         }
