@@ -19,7 +19,7 @@ public sealed class ApplicationSessionService : IApplicationSessionService
             return null;
         }
 
-        var json = await File.ReadAllTextAsync(AppPaths.State);
+        var json = await Task.Run(() => File.ReadAllText(AppPaths.State));
 
         return JsonSerializer.Deserialize<ApplicationSessionInfo>(json);
     }
@@ -32,7 +32,7 @@ public sealed class ApplicationSessionService : IApplicationSessionService
             Version = AppInfo.Version,
             StartedAt = AppInfo.StartedAt,
             LastHeartbeat = DateTime.Now,
-            ProcessId = Environment.ProcessId,
+            ProcessId = System.Diagnostics.Process.GetCurrentProcess().Id,
             MachineName = Environment.MachineName,
             IsRunning = true
         });
@@ -110,8 +110,8 @@ public sealed class ApplicationSessionService : IApplicationSessionService
             });
 
         // Rewrites the whole file on each save, so any field not set on the object is lost.
-        await File.WriteAllTextAsync(
+        await Task.Run(() => File.WriteAllText(
             AppPaths.State,
-            json);
+            json));
     }
 }

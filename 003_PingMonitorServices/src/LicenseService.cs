@@ -69,7 +69,7 @@ public class LicenseService : ILicenseService
             {
                 IsValid = false,
                 Message = "License is bound to another device.",
-                ErrorCode = ValidationErrorCode.MachineMismatch,
+                ErrorCode = ValidationErrorCode.WrongMachine,
                 License = license
             };
         }
@@ -170,7 +170,7 @@ public class LicenseService : ILicenseService
             {
                 IsValid = false,
                 Message = "Activation failed: " + ex.Message,
-                ErrorCode = ValidationErrorCode.Unknown
+                ErrorCode = ValidationErrorCode.NetworkError
             };
         }
     }
@@ -265,7 +265,7 @@ public class LicenseService : ILicenseService
                 {
                     IsValid = false,
                     Message = serverResponse?.Message ?? "License is no longer valid",
-                    ErrorCode = ValidationErrorCode.Revoked,
+                    ErrorCode = ValidationErrorCode.Deactivated,
                     License = license
                 };
             }
@@ -323,7 +323,7 @@ public class LicenseService : ILicenseService
         {
             var json = JsonSerializer.Serialize(license);
             var encryptedData = EncryptionHelper.Encrypt(json);
-            await File.WriteAllTextAsync(_licenseFilePath, encryptedData);
+            await Task.Run(() => File.WriteAllText(_licenseFilePath, encryptedData));
         }
         catch (Exception ex)
         {
@@ -369,7 +369,7 @@ public class LicenseService : ILicenseService
                 };
             }
 
-            var licenseContent = await File.ReadAllTextAsync(filePath);
+            var licenseContent = await Task.Run(() => File.ReadAllText(filePath));
             return await LoadLicenseFromContentAsync(licenseContent);
         }
         catch (Exception ex)
@@ -453,7 +453,7 @@ public class LicenseService : ILicenseService
                     {
                         IsValid = false,
                         Message = "This license is bound to another machine.",
-                        ErrorCode = ValidationErrorCode.MachineMismatch,
+                        ErrorCode = ValidationErrorCode.WrongMachine,
                         License = license
                     };
                 }

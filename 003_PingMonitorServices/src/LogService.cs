@@ -1,8 +1,5 @@
-using CsvHelper;
-using CsvHelper.Configuration;
 using PingMonitor.Core.Helpers;
 using PingMonitor.Core.Interfaces;
-using PingMonitor.Core.Models.Export;
 using PingMonitor.Core.Models.License;
 using System.Collections.Concurrent;
 using System.Text;
@@ -17,7 +14,7 @@ public class LogService : ILogService, IDisposable
     private readonly Task _worker;
     private StreamWriter? _currentWriter;
     private bool _disposed;
-    private DateOnly? _currentLogDate;
+    private DateTime? _currentLogDate;
     private string? _currentLogPath;
 
     /// <summary>
@@ -80,7 +77,7 @@ public class LogService : ILogService, IDisposable
 
     private StreamWriter CreateStreamWriter()
     {
-        _currentLogDate = DateOnly.FromDateTime(DateTime.Now);
+        _currentLogDate = DateTime.Today;
         _currentLogPath = AppPaths.DailyLog;
 
         bool isNewFile = !File.Exists(_currentLogPath);
@@ -104,7 +101,7 @@ public class LogService : ILogService, IDisposable
     {
         lock (_writerLock)
         {
-            var today = DateOnly.FromDateTime(DateTime.Now);
+            var today = DateTime.Today;
 
             if (_currentWriter == null || _currentLogDate != today)
             {
@@ -261,7 +258,7 @@ public class LogService : ILogService, IDisposable
             await writer.WriteLineAsync($".NET        : {Environment.Version}");
             await writer.WriteLineAsync($"64 Bit OS   : {Environment.Is64BitOperatingSystem}");
             await writer.WriteLineAsync($"64 Bit Proc : {Environment.Is64BitProcess}");
-            await writer.WriteLineAsync($"Process ID  : {Environment.ProcessId}");
+            await writer.WriteLineAsync($"Process ID  : {System.Diagnostics.Process.GetCurrentProcess().Id}");
             await writer.WriteLineAsync();
             await writer.FlushAsync();
         }

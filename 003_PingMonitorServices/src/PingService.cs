@@ -763,8 +763,8 @@ namespace PingMonitor.Services
             string ip = config.IP;
             // Read then write without a lock; this is sound only because each IP has a single loop
             // calling this.
-            int currentFailCount = _consecutiveTimeouts.GetValueOrDefault(ip);
-            bool wasOffline = _isOffline.GetValueOrDefault(ip);
+            int currentFailCount = _consecutiveTimeouts.TryGetValue(ip, out var failCount) ? failCount : 0;
+            bool wasOffline = _isOffline.TryGetValue(ip, out var offline) && offline;
 
             if (!isOnline)
             {

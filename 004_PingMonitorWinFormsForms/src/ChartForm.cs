@@ -65,7 +65,7 @@ public class ChartForm : Form
             SetTimeRangeFromComboBox();
             
             // Get history from database
-            _historyData = await _historyService.GetHistoryAsync(_nodeId, _currentStartDate, _currentEndDate);
+            _historyData = await _historyService.GetHistoryAsync(Guid.Parse(_nodeId), _currentStartDate, _currentEndDate);
             
             // An empty result clears the plot here, so series from the previous load do not stay
             // on screen.
@@ -148,7 +148,7 @@ public class ChartForm : Form
         try
         {
             lblStatus.Text = "Loading data...";
-            _historyData = await _historyService.GetHistoryAsync(_nodeId, start, end);
+            _historyData = await _historyService.GetHistoryAsync(Guid.Parse(_nodeId), start, end);
             
             if (_historyData.Count == 0)
             {

@@ -12,6 +12,7 @@ using PingMonitor.Services;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
 using PingMonitor.Core.Helpers;
+using PingMonitor.Core.Data;
 
 namespace PingMonitor.WinForms.Forms;
 
@@ -27,6 +28,8 @@ public partial class MainForm : Form
     private readonly IHistoryService _historyService;
     private readonly ISettingsService _settingsService;
     private readonly ILicenseService _licenseService;
+    private readonly IBaleService _baleService;
+    private readonly AppDbContext _context;
     private LicenseInfo _currentLicense;
     private PerformanceCounter _cpuCounter;
     private PerformanceCounter _memoryCounter;
@@ -46,7 +49,9 @@ public partial class MainForm : Form
      ITelegramService telegramService,
      IHistoryService historyService,
      ISettingsService settingsService,
-     ILicenseService licenseService)
+     ILicenseService licenseService,
+     IBaleService baleService,
+     AppDbContext context)
     {
         // A missing dependency fails at construction instead of on first use.
         _nodeManager = nodeManager ?? throw new ArgumentNullException(nameof(nodeManager));
@@ -59,6 +64,8 @@ public partial class MainForm : Form
         _historyService = historyService ?? throw new ArgumentNullException(nameof(historyService));
         _settingsService = settingsService ?? throw new ArgumentNullException(nameof(settingsService));
         _licenseService = licenseService ?? throw new ArgumentNullException(nameof(licenseService));
+        _baleService = baleService ?? throw new ArgumentNullException(nameof(baleService));
+        _context = context ?? throw new ArgumentNullException(nameof(context));
 
         // The designer controls must exist before the custom setup touches dgvNodes and
         // statusStrip. The performance label is appended after the designer status items, and the
@@ -364,8 +371,8 @@ public partial class MainForm : Form
 
         UpdateLicenseStatusInStatusBar(limits);
 
-        // Lifetime licenses never get the limit banner, even when CanAddNode returns false.
-        if (!canAddNode && _currentLicense.Type != LicenseType.Lifetime)
+        // Enterprise (unlimited) licenses never get the limit banner, even when CanAddNode returns false.
+        if (!canAddNode && _currentLicense.Type != LicenseType.Enterprise)
         {
             await UpdateStatusAsync($"⚠️ License limit reached (max {_currentLicense.MaxNodes} nodes)");
 
@@ -708,7 +715,7 @@ public partial class MainForm : Form
             {
                 // Nodes that have not been pinged yet have no runtime entry and get null, which
                 // CreateRowFromNode shows as gray, "Timeout" and 100%.
-                var runtime = runtimeInfos.GetValueOrDefault(node.IP);
+                runtimeInfos.TryGetValue(node.IP, out var runtime);
                 var row = CreateRowFromNode(node, runtime);
                 // Every lookup from a row goes through this Id string in Tag, never through the
                 // displayed cells.
@@ -1071,11 +1078,12 @@ public partial class MainForm : Form
             _settingsService,
             _logService,
             _emailService,
-            _smsService,
             _licenseService,
             _telegramService,
+            _baleService,
             _nodeManager,
-            _nodeImportExportService);
+            _nodeImportExportService,
+            _context);
         dialog.ShowDialog();
     }
 

@@ -1,7 +1,6 @@
 using PingMonitor.Core.Interfaces;
 using PingMonitor.Core.Models.Settings;
 using PingMonitor.Core.Models.SMS;
-using System.Net.Http.Json;
 using System.Net.Http;
 using System.Text.Json;
 
@@ -323,7 +322,7 @@ public class KavehnegarService : ISmsService
         {
             // A leading zero with 11 digits is replaced by the country code: "09123456789" becomes
             // "+989123456789".
-            return $"+98{digits[1..]}";
+            return $"+98{digits.Substring(1)}";
         }
 
         // Add +98 if starts with 9

@@ -617,7 +617,7 @@ public class AuditLogForm : Form
         // Serializes the entity objects directly, so the JSON property names follow the
         // AuditLogEntity members, not the CSV header.
         var json = System.Text.Json.JsonSerializer.Serialize(_logs, options);
-        await File.WriteAllTextAsync(filePath, json);
+        await Task.Run(() => File.WriteAllText(filePath, json));
         
         await _logService.LogInformationAsync($"Exported {_logs.Count} logs to JSON: {filePath}");
     }

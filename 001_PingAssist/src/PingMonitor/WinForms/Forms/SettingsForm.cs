@@ -1076,7 +1076,7 @@ namespace PingMonitor.WinForms.Forms
                 TextAlign = ContentAlignment.MiddleRight
             };
 
-            txtTestPhoneNumber = new TextBox
+            txtTestPhoneNumber = new PlaceholderTextBox
             {
                 Location = new Point(100, 30),
                 Size = new Size(200, 30),
@@ -1138,7 +1138,7 @@ namespace PingMonitor.WinForms.Forms
 
             // Labels are 80 wide from x 10, ending at 90, with the box starting at 100.
             var lblBaseUrl = new Label { Text = "Base URL:", Location = new Point(10, y), Size = new Size(80, 28), TextAlign = ContentAlignment.MiddleRight };
-            txtNegarBaseUrl = new TextBox
+            txtNegarBaseUrl = new PlaceholderTextBox
             {
                 Location = new Point(100, y),
                 Size = new Size(400, 28),
@@ -1162,7 +1162,7 @@ namespace PingMonitor.WinForms.Forms
             y += 38;
 
             var lblOriginator = new Label { Text = "Originator:", Location = new Point(10, y), Size = new Size(80, 28), TextAlign = ContentAlignment.MiddleRight };
-            txtNegarOriginator = new TextBox { Location = new Point(100, y), Size = new Size(150, 28), PlaceholderText = "3000xxxx" };
+            txtNegarOriginator = new PlaceholderTextBox { Location = new Point(100, y), Size = new Size(150, 28), PlaceholderText = "3000xxxx" };
             panel.Controls.Add(lblOriginator);
             panel.Controls.Add(txtNegarOriginator);
             y += 38;
@@ -1244,7 +1244,7 @@ namespace PingMonitor.WinForms.Forms
             y += 40;
 
             var lblBaseUrl = new Label { Text = "Base Url:", Location = new Point(10, y), Size = new Size(80, 28), TextAlign = ContentAlignment.MiddleRight };
-            txtKavehnegarBaseUrl = new TextBox
+            txtKavehnegarBaseUrl = new PlaceholderTextBox
             {
                 Location = new Point(100, y),
                 Size = new Size(400, 28),
@@ -1256,7 +1256,7 @@ namespace PingMonitor.WinForms.Forms
             y += 38;
 
             var lblApiKey = new Label { Text = "API Key:", Location = new Point(10, y), Size = new Size(80, 28), TextAlign = ContentAlignment.MiddleRight };
-            txtKavehnegarApiKey = new TextBox
+            txtKavehnegarApiKey = new PlaceholderTextBox
             {
                 Location = new Point(100, y),
                 Size = new Size(400, 28),
@@ -1268,7 +1268,7 @@ namespace PingMonitor.WinForms.Forms
             y += 38;
 
             var lblGateway = new Label { Text = "Gateway:", Location = new Point(10, y), Size = new Size(80, 28), TextAlign = ContentAlignment.MiddleRight };
-            txtKavehnegarGateway = new TextBox { Location = new Point(100, y), Size = new Size(150, 28), PlaceholderText = "10004346" };
+            txtKavehnegarGateway = new PlaceholderTextBox { Location = new Point(100, y), Size = new Size(150, 28), PlaceholderText = "10004346" };
             panel.Controls.Add(lblGateway);
             panel.Controls.Add(txtKavehnegarGateway);
             y += 45;
