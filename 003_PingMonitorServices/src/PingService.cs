@@ -671,7 +671,11 @@ namespace PingMonitor.Services
                 using var ping = new System.Net.NetworkInformation.Ping();
                 // The same timeout is given to both the ping and the delay, so whichever finishes
                 // first decides; a timeout reply usually arrives close to the deadline.
-                var pingTask = ping.SendPingAsync(config.IP, config.PingTimeout);
+                // Mono resolves an address given as a string by a reverse lookup, which fails
+                // for addresses without a host name, so a literal address is passed parsed.
+                var pingTask = System.Net.IPAddress.TryParse(config.IP, out var address)
+                    ? ping.SendPingAsync(address, config.PingTimeout)
+                    : ping.SendPingAsync(config.IP, config.PingTimeout);
 
                 #region Comment
                 // Wait for either ping completion or timeout/cancellation

@@ -45,7 +45,7 @@ namespace PingMonitor.Services
             try
             {
                 // The token is part of the URL path, so it must not appear in logged URLs.
-                var url = $"https://api.telegram.org/bot{settings.BotToken}/sendMessage";
+                var url = $"{settings.BaseUrl}{settings.BotToken}/sendMessage";
                 using var content = new StringContent(JsonSerializer.Serialize(new
                 {
                     chat_id = settings.ChatId,

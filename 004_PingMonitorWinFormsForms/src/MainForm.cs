@@ -30,6 +30,7 @@ public partial class MainForm : Form
     private readonly ILicenseService _licenseService;
     private readonly IBaleService _baleService;
     private readonly AppDbContext _context;
+    private readonly IAuditLogService _auditLogService;
     private LicenseInfo _currentLicense;
     private PerformanceCounter _cpuCounter;
     private PerformanceCounter _memoryCounter;
@@ -51,7 +52,8 @@ public partial class MainForm : Form
      ISettingsService settingsService,
      ILicenseService licenseService,
      IBaleService baleService,
-     AppDbContext context)
+     AppDbContext context,
+     IAuditLogService auditLogService)
     {
         // A missing dependency fails at construction instead of on first use.
         _nodeManager = nodeManager ?? throw new ArgumentNullException(nameof(nodeManager));
@@ -66,6 +68,7 @@ public partial class MainForm : Form
         _licenseService = licenseService ?? throw new ArgumentNullException(nameof(licenseService));
         _baleService = baleService ?? throw new ArgumentNullException(nameof(baleService));
         _context = context ?? throw new ArgumentNullException(nameof(context));
+        _auditLogService = auditLogService ?? throw new ArgumentNullException(nameof(auditLogService));
 
         // The designer controls must exist before the custom setup touches dgvNodes and
         // statusStrip. The performance label is appended after the designer status items, and the
@@ -111,6 +114,7 @@ public partial class MainForm : Form
         dgvNodes.Columns[dgvNodes.Columns.Count - 1].AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
         dgvNodes.Columns[dgvNodes.Columns.Count - 1].Width = 100;
 
+        dgvNodes.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
         dgvNodes.CellClick += OnCellButtonClick;
 
         dgvNodes.SelectionChanged += (s, e) =>
@@ -263,6 +267,11 @@ public partial class MainForm : Form
         var settingsMenu = new ToolStripMenuItem("⚙️ Setting");
         settingsMenu.Click += (s, e) => OpenSettings();
 
+        fileMenu.DropDownItems.Add("📋 Audit Log", null, (s, e) =>
+        {
+            using var dialog = new AuditLogForm(_auditLogService, _logService);
+            dialog.ShowDialog();
+        });
         fileMenu.DropDownItems.Add(new ToolStripSeparator());
         var exitItem = new ToolStripMenuItem("🚪 Exit");
         exitItem.Click += (s, e) => Application.Exit();
@@ -478,9 +487,11 @@ public partial class MainForm : Form
             if (statusStrip == null)
                 return;
 
-            var processName = Process.GetCurrentProcess().ProcessName;
+            // Mono names process instances by process id and has no "Working Set - Private" counter.
+            var isMono = Type.GetType("Mono.Runtime") != null;
+            var processName = isMono ? Process.GetCurrentProcess().Id.ToString() : Process.GetCurrentProcess().ProcessName;
             _cpuCounter = new PerformanceCounter("Process", "% Processor Time", processName);
-            _memoryCounter = new PerformanceCounter("Process", "Working Set - Private", processName);
+            _memoryCounter = new PerformanceCounter("Process", isMono ? "Working Set" : "Working Set - Private", processName);
             // The first NextValue of a rate counter always returns 0. Priming both counters here
             // means the first timer tick shows a measured value.
             _cpuCounter.NextValue();

@@ -34,6 +34,13 @@ public static class Program
                 return;
         }
 
+        // A crash report left by an earlier session is shown at each start until the user deletes it.
+        var diagnostic = services.GetRequiredService<IDiagnosticService>();
+        if (diagnostic.HasPendingReports()
+            && MessageBox.Show(File.ReadAllText(diagnostic.GetLastCrashReport().FullName) + "\n\nDelete the crash reports?",
+                "Crash report from a previous session", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
+            diagnostic.DeleteAllReports();
+
         // The lifetime hooks block on async work, so they run off the UI thread.
         var lifetime = services.GetRequiredService<IApplicationLifetime>();
         Application.ThreadException += (s, e) => Task.Run(() => lifetime.OnThreadExceptionAsync(e)).Wait();

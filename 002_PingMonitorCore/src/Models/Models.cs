@@ -118,6 +118,7 @@ namespace PingMonitor.Core.Models.Settings
     public class TelegramSettings
     {
         public bool IsEnabled { get; set; }
+        public string BaseUrl { get; set; } = "https://api.telegram.org/bot";
         public string BotToken { get; set; } = string.Empty;
         public string ChatId { get; set; } = string.Empty;
         public bool UseTemplateMessage { get; set; }
@@ -178,14 +179,14 @@ namespace PingMonitor.Core.Models.SMS
     /// </summary>
     public class NegarResponseModel
     {
-        public bool? HasError { get; set; }
+        public bool HasError { get; set; }
         public NegarErrorModel ErrorModel { get; set; }
         public List<string> References { get; set; }
     }
 
     public class NegarErrorModel
     {
-        public int? ErrorCode { get; set; }
+        public int ErrorCode { get; set; }
         public string ErrorMessage { get; set; }
     }
 }

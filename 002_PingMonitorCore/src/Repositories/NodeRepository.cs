@@ -22,14 +22,14 @@ public class NodeRepository : INodeRepository
 
     public async Task<NodeEntity?> GetByIdAsync(Guid id)
     {
-        return await _context.Nodes.FirstOrDefaultAsync(n => n.Id == id);
+        return await _context.Nodes.AsNoTracking().FirstOrDefaultAsync(n => n.Id == id);
     }
 
     public async Task<NodeEntity?> GetByIPAsync(string ip)
     {
         // IP is matched by exact string equality, so differently formatted forms of one address
         // count as different hosts.
-        return await _context.Nodes.FirstOrDefaultAsync(n => n.IP == ip);
+        return await _context.Nodes.AsNoTracking().FirstOrDefaultAsync(n => n.IP == ip);
     }
 
     public async Task<List<NodeEntity>> GetAllAsync()
@@ -53,6 +53,9 @@ public class NodeRepository : INodeRepository
         // The log entry is written only after the save succeeds; if SaveChangesAsync throws,
         // nothing is logged.
         await _context.SaveChangesAsync();
+        // Saved nodes are not kept tracked: the singletons holding this repository share one
+        // context, and a tracked copy would be written back stale over later changes.
+        _context.Entry(node).State = EntityState.Detached;
         await _logService.LogInformationAsync($"Node added: {node.Name} ({node.IP})");
     }
 
@@ -64,6 +67,7 @@ public class NodeRepository : INodeRepository
         // all stored fields.
         _context.Nodes.Update(node);
         await _context.SaveChangesAsync();
+        _context.Entry(node).State = EntityState.Detached;
         await _logService.LogInformationAsync($"Node updated: {node.Name} ({node.IP})");
     }
 
