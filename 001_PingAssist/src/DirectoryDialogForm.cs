@@ -29,20 +29,24 @@ namespace PingAssist
             _serviceAddress = serviceAddress;
         }
 
+        string directoryName;
+
         /// <summary>
-        /// The full path of the selected drive or folder, or null when none is selected.
+        /// The full path of the drive or folder selected when the dialog closed, or null when none was.
         /// </summary>
         public string GetDirectoryName
         {
-            get
-            {
-                object tag = trvExplorer.SelectedNode == null ? null : trvExplorer.SelectedNode.Tag;
-                if (tag is DirectoryInfo)
-                    return ((DirectoryInfo)tag).FullName;
-                if (tag is DriveInfo)
-                    return ((DriveInfo)tag).RootDirectory.FullName;
-                return null;
-            }
+            get { return directoryName; }
+        }
+
+        // Mono drops the tree's selection once the dialog is closed, so it is read while closing.
+        private void DirectoryDialogForm_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            object tag = trvExplorer.SelectedNode == null ? null : trvExplorer.SelectedNode.Tag;
+            if (tag is DirectoryInfo)
+                directoryName = ((DirectoryInfo)tag).FullName;
+            else if (tag is DriveInfo)
+                directoryName = ((DriveInfo)tag).RootDirectory.FullName;
         }
 
         private void DirectoryDialogForm_Load(object sender, EventArgs e)
@@ -145,6 +149,7 @@ namespace PingAssist
             this.StartPosition = FormStartPosition.CenterParent;
             this.Text = "Select folder";
             this.Load += new EventHandler(this.DirectoryDialogForm_Load);
+            this.FormClosing += new FormClosingEventHandler(this.DirectoryDialogForm_FormClosing);
             this.ResumeLayout(false);
         }
 

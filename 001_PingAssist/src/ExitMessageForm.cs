@@ -6,18 +6,29 @@ using System.Windows.Forms;
 namespace PingAssist
 {
     /// <summary>
-    /// Asks before the monitor exits while pinging runs. OK confirms the exit.
+    /// Asks before the monitor exits while pinging runs. OK confirms the exit; with "do not ask
+    /// again" checked it also turns AppSettings.ShowExitMessage off.
     /// </summary>
     public class ExitMessageForm : Form
     {
         private IContainer components = null;
         private Label label1;
+        private CheckBox chkDontAsk;
         private Button btnOK;
         private Button btnCancel;
 
         public ExitMessageForm()
         {
             InitializeComponent();
+        }
+
+        private void ExitMessageForm_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            if (DialogResult == DialogResult.OK && chkDontAsk.Checked)
+            {
+                AppSettings.Default.ShowExitMessage = false;
+                AppSettings.Default.Save();
+            }
         }
 
         protected override void Dispose(bool disposing)
@@ -34,6 +45,7 @@ namespace PingAssist
         private void InitializeComponent()
         {
             this.label1 = new Label();
+            this.chkDontAsk = new CheckBox();
             this.btnOK = new Button();
             this.btnCancel = new Button();
             this.SuspendLayout();
@@ -44,6 +56,13 @@ namespace PingAssist
             this.label1.Name = "label1";
             this.label1.Size = new Size(310, 40);
             this.label1.Text = "Pinging is running. The service keeps pinging after the monitor is closed. Exit the monitor?";
+            // 
+            // chkDontAsk
+            // 
+            this.chkDontAsk.AutoSize = true;
+            this.chkDontAsk.Location = new Point(12, 64);
+            this.chkDontAsk.Name = "chkDontAsk";
+            this.chkDontAsk.Text = "Do not ask again";
             // 
             // btnOK
             // 
@@ -69,6 +88,7 @@ namespace PingAssist
             this.CancelButton = this.btnCancel;
             this.ClientSize = new Size(334, 95);
             this.Controls.Add(this.label1);
+            this.Controls.Add(this.chkDontAsk);
             this.Controls.Add(this.btnOK);
             this.Controls.Add(this.btnCancel);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
@@ -77,6 +97,7 @@ namespace PingAssist
             this.Name = "ExitMessageForm";
             this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "Ping Assist";
+            this.FormClosed += new FormClosedEventHandler(this.ExitMessageForm_FormClosed);
             this.ResumeLayout(false);
         }
 

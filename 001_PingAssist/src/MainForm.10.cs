@@ -367,7 +367,7 @@ namespace PingAssist
                     {
                         MainForm.flagApplicationRestart = true;
                         Close();
-                        System.Diagnostics.Process.Start(Application.StartupPath + "\\PingMonitor.exe");
+                        System.Diagnostics.Process.Start(System.IO.Path.Combine(Application.StartupPath, "PingMonitor.exe"));
                     }
                     catch { }
                 }
@@ -453,7 +453,7 @@ namespace PingAssist
                             {
                                 MainForm.flagApplicationRestart = true;
                                 Close();
-                                System.Diagnostics.Process.Start(Application.StartupPath + "\\PingMonitor.exe");
+                                System.Diagnostics.Process.Start(System.IO.Path.Combine(Application.StartupPath, "PingMonitor.exe"));
                             }
                             catch { }
                         }

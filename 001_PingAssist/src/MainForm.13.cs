@@ -750,7 +750,7 @@ namespace PingAssist
                             // kept.
                             this.Close();
 
-                            System.Diagnostics.Process.Start(System.Windows.Forms.Application.StartupPath + "\\PingMonitor.exe");
+                            System.Diagnostics.Process.Start(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "PingMonitor.exe"));
 
                         }
                         catch
@@ -822,7 +822,7 @@ namespace PingAssist
                         {
                             this.Close();
 
-                            System.Diagnostics.Process.Start(System.Windows.Forms.Application.StartupPath + "\\PingMonitor.exe");
+                            System.Diagnostics.Process.Start(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "PingMonitor.exe"));
 
                         }
                         catch
@@ -894,7 +894,7 @@ namespace PingAssist
                         {
                             this.Close();
 
-                            System.Diagnostics.Process.Start(System.Windows.Forms.Application.StartupPath + "\\PingMonitor.exe");
+                            System.Diagnostics.Process.Start(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "PingMonitor.exe"));
 
                         }
                         catch

@@ -89,7 +89,7 @@ namespace PingAssist
                         try
                         {
                             Close();
-                            Process.Start(Application.StartupPath + "\\PingMonitor.exe");
+                            Process.Start(System.IO.Path.Combine(Application.StartupPath, "PingMonitor.exe"));
                         }
                         catch
                         {
@@ -161,7 +161,7 @@ namespace PingAssist
                         try
                         {
                             Close();
-                            Process.Start(Application.StartupPath + "\\PingMonitor.exe");
+                            Process.Start(System.IO.Path.Combine(Application.StartupPath, "PingMonitor.exe"));
                         }
                         catch
                         {
@@ -229,7 +229,7 @@ namespace PingAssist
                         try
                         {
                             Close();
-                            Process.Start(Application.StartupPath + "\\PingMonitor.exe");
+                            Process.Start(System.IO.Path.Combine(Application.StartupPath, "PingMonitor.exe"));
                         }
                         catch
                         {
@@ -297,7 +297,7 @@ namespace PingAssist
                         try
                         {
                             Close();
-                            Process.Start(Application.StartupPath + "\\PingMonitor.exe");
+                            Process.Start(System.IO.Path.Combine(Application.StartupPath, "PingMonitor.exe"));
                         }
                         catch
                         {
@@ -365,7 +365,7 @@ namespace PingAssist
                         try
                         {
                             Close();
-                            Process.Start(Application.StartupPath + "\\PingMonitor.exe");
+                            Process.Start(System.IO.Path.Combine(Application.StartupPath, "PingMonitor.exe"));
                         }
                         catch
                         {
@@ -807,7 +807,7 @@ namespace PingAssist
                     try
                     {
                         Close();
-                        Process.Start(Application.StartupPath + "\\PingMonitor.exe");
+                        Process.Start(System.IO.Path.Combine(Application.StartupPath, "PingMonitor.exe"));
                     }
                     catch
                     {

@@ -45,11 +45,11 @@ namespace PingAssist
                 {
                     Return_Value = _client.Get_DT_Results(clientName, DT_Results_Number, MonitorSettings_Code);
 
-                    // Element 5 of the service reply does two jobs. The values -2 and -3 are
-                    // status codes that switch the form to the nag screen, and any other value is
-                    // stored as _DS_Main_Number. Element 0 is the results table, and elements 1 to
-                    // 4 are the ping, email, network and SMS flags.
-                    if ((Int32)Return_Value[5] == -2)
+                    // Element 6 of the service reply is the licence status: -2 and -3 switch the
+                    // form to the nag screen. Element 5 is stored as _DS_Main_Number. Element 0 is
+                    // the results table, and elements 1 to 4 are the ping, email, network and SMS
+                    // flags.
+                    if ((Int32)Return_Value[6] == -2)
                     {
                         // On the first -2 reply, and not during an application restart, the table
                         // is kept and the status code is latched. Because of the latch, later
@@ -60,7 +60,7 @@ namespace PingAssist
                             MonitorSettings_StatusCode = -2;
                         }
                     }
-                    else if ((Int32)Return_Value[5] == -3)
+                    else if ((Int32)Return_Value[6] == -3)
                     {
                         // The -3 code is latched the same way as -2, but it does not stop later
                         // polls, since only -2 is checked at the top of DoWork.

@@ -144,9 +144,8 @@ namespace PingAssist
                 tn.Tag = 0;
 
                 RegistryKey regkey = Registry.CurrentUser;
-                // OpenSubKey returns null if the Run key is missing, and the GetValue call that
-                // follows does not check for that.
-                regkey = regkey.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", true);
+                // CreateSubKey opens the Run key, or creates it where it is missing (as under Mono).
+                regkey = regkey.CreateSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run");
 
                 Object objKey = regkey.GetValue("PingAssistMonitor");
 
@@ -201,9 +200,9 @@ namespace PingAssist
                 this.Load_MonitorSettings();
             }
 
-            // If DS_ServiceSettings was dropped in the constructor, Load_ServiceSettings still
-            // runs here. In that case the Nodes[0] lookups below find no service branch.
-            if (this.indexSettings != 1)
+            // If DS_ServiceSettings was dropped in the constructor, there is no service branch to
+            // load or select.
+            if (this.indexSettings != 1 && this.DS_ServiceSettings != null)
             {
                 this.Load_ServiceSettings();
 
@@ -227,21 +226,21 @@ namespace PingAssist
 
                 if (this.indexSettings == 4)
                 {
-                    this.TabControl1.SelectedTab = this.TabControl1.TabPages[4];
+                    this.TabControl1.SelectedTab = this.TabControl1.TabPages[5];
                     this.treeView1.SelectedNode = this.treeView1.Nodes[0].Nodes[1];
                     this.treeView1.Select();
                 }
 
                 if (this.indexSettings == 5)
                 {
-                    this.TabControl1.SelectedTab = this.TabControl1.TabPages[5];
+                    this.TabControl1.SelectedTab = this.TabControl1.TabPages[7];
                     this.treeView1.SelectedNode = this.treeView1.Nodes[0].Nodes[3];
                     this.treeView1.Select();
                 }
 
                 if (this.indexSettings == 6)
                 {
-                    this.TabControl1.SelectedTab = this.TabControl1.TabPages[9];
+                    this.TabControl1.SelectedTab = this.TabControl1.TabPages[8];
                     this.treeView1.SelectedNode = this.treeView1.Nodes[0].Nodes[2];
                     this.treeView1.Select();
                 }
@@ -467,7 +466,7 @@ namespace PingAssist
                 if (this.chkRunMonitor.Checked == true)
                 {
                     RegistryKey regkey = Registry.CurrentUser;
-                    regkey = regkey.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", true);
+                    regkey = regkey.CreateSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run");
                     // The Run entry starts PingMonitor.exe from the application folder with /hide.
                     // Setting the value again replaces any older path.
                     regkey.SetValue("PingAssistMonitor", Application.StartupPath.ToString() + "\\PingMonitor.exe /hide");
@@ -476,7 +475,7 @@ namespace PingAssist
                 else
                 {
                     RegistryKey regkey = Registry.CurrentUser;
-                    regkey = regkey.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", true);
+                    regkey = regkey.CreateSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run");
 
                     Object objKey = regkey.GetValue("PingAssistMonitor");
 
@@ -491,8 +490,9 @@ namespace PingAssist
                 }
             }
 
-            // Service settings are saved for every index except 1, the monitor-only case.
-            if (this.indexSettings != 1)
+            // Service settings are saved for every index except 1, the monitor-only case, when the
+            // service gave them.
+            if (this.indexSettings != 1 && this.DS_ServiceSettings != null)
             {
                 this.Save_ServiceSettings();
             }

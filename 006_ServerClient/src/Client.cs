@@ -81,8 +81,9 @@ namespace ServerClient
                 {
                     try
                     {
-                        // Creat a client channel at a unique port and register it
-                        clientChannel = new TcpChannel(port);
+                        // Creat a client channel at a unique port and register it; the name follows the port,
+                        // so a second client in one process does not clash with the first one's channel name
+                        clientChannel = new TcpChannel(new System.Collections.Hashtable { { "name", "tcp" + port }, { "port", port } }, null, null);
                         ChannelServices.RegisterChannel(clientChannel, false);
 
                         goOut = true;
@@ -178,10 +179,12 @@ namespace ServerClient
         { Srv.SendCommand(cmd, parameter, identifier, DS_Main_number); }
 
         // FileDialogForm
-        public List<object> FileDialogForm_GetDrives() { return Srv.FileDialogForm_GetDrives(); }
-        public string FileDialogForm_GetDriveName(object currentObject) { return Srv.FileDialogForm_GetDriveName(currentObject); }
-        public List<object> FileDialogForm_GetDirectories(object currentDirectory) { return Srv.FileDialogForm_GetDirectories(currentDirectory); }
-        public List<object> FileDialogForm_GetFiles(object currentDirectory) { return Srv.FileDialogForm_GetFiles(currentDirectory); }
+        // drives cross the wire by name (DriveInfo does not serialize under Mono) and are DriveInfo again here
+        public List<object> FileDialogForm_GetDrives() { return Srv.FileDialogForm_GetDrives().ConvertAll(d => (object)new System.IO.DriveInfo((string)d)); }
+        public string FileDialogForm_GetDriveName(object currentObject) { return Srv.FileDialogForm_GetDriveName(DriveName(currentObject)); }
+        public List<object> FileDialogForm_GetDirectories(object currentDirectory) { return Srv.FileDialogForm_GetDirectories(DriveName(currentDirectory)); }
+        public List<object> FileDialogForm_GetFiles(object currentDirectory) { return Srv.FileDialogForm_GetFiles(DriveName(currentDirectory)); }
+        static object DriveName(object o) { return o is System.IO.DriveInfo ? ((System.IO.DriveInfo)o).Name : o; }
         public bool CheckStatisticsDirectory(string path) { return Srv.CheckStatisticsDirectory(path); }
 
         //Бизнес функция : Получает список существующих пользователей из DS_User

@@ -231,6 +231,8 @@ namespace ServerClient
                             // reading again.
                             DS_LogContent = new DataSet();
                             refreshLogContent = false;
+                            // The new index has none of the entries the cache says were written.
+                            handledStrings.Clear();
                         }
 
                         try
@@ -1051,6 +1053,18 @@ namespace ServerClient
                         row_SmsSender["Key"] = "SmsSender";
                         row_SmsSender["Value"] = "Ping Assist";
                         DS_ServiceSettings.Tables[0].Rows.Add(row_SmsSender);
+                        flg = true;
+                        tmp = null;
+                    }
+
+                    // The SMS gateway's address; its methods (sendSms, getUserInfo) are appended to it.
+                    tmp = DS_ServiceSettings.Tables[0].Rows.Find("SmsGatewayUrl");
+                    if (tmp is null)
+                    {
+                        DataRow row_SmsGatewayUrl = DS_ServiceSettings.Tables[0].NewRow();
+                        row_SmsGatewayUrl["Key"] = "SmsGatewayUrl";
+                        row_SmsGatewayUrl["Value"] = "https://api.unisender.com/en/api/";
+                        DS_ServiceSettings.Tables[0].Rows.Add(row_SmsGatewayUrl);
                         flg = true;
                         tmp = null;
                     }

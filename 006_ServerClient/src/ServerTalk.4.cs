@@ -31,7 +31,7 @@ namespace ServerClient
                 UTF8Encoding encoding = new UTF8Encoding();
                 byte[] dataBytes = encoding.GetBytes(data);
 
-                HttpWebRequest webReq = (HttpWebRequest)WebRequest.Create("https://api.unisender.com/en/api/sendSms");
+                HttpWebRequest webReq = (HttpWebRequest)WebRequest.Create(Get_DS_ServiceSettings_ForServer().Tables[0].Rows.Find("SmsGatewayUrl")["Value"] + "sendSms");
                 webReq.Method = "POST";
                 webReq.ContentType = "application/x-www-form-urlencoded; charset=UTF-8";
                 // ContentLength must be the byte count after UTF-8 encoding, not the character
@@ -45,6 +45,7 @@ namespace ServerClient
                 HttpWebResponse webResp = (HttpWebResponse)webReq.GetResponse();
                 StreamReader sr = new StreamReader(webResp.GetResponseStream(), Encoding.UTF8);
                 res = sr.ReadToEnd().ToString();
+                webResp.Close();
             }
             catch { }
             return res;
@@ -63,7 +64,7 @@ namespace ServerClient
                 UTF8Encoding encoding = new UTF8Encoding();
                 byte[] dataBytes = encoding.GetBytes(data);
 
-                HttpWebRequest webReq = (HttpWebRequest)WebRequest.Create("https://api.unisender.com/en/api/getUserInfo");
+                HttpWebRequest webReq = (HttpWebRequest)WebRequest.Create(Get_DS_ServiceSettings_ForServer().Tables[0].Rows.Find("SmsGatewayUrl")["Value"] + "getUserInfo");
                 webReq.Method = "POST";
                 webReq.ContentType = "application/x-www-form-urlencoded; charset=UTF-8";
                 webReq.ContentLength = dataBytes.Length;
@@ -75,6 +76,7 @@ namespace ServerClient
                 HttpWebResponse webResp = (HttpWebResponse)webReq.GetResponse();
                 StreamReader sr = new StreamReader(webResp.GetResponseStream(), Encoding.UTF8);
                 res = sr.ReadToEnd().ToString();
+                webResp.Close();
             }
             catch { }
             return res;
@@ -220,7 +222,8 @@ namespace ServerClient
             {
                 if (reloadDataset)
                 {
-                    DS_Main.Clear();
+                    // The old set is only let go, not cleared: a command handler or the poll on
+                    // another thread may still be reading the copy it was handed.
                     DS_Main = null;
                 }
 
@@ -315,10 +318,11 @@ namespace ServerClient
         }
         /// <summary>
         /// Points lw at the hosts database Hosts.db in the DB folder and creates the file and its
-        /// Hosts and Groups tables when they are missing; lw is left closed.
+        /// folder, Hosts and Groups tables when they are missing; lw is left closed.
         /// </summary>
         private static void CreateHostsIfNotExisting()
         {
+            Directory.CreateDirectory(_dbPath);
             lw = new SQLiteConnection("Data Source=" + _dbPath + "\\Hosts.db;Version=3;");
             lw.Open();
             SQLiteCommand command = lw.CreateCommand();

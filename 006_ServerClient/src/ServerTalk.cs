@@ -157,7 +157,8 @@ namespace ServerClient
                 drives = DriveInfo.GetDrives();
                 foreach (DriveInfo drive in drives)
                 {
-                    if (drive.IsReady == true) results.Add(drive);
+                    // a drive goes by its name: DriveInfo does not serialize under Mono, the client rebuilds it
+                    if (drive.IsReady == true) results.Add(drive.Name);
                 }
                 return results;
             }
@@ -168,7 +169,7 @@ namespace ServerClient
         }
         public string FileDialogForm_GetDriveName(Object currentObject)
         {
-            DriveInfo drive = (DriveInfo)currentObject;
+            DriveInfo drive = new DriveInfo((string)currentObject);
             string result = drive.VolumeLabel + " (" + drive.Name + ")";
             return result;
         }
@@ -179,9 +180,9 @@ namespace ServerClient
             List<Object> results = new List<Object>();
             try
             {
-                if (currentObject.GetType() == typeof(DriveInfo))
+                if (currentObject is string)
                 {
-                    DriveInfo drive = (DriveInfo)currentObject;
+                    DriveInfo drive = new DriveInfo((string)currentObject);
                     currentDirectory = drive.RootDirectory;
                 }
                 else
@@ -208,9 +209,9 @@ namespace ServerClient
             List<Object> results = new List<Object>();
             try
             {
-                if (currentObject.GetType() == typeof(DriveInfo))
+                if (currentObject is string)
                 {
-                    DriveInfo drive = (DriveInfo)currentObject;
+                    DriveInfo drive = new DriveInfo((string)currentObject);
                     currentDirectory = drive.RootDirectory;
                 }
                 else

@@ -103,7 +103,7 @@ namespace System.Windows.Forms
         public override bool Enabled { get { return base.Enabled; } set { box.Enabled = value; base.Enabled = value; } }
     }
 
-    /// <summary>A text box whose drop-down lists DropDownItems; choosing one shows its text and raises its Click.</summary>
+    /// <summary>A text box whose drop-down lists DropDownItems; choosing one shows its text and raises its Click. It shows any text set; AllowTextEdit off stops typing.</summary>
     public class RibbonComboBox : RibbonTextBox
     {
         public RibbonComboBox() : base(new ComboBox())
@@ -123,12 +123,9 @@ namespace System.Windows.Forms
                 i.OnClick(EventArgs.Empty);
             };
             c.Click += (s, e) => OnClick(e);
+            c.KeyPress += (s, e) => e.Handled = !AllowTextEdit;
         }
-        public bool AllowTextEdit
-        {
-            get { return ((ComboBox)box).DropDownStyle != ComboBoxStyle.DropDownList; }
-            set { ((ComboBox)box).DropDownStyle = value ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList; }
-        }
+        public bool AllowTextEdit { get; set; } = true;
         public RibbonCollection<RibbonItem> DropDownItems { get; private set; }
     }
 

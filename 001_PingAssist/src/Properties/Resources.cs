@@ -50,6 +50,7 @@ namespace PingAssist.Properties
         internal static string MainForm_MessageBox21 { get { return Get("MainForm_MessageBox21"); } }
         internal static string MainForm_MessageBox22 { get { return Get("MainForm_MessageBox22"); } }
         internal static string MainForm_MessageBox23 { get { return Get("MainForm_MessageBox23"); } }
+        internal static string MainForm_MessageBox24 { get { return Get("MainForm_MessageBox24"); } }
         internal static string MainForm_MessageBox3 { get { return Get("MainForm_MessageBox3"); } }
         internal static string MainForm_MessageBox4 { get { return Get("MainForm_MessageBox4"); } }
         internal static string MainForm_MessageBox6 { get { return Get("MainForm_MessageBox6"); } }

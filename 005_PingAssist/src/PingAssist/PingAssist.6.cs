@@ -704,8 +704,11 @@ namespace PingAssist
         {
             object[] voids = new object[2];
             // entry must be an object[] holding the group ids at index 0 and the host ids at index
-            // 1; the ids are only stored here for other code to act on.
+            // 1; the ids are only stored here for other code to act on, together with any that an
+            // earlier delete queued and no ping cycle has applied yet.
             voids = entry as object[];
+            if (this.groupIds != null && voids[0] is List<int>) ((List<int>)voids[0]).AddRange(this.groupIds);
+            if (this.hostIds != null && voids[1] is List<int>) ((List<int>)voids[1]).AddRange(this.hostIds);
 
             this.groupIds = voids[0] as List<int>;
             this.hostIds = voids[1] as List<int>;

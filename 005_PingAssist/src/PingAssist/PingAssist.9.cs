@@ -471,7 +471,7 @@ namespace PingAssist
 
                                 System.Text.UTF8Encoding encoding = new System.Text.UTF8Encoding();
                                 byte[] byteData = encoding.GetBytes(parameters);
-                                HttpWebRequest request = (HttpWebRequest)WebRequest.Create("https://api.unisender.com/en/api/sendSms");
+                                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(serviceSettings.Tables[0].Rows.Find("SmsGatewayUrl")["Value"] + "sendSms");
                                 request.Method = "POST";
                                 request.ContentType = "application/x-www-form-urlencoded; charset=UTF-8";
                                 // ContentLength is the number of UTF-8 bytes, not the number of
@@ -485,6 +485,8 @@ namespace PingAssist
                                 HttpWebResponse response = (HttpWebResponse)request.GetResponse();
                                 StreamReader sr = new StreamReader(response.GetResponseStream(), System.Text.Encoding.UTF8);
                                 String responseString = sr.ReadToEnd().ToString();
+                                // Closing the reply hands its connection back; unclosed replies use up the gateway's connections.
+                                response.Close();
                                 // The gateway is asked for a JSON reply, and that reply is only
                                 // searched as plain text. Any reply with the word "error" in it
                                 // counts as a failure, and the more specific codes are checked
@@ -596,7 +598,7 @@ namespace PingAssist
 
                                                 System.Text.UTF8Encoding encoding = new System.Text.UTF8Encoding();
                                                 byte[] byteData = encoding.GetBytes(parameters);
-                                                HttpWebRequest request = (HttpWebRequest)WebRequest.Create("https://api.unisender.com/en/api/sendSms");
+                                                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(serviceSettings.Tables[0].Rows.Find("SmsGatewayUrl")["Value"] + "sendSms");
                                                 request.Method = "POST";
                                                 request.ContentType = "application/x-www-form-urlencoded; charset=UTF-8";
                                                 request.ContentLength = byteData.Length;
@@ -608,6 +610,7 @@ namespace PingAssist
                                                 HttpWebResponse response = (HttpWebResponse)request.GetResponse();
                                                 StreamReader sr = new StreamReader(response.GetResponseStream(), System.Text.Encoding.UTF8);
                                                 String responseString = sr.ReadToEnd().ToString();
+                                                response.Close();
                                                 if (responseString.Contains("error"))
                                                 {
                                                     if (responseString.Contains("invalid_api_key"))
@@ -761,7 +764,7 @@ namespace PingAssist
 
                                         System.Text.UTF8Encoding encoding = new System.Text.UTF8Encoding();
                                         byte[] byteData = encoding.GetBytes(parameters);
-                                        HttpWebRequest request = (HttpWebRequest)WebRequest.Create("https://api.unisender.com/en/api/sendSms");
+                                        HttpWebRequest request = (HttpWebRequest)WebRequest.Create(serviceSettings.Tables[0].Rows.Find("SmsGatewayUrl")["Value"] + "sendSms");
                                         request.Method = "POST";
                                         request.ContentType = "application/x-www-form-urlencoded; charset=UTF-8";
                                         request.ContentLength = byteData.Length;
@@ -773,6 +776,7 @@ namespace PingAssist
                                         HttpWebResponse response = (HttpWebResponse)request.GetResponse();
                                         StreamReader sr = new StreamReader(response.GetResponseStream(), System.Text.Encoding.UTF8);
                                         String responseString = sr.ReadToEnd().ToString();
+                                        response.Close();
                                         if (responseString.Contains("error"))
                                         {
                                             if (responseString.Contains("invalid_api_key"))
