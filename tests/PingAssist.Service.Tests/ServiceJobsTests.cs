@@ -58,10 +58,12 @@ namespace PingAssist.Service.Tests
             s.Reset();
         }
 
-        private static bool Until(Func<bool> done, int seconds)
+        /// <summary>Waits polling the results like a monitor, which keeps the test's message sink registered.</summary>
+        private bool Until(Func<bool> done, int seconds)
         {
             for (DateTime end = DateTime.Now.AddSeconds(seconds); DateTime.Now < end; Thread.Sleep(100))
             {
+                s.Results();
                 if (done()) return true;
             }
             return done();

@@ -27,6 +27,7 @@ namespace PingAssist.Service.Tests
 
             Assert.Equal(new[] { "local 127.0.0.1 in 1", "All", "en-US", "False" }, loaded);
             service.Stop();
+            AppDomain.Unload(domain);
         }
     }
 
