@@ -29,7 +29,6 @@ namespace PingAssist
 
         public void AddEmbeddedControl(Control c, int col, int row)
         {
-            if (c == null) throw new ArgumentNullException("c");
             EmbeddedControl ec;
             ec.Control = c;
             ec.Column = col;

@@ -129,11 +129,6 @@ namespace PingAssist
 
         private void btnOK_Click(object sender, EventArgs e)
         {
-            if (txtName.Text.Trim() == "")
-            {
-                MessageBox.Show("Enter the name of the group.", "Ping Assist", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                return;
-            }
             SaveRow();
             DialogResult = DialogResult.OK;
         }

@@ -268,11 +268,6 @@ namespace PingAssist
 
         private void btnOK_Click(object sender, EventArgs e)
         {
-            if (txtIpAddress.Text.Trim() == "")
-            {
-                MessageBox.Show("Enter the IP address or DNS name of the host.", "Ping Assist", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                return;
-            }
             SaveRow();
             if (chkSaveTemplate.Checked && DS_MonitorSettings != null)
             {

@@ -90,9 +90,6 @@ public static class Program
 
         services.AddTransient<FirstRunForm>();
         services.AddTransient<MainForm>();
-        services.AddTransient<SettingsForm>();
-        services.AddTransient<AuditLogForm>();
-        services.AddTransient<LicenseForm>();
 
         var provider = services.BuildServiceProvider();
         using (var db = provider.GetRequiredService<AppDbContext>())

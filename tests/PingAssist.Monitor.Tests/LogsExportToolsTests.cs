@@ -190,11 +190,7 @@ namespace PingAssist.Monitor.Tests
                     f.Controls.OfType<TextBox>().Single().Text = "127.0.0.2-127.0.0.2";
                     f.DialogResult = DialogResult.OK;
                 });
-                MonitorFixture.Answer<HostSettingsForm>(f => true, f =>
-                {
-                    MonitorFixture.Field<TextBox>(f, "txtIpAddress").Text = "any";
-                    MonitorFixture.Field<Button>(f, "btnOK").PerformClick();
-                });
+                MonitorFixture.Answer<HostSettingsForm>(f => true, f => MonitorFixture.Field<Button>(f, "btnOK").PerformClick());
                 Click("cntLvhScanerAdd_Click");
             });
             DataSet data = m.ServiceData();

@@ -12,7 +12,7 @@ namespace PingAssist.Monitor.Tests
 {
     /// <summary>
     /// One in-process service end (Server) and one monitor connected to it through its connect
-    /// dialog, on a UI thread of their own; a process holds one Client, so all monitor tests share them.
+    /// dialog, on a UI thread of their own; all monitor tests share them.
     /// </summary>
     public class MonitorFixture : IDisposable
     {

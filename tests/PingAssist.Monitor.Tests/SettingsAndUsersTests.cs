@@ -172,6 +172,68 @@ namespace PingAssist.Monitor.Tests
         }
 
         [Fact]
+        public void NotificationSwitchesToggleTheServiceStateAndTheSavedMonitorSettings()
+        {
+            // the service's own toggles (PingAssist.cs wires them to these events)
+            delCommandObj email = (p, who, n) => m.Server.StatusEmailNotification = !m.Server.StatusEmailNotification;
+            delCommandObj net = (p, who, n) => m.Server.StatusNetworkNotification = !m.Server.StatusNetworkNotification;
+            delCommandObj sms = (p, who, n) => m.Server.StatusSmsNotification = !m.Server.StatusSmsNotification;
+            m.Server.OnEmailNotifChanged += email; m.Server.OnNetworkNotifChanged += net; m.Server.OnSmsNotifChanged += sms;
+            string[] handlers = { "btnEmailNotifications_Click", "btnNetNotifications_Click", "btnSmsNotifications_Click", "btnSoundNotifications_Click", "btnTrayNotifications_Click" };
+            Client client = MonitorFixture.Field<Client>(m.Form, "_client");
+            string name = m.Ui(() => MonitorFixture.Field<string>(m.Form, "clientName"));
+            // the service's flags as the monitor's poll reads them, then the local switches as msetup.xml holds them
+            Func<bool[]> state = () =>
+            {
+                DataSet msetup = new DataSet();
+                msetup.ReadXml(Path.Combine(Application.CommonAppDataPath, "msetup.xml"));
+                return client.Get_DT_Results(name, "", "").Skip(2).Take(3).Cast<bool>()
+                    .Concat(new[] { "EnableSoundAlarm", "EnableTrayAlarm" }.Select(k => Convert.ToBoolean(msetup.Tables["General"].Select("Key = '" + k + "'")[0]["Value"])))
+                    .ToArray();
+            };
+            try
+            {
+                bool[] before = state();
+                foreach (string h in handlers) Click(h);
+                Assert.Equal(before.Select(b => !b), state());
+                foreach (string h in handlers) Click(h);
+            }
+            finally
+            {
+                m.Server.OnEmailNotifChanged -= email; m.Server.OnNetworkNotifChanged -= net; m.Server.OnSmsNotifChanged -= sms;
+            }
+        }
+
+        [Fact]
+        public void LanguageButtonSavesTheLanguageToTheServiceAndOffersTheRestart()
+        {
+            Client client = MonitorFixture.Field<Client>(m.Form, "_client");
+            System.Globalization.CultureInfo culture = m.Ui(() => System.Threading.Thread.CurrentThread.CurrentUICulture);
+            string offer = null;
+            object saved;
+            try
+            {
+                Click("deDETlanguage_Click", () => MonitorFixture.Answer<Form>(f => f.GetType().Name == "MessageBoxForm", f =>
+                {
+                    offer = MonitorFixture.Field<string>(f, "msgbox_text");
+                    f.DialogResult = DialogResult.Cancel;
+                }));
+            }
+            finally
+            {
+                m.Ui(() => System.Threading.Thread.CurrentThread.CurrentUICulture = culture);
+                // the service's settings outlive this test run's monitor: put the language back
+                DataSet settings = client.Get_DS_ServiceSettings();
+                saved = settings.Tables[0].Rows.Find("Language")["Value"];
+                settings.Tables[0].Rows.Find("Language")["Value"] = "en-US";
+                client.Save_DS_ServiceSettings(settings);
+            }
+            Assert.Equal("de-DE", saved);
+            Assert.Contains("Restart now?", offer);
+            Assert.False(MonitorFixture.Field<bool>(m.Form, "flagApplicationRestart"));
+        }
+
+        [Fact]
         public void DirectoryDialogBrowsesTheServiceFoldersAndTwoClientsLiveInOneProcess()
         {
             // a second client in the monitor's process (the first is the monitor's own)

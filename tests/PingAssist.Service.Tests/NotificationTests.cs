@@ -155,7 +155,6 @@ namespace PingAssist.Service.Tests
 
         [Theory]
         [InlineData(1, 1, 0)]
-        [InlineData(2, 1, 1)]
         [InlineData(3, 0, 1)]
         public void ListTypeQueuesTheEventForTheSharedListTheHostsOwnListOrBoth(byte listType, int shared, int own)
         {

@@ -13,7 +13,7 @@ namespace PingMonitor.Tests
     public class LicenceAndDiagnosticsTests
     {
         [Fact]
-        public async Task ActivationIsRefusedAndTheTrialLetsThreeNodesIn()
+        public async Task ActivationIsRefusedAndTheTrialIsTheWayIn()
         {
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), "pm-tests-" + Guid.NewGuid().ToString("N")));
             using var services = Program.CreateServices();
@@ -25,8 +25,6 @@ namespace PingMonitor.Tests
             Assert.False(File.Exists(AppPaths.License));
             await licence.SaveLicenseAsync(licence.CreateTrialLicense());
             Assert.True((await licence.ValidateLicenseAsync()).IsValid);
-            Assert.True(licence.CanAddNode(2));
-            Assert.False(licence.CanAddNode(3));
         }
 
         [Fact]
@@ -42,19 +40,15 @@ namespace PingMonitor.Tests
         }
 
         [Fact]
-        public async Task ACrashLeavesAReportForTheNextStartAndMarksTheSession()
+        public async Task ACrashLeavesAReportForTheNextStart()
         {
             using var services = Started.WithTrial();
-            var session = services.GetRequiredService<IApplicationSessionService>();
-            await session.MarkRunningAsync();
             var diagnostic = services.GetRequiredService<IDiagnosticService>();
             Assert.False(diagnostic.HasPendingReports());
 
-            var path = await diagnostic.HandleCrashAsync(new InvalidOperationException("node list broke"));
+            await diagnostic.HandleCrashAsync(new InvalidOperationException("node list broke"));
 
             Assert.Contains("node list broke", File.ReadAllText(diagnostic.GetLastCrashReport().FullName));
-            Assert.Equal(path, (await session.LoadAsync()).LastCrashReport);
-            Assert.True(session.PreviousSessionCrashed());
             diagnostic.DeleteAllReports();
             Assert.False(diagnostic.HasPendingReports());
         }

@@ -9,14 +9,6 @@ namespace PingMonitor.Core.Data
     /// </summary>
     public class AppDbContext : DbContext
     {
-        public AppDbContext()
-        {
-        }
-
-        public AppDbContext(DbContextOptions<AppDbContext> options) : base(options)
-        {
-        }
-
         public DbSet<NodeEntity> Nodes { get; set; }
         public DbSet<NodeHistoryEntity> NodeHistories { get; set; }
         public DbSet<AuditLogEntity> AuditLogs { get; set; }
@@ -24,18 +16,7 @@ namespace PingMonitor.Core.Data
 
         protected override void OnConfiguring(DbContextOptionsBuilder optionsBuilder)
         {
-            if (!optionsBuilder.IsConfigured)
-            {
-                optionsBuilder.UseSqlite($"Data Source={AppPaths.Database}");
-            }
-        }
-
-        protected override void OnModelCreating(ModelBuilder modelBuilder)
-        {
-            modelBuilder.Entity<NodeEntity>().HasIndex(n => n.IP);
-            modelBuilder.Entity<NodeHistoryEntity>().HasIndex(h => new { h.NodeId, h.Timestamp });
-            modelBuilder.Entity<AuditLogEntity>().HasIndex(l => l.Timestamp);
-            modelBuilder.Entity<SettingsEntity>().HasIndex(s => s.Key).IsUnique();
+            optionsBuilder.UseSqlite($"Data Source={AppPaths.Database}");
         }
     }
 

@@ -31,7 +31,6 @@ namespace PingMonitor.Core.Entities
         public int TotalPingsSent { get; set; }
         public int TotalSuccessCount { get; set; }
         public int TotalFailureCount { get; set; }
-        public DateTime CreatedAt { get; set; } = DateTime.Now;
         public DateTime? UpdatedAt { get; set; }
     }
 

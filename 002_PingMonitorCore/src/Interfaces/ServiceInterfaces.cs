@@ -1,6 +1,5 @@
 namespace PingMonitor.Core.Interfaces
 {
-    using PingMonitor.Core.Diagnostics;
     using PingMonitor.Core.Entities;
     using PingMonitor.Core.Models;
 
@@ -24,7 +23,6 @@ namespace PingMonitor.Core.Interfaces
         Task LogNodeUnmutedAsync(string nodeId, string nodeName);
         Task LogSettingsChangedAsync(string section, string oldValue, string newValue);
         Task LogLicenseChangedAsync(string action, string details);
-        Task LogCustomAsync(string action, string entityType, string entityId, string entityName, string description, string? additionalInfo = null, string? newValue = null);
         Task<List<AuditLogEntity>> GetAuditLogsAsync(DateTime? from = null, DateTime? to = null, string? action = null, string? entityType = null, int limit = 100);
         Task CleanupOldLogsAsync(int retentionDays = 90);
     }
@@ -34,11 +32,9 @@ namespace PingMonitor.Core.Interfaces
     /// </summary>
     public interface IApplicationSessionService
     {
-        Task<ApplicationSessionInfo?> LoadAsync();
         Task MarkRunningAsync();
         Task MarkClosedAsync();
         Task UpdateHeartbeatAsync(string? lastCrashReport = null);
-        bool PreviousSessionCrashed();
     }
 
     /// <summary>
