@@ -220,15 +220,36 @@ namespace ServerClient
                         foreach (DataRow R in _DS_Main.Tables[0].Rows)
                         {
                             sqliteCommandMain = lw.CreateCommand();
-                            sqliteCommandMain.CommandText = BuildInsertText("Hosts", HostsColumnNames);
-                            AddColumnParameters(sqliteCommandMain, R, HostsColumnNames);
+                            sqliteCommandMain.CommandText = "insert into  Hosts " +
+                                                    "( Id, GroupTopId, Enabled, Name, Description, IpAddress, AlarmOnExecute, AlarmOnExecuteParameters, AlarmOffExecute, AlarmOffExecuteParameters, AlarmOnEmailNotification, AlarmOffEmailNotification, AlarmOnSoundNotification, AlarmOffSoundNotification, AlarmOnTrayNotification, AlarmOffTrayNotification, AlarmOnNetworkNotification, AlarmOffNetworkNotification, PingSize, PingTTL, PingTimeout, PingInterval, PingAttemptsBeforeAlarmOn, PingAttemptsBeforeAlarmOff, AlarmLog, AlarmStatistics, PingLog, PingStatistics, AlarmOnNotificationsDelay, PingDonotFragment, AlarmOnPingResponseMore, AlarmOnPingResponseValue) " +
+                                                    "values ( @Id , @GroupTopId , @Enabled , @Name , @Description , @IpAddress , @AlarmOnExecute , @AlarmOnExecuteParameters , @AlarmOffExecute , @AlarmOffExecuteParameters , @AlarmOnEmailNotification , @AlarmOffEmailNotification , @AlarmOnSoundNotification , @AlarmOffSoundNotification , @AlarmOnTrayNotification , @AlarmOffTrayNotification , @AlarmOnNetworkNotification , @AlarmOffNetworkNotification , @PingSize , @PingTTL , @PingTimeout , @PingInterval , @PingAttemptsBeforeAlarmOn , @PingAttemptsBeforeAlarmOff , @AlarmLog, @AlarmStatistics , @PingLog , @PingStatistics , @AlarmOnNotificationsDelay , @PingDonotFragment , @AlarmOnPingResponseMore , @AlarmOnPingResponseValue);";
+                            AddRowParameters(sqliteCommandMain, R);
+                            sqliteCommandMain.ExecuteNonQuery();
+                            // The insert above names only part of the columns; the rest are written by an update.
+                            sqliteCommandMain = lw.CreateCommand();
+                            sqliteCommandMain.CommandText = BuildUpdateText("Hosts", HostsColumnNames);
+                            AddRowParameters(sqliteCommandMain, R);
                             sqliteCommandMain.ExecuteNonQuery();
                         }
                         foreach (DataRow R in _DS_Main.Tables[1].Rows)
                         {
                             sqliteCommandMain = lw.CreateCommand();
-                            sqliteCommandMain.CommandText = BuildInsertText("Groups", GroupsColumnNames);
-                            AddColumnParameters(sqliteCommandMain, R, GroupsColumnNames);
+                            sqliteCommandMain.CommandText = "insert into Groups " +
+                                                    "( Id, TopId, Enabled, SortIndex, Name, Description, GenerateAlarmEvents, GenerateAlarmEventValue, AlarmOnExecute, AlarmOnExecuteParameters, AlarmOffExecute, AlarmOffExecuteParameters, AlarmOnEmailNotification, AlarmOffEmailNotification, AlarmOnSoundNotification, AlarmOffSoundNotification, AlarmOnTrayNotification, AlarmOffTrayNotification, AlarmOnNetworkNotification, AlarmOffNetworkNotification) " +
+                                                    "values ( @Id, @TopId,@Enabled, @SortIndex, @Name, @Description, "
+                                                    + "@GenerateAlarmEvents, @GenerateAlarmEventValue"
+                                                    + ", @AlarmOnExecute, @AlarmOnExecuteParameters"
+                                                    + ", @AlarmOffExecute, @AlarmOffExecuteParameters,"
+                                                    + "@AlarmOnEmailNotification, @AlarmOffEmailNotification, "
+                                                    + "@AlarmOnSoundNotification, @AlarmOffSoundNotification, "
+                                                    + "@AlarmOnTrayNotification, @AlarmOffTrayNotification, "
+                                                    + "@AlarmOnNetworkNotification, @AlarmOffNetworkNotification);";
+                            AddRowParameters(sqliteCommandMain, R);
+                            sqliteCommandMain.ExecuteNonQuery();
+                            // The insert above names only part of the columns; the rest are written by an update.
+                            sqliteCommandMain = lw.CreateCommand();
+                            sqliteCommandMain.CommandText = BuildUpdateText("Groups", GroupsColumnNames);
+                            AddRowParameters(sqliteCommandMain, R);
                             sqliteCommandMain.ExecuteNonQuery();
                         }
 
