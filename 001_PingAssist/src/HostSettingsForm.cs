@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
+using static PingAssist.DialogLayout;
 
 namespace PingAssist
 {
@@ -98,19 +99,6 @@ namespace PingAssist
         public bool getStatusMoreoptions
         {
             get { return moreOptions; }
-        }
-
-        static bool ToBool(object value)
-        {
-            return value != null && value != DBNull.Value && Convert.ToBoolean(value);
-        }
-
-        static void SetNum(NumericUpDown num, object value)
-        {
-            if (value != null && value != DBNull.Value)
-            {
-                num.Value = Math.Max(num.Minimum, Math.Min(num.Maximum, Convert.ToDecimal(value)));
-            }
         }
 
         static DateTime ToTime(object value)
@@ -336,17 +324,9 @@ namespace PingAssist
             dlg.Dispose();
         }
 
-        /// <summary>
-        /// The program run on alarm lives on the service's machine, so it is picked there.
-        /// </summary>
         private void btnBrowse_Click(object sender, EventArgs e)
         {
-            FileDialogForm dlg = new FileDialogForm(_client, _serviceAddress);
-            if (dlg.ShowDialog() == DialogResult.OK && dlg.GetFileName != null)
-            {
-                ((TextBox)((Button)sender).Tag).Text = dlg.GetFileName;
-            }
-            dlg.Dispose();
+            DialogLayout.BrowseFile(sender, _client, _serviceAddress);
         }
 
         protected override void Dispose(bool disposing)
@@ -359,62 +339,6 @@ namespace PingAssist
         }
 
         #region Windows Form Designer generated code
-
-        Label AddLabel(Control parent, string text, int x, int y)
-        {
-            Label label = new Label();
-            label.AutoSize = true;
-            label.Location = new Point(x, y + 3);
-            label.Text = text;
-            parent.Controls.Add(label);
-            return label;
-        }
-
-        TextBox AddTextBox(Control parent, int x, int y, int width)
-        {
-            TextBox txt = new TextBox();
-            txt.Location = new Point(x, y);
-            txt.Size = new Size(width, 20);
-            parent.Controls.Add(txt);
-            return txt;
-        }
-
-        NumericUpDown AddNumeric(Control parent, string text, int y, int min, int max, int value)
-        {
-            AddLabel(parent, text, 10, y);
-            NumericUpDown num = new NumericUpDown();
-            num.Location = new Point(250, y);
-            num.Size = new Size(80, 20);
-            num.Minimum = min;
-            num.Maximum = max;
-            num.Value = value;
-            parent.Controls.Add(num);
-            return num;
-        }
-
-        CheckBox AddCheckBox(Control parent, string text, int x, int y)
-        {
-            CheckBox chk = new CheckBox();
-            chk.AutoSize = true;
-            chk.Location = new Point(x, y);
-            chk.Text = text;
-            parent.Controls.Add(chk);
-            return chk;
-        }
-
-        TextBox AddProgram(Control parent, string text, int y)
-        {
-            AddLabel(parent, text, 10, y);
-            TextBox txt = AddTextBox(parent, 130, y, 280);
-            Button btn = new Button();
-            btn.Location = new Point(415, y - 1);
-            btn.Size = new Size(30, 22);
-            btn.Text = "...";
-            btn.Tag = txt;
-            btn.Click += new EventHandler(this.btnBrowse_Click);
-            parent.Controls.Add(btn);
-            return txt;
-        }
 
         private void InitializeComponent()
         {
@@ -507,10 +431,10 @@ namespace PingAssist
             // 
             // tabActions
             // 
-            this.txtAlarmOnExecute = AddProgram(tabActions, "Run on alarm on:", 10);
+            this.txtAlarmOnExecute = AddProgram(tabActions, "Run on alarm on:", 10, this.btnBrowse_Click);
             AddLabel(tabActions, "Parameters:", 10, 36);
             this.txtAlarmOnExecuteParameters = AddTextBox(tabActions, 130, 36, 280);
-            this.txtAlarmOffExecute = AddProgram(tabActions, "Run on alarm off:", 76);
+            this.txtAlarmOffExecute = AddProgram(tabActions, "Run on alarm off:", 76, this.btnBrowse_Click);
             AddLabel(tabActions, "Parameters:", 10, 102);
             this.txtAlarmOffExecuteParameters = AddTextBox(tabActions, 130, 102, 280);
             // 
@@ -526,20 +450,7 @@ namespace PingAssist
             this.chkSaveTemplate = AddCheckBox(this, "Save as template for new hosts", 12, 0);
             this.chkSaveTemplate.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
             this.chkSaveTemplate.Location = new Point(12, 416);
-            this.btnOK = new Button();
-            this.btnOK.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-            this.btnOK.Location = new Point(316, 412);
-            this.btnOK.Size = new Size(75, 23);
-            this.btnOK.Text = "OK";
-            this.btnOK.Click += new EventHandler(this.btnOK_Click);
-            this.btnCancel = new Button();
-            this.btnCancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-            this.btnCancel.DialogResult = DialogResult.Cancel;
-            this.btnCancel.Location = new Point(397, 412);
-            this.btnCancel.Size = new Size(75, 23);
-            this.btnCancel.Text = "Cancel";
-            this.Controls.Add(this.btnOK);
-            this.Controls.Add(this.btnCancel);
+            DialogLayout.AddOkCancel(this, 412, new EventHandler(this.btnOK_Click), out this.btnOK, out this.btnCancel);
             // 
             // HostSettingsForm
             // 
