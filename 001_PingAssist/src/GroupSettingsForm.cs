@@ -186,7 +186,7 @@ namespace PingAssist
             // 
             this.chkGenerateAlarmEvents = AddCheckBox(tabAlarm, "Raise a group alarm", 10, 10);
             this.chkGenerateAlarmEvents.CheckedChanged += new EventHandler(this.chkGenerateAlarmEvents_CheckedChanged);
-            this.numGenerateAlarmEventValue = AddNumeric(tabAlarm, "when this many hosts are in alarm:", 36, 1, 10000, 1);
+            this.numGenerateAlarmEventValue = AddNumeric(tabAlarm, "when more than this % of hosts alarm:", 36, 0, 100, 1);
             this.numGenerateAlarmEventValue.Enabled = false;
             // 
             // tabNotifications

@@ -109,7 +109,7 @@ namespace PingAssist
                         // 0 or two or more in table 1.
                         if (t1.Tables[1].Rows.Count > 1 || t1.Tables[0].Rows.Count > 0)
                         {
-                            if (System.Windows.Forms.MessageBox.Show("Внимание! Текущие данные будут полностью удалены без возможности восстановления. Продолжить?") == System.Windows.Forms.DialogResult.No)
+                            if (System.Windows.Forms.MessageBox.Show("Внимание! Текущие данные будут полностью удалены без возможности восстановления. Продолжить?", "Ping Assist", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Exclamation) == System.Windows.Forms.DialogResult.No)
                                 return;
                         }
 
@@ -153,6 +153,12 @@ namespace PingAssist
         private void ribbon1_SizeChanged(object sender, System.EventArgs e)
         {
             string[] ss = null;
+            // Under Mono the ribbon is resized when the window is created, before MainForm_Shown stores
+            // the full captions; until then there is nothing to restore or shorten.
+            if (ribbonPanel7Text == null)
+            {
+                return;
+            }
 
             // A button's size mode tells how much room the ribbon gives this panel: Medium shows a
             // shortened title, Compact none, and anything else the full stored title.

@@ -2,7 +2,9 @@
 // PingAssist monitor's MainForm is built on and that no registry serves. Only the members the monitor
 // uses: a Ribbon Control with tabs, panels, buttons, an orb menu, a quick-access item, text and combo
 // boxes and separators, drawn with plain WinForms; clicks and drop-downs raise the items' handlers.
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.Drawing;
 
 namespace System.Windows.Forms
@@ -49,10 +51,15 @@ namespace System.Windows.Forms
         public bool Visible { get { return visible; } set { visible = value; Changed(); } }
         public bool Checked { get { return isChecked; } set { isChecked = value; Changed(); } }
 
-        /// <summary>The size the item is shown in: the largest one it may take.</summary>
-        public RibbonElementSizeMode SizeMode
+        /// <summary>The size the item is shown in, as the ribbon's layout last gave it room.</summary>
+        public RibbonElementSizeMode SizeMode { get { return sizeMode; } }
+        internal RibbonElementSizeMode sizeMode = RibbonElementSizeMode.Large;
+
+        /// <summary>The largest size the item may take; reduced, a large item down to Medium unless its MinSizeMode keeps it Large.</summary>
+        internal RibbonElementSizeMode SizeFor(bool reduced)
         {
-            get { return MaxSizeMode == RibbonElementSizeMode.Compact || MaxSizeMode == RibbonElementSizeMode.Medium ? MaxSizeMode : RibbonElementSizeMode.Large; }
+            if (MaxSizeMode == RibbonElementSizeMode.Compact || MaxSizeMode == RibbonElementSizeMode.Medium) return MaxSizeMode;
+            return reduced && MinSizeMode != RibbonElementSizeMode.Large ? RibbonElementSizeMode.Medium : RibbonElementSizeMode.Large;
         }
 
         internal void Changed() { Owner?.Invalidate(); }
@@ -135,6 +142,8 @@ namespace System.Windows.Forms
         public bool ButtonMoreEnabled { get; set; }
         public bool ButtonMoreVisible { get; set; }
         public RibbonCollection<RibbonItem> Items { get; private set; }
+        /// <summary>Shown as one drop-down button that lists its items, when the tab has no room for them.</summary>
+        internal bool collapsed;
     }
 
     public class RibbonTab : RibbonItem
@@ -178,6 +187,7 @@ namespace System.Windows.Forms
             Dock = DockStyle.Top;
             Height = 120;
             DoubleBuffered = true;
+            ResizeRedraw = true;
         }
 
         public RibbonCollection<RibbonTab> Tabs { get; private set; }
@@ -192,9 +202,36 @@ namespace System.Windows.Forms
             get { if (activeTab == null || !Tabs.Contains(activeTab)) activeTab = Tabs.Count > 0 ? Tabs[0] : null; return activeTab; }
         }
 
-        private int TextWidth(string s) { return string.IsNullOrEmpty(s) ? 0 : TextRenderer.MeasureText(s, Font).Width; }
+        private readonly Dictionary<string, int> widths = new Dictionary<string, int>();
 
-        /// <summary>Places tabs, panels and items; hosted boxes of the active tab are shown, the others hidden.</summary>
+        /// <summary>A text's width in the ribbon's font; the layout asks it often, so each width is measured once.</summary>
+        private int TextWidth(string s)
+        {
+            if (string.IsNullOrEmpty(s)) return 0;
+            if (!widths.TryGetValue(s, out int w)) widths[s] = w = TextRenderer.MeasureText(s, Font).Width;
+            return w;
+        }
+
+        /// <summary>An item's text, with an arrow where it has a drop-down list.</summary>
+        private static string Label(RibbonItem item)
+        {
+            return item.Text + (item is RibbonButton b && b.Style != RibbonButtonStyle.Normal && b.DropDownItems.Count > 0 ? " \u25BE" : "");
+        }
+
+        /// <summary>The width of a large button, whose text may break onto a second line at a space.</summary>
+        private int LargeWidth(string s)
+        {
+            int best = TextWidth(s);
+            for (int i = s.IndexOf(' '); i > 0; i = s.IndexOf(' ', i + 1))
+                best = Math.Min(best, Math.Max(TextWidth(s.Substring(0, i)), TextWidth(s.Substring(i + 1))));
+            return Math.Max(40, best + 8);
+        }
+
+        /// <summary>
+        /// Places tabs, panels and items; hosted boxes of the active tab are shown, the others hidden. A tab wider than the
+        /// ribbon gives its panels less room from the right: first their items go down to Medium, then panels without
+        /// text boxes become one drop-down button each.
+        /// </summary>
         private void DoLayout()
         {
             int x = orbBounds.Right + TabSpacing;
@@ -204,44 +241,11 @@ namespace System.Windows.Forms
                 tab.Panels.Owner = this;
                 tab.bounds = new Rectangle(x, 4, TextWidth(tab.Text) + 16, TabRow - 4);
                 x = tab.bounds.Right + 2;
-                int px = 4;
-                foreach (RibbonPanel panel in tab.Panels)
-                {
-                    panel.Owner = this;
-                    panel.Items.Owner = this;
-                    int cx = px + 4, row = 0, colWidth = 0, bottom = Height - LabelHeight - 4;
-                    foreach (RibbonItem item in panel.Items)
-                    {
-                        item.Owner = this;
-                        if (item is RibbonButton b) b.DropDownItems.Owner = this;
-                        bool shown = item.Visible && tab == ActiveTab;
-                        if (item is RibbonTextBox tb && tb.box.Parent != this) Controls.Add(tb.box);
-                        if (!item.Visible) { item.bounds = Rectangle.Empty; continue; }
-                        bool large = item.SizeMode == RibbonElementSizeMode.Large && !(item is RibbonTextBox);
-                        if (item is RibbonSeparator || large)
-                        {
-                            if (row > 0) { cx += colWidth + 2; row = 0; colWidth = 0; }
-                            int w = item is RibbonSeparator ? 6 : Math.Max(40, TextWidth(item.Text) + 8);
-                            item.bounds = new Rectangle(cx, PanelTop + 2, w, bottom - PanelTop - 2);
-                            cx += w + 2;
-                            continue;
-                        }
-                        int width;
-                        if (item is RibbonTextBox t)
-                            width = (t.LabelWidth > 0 ? t.LabelWidth : TextWidth(t.Text) + 4) + t.TextBoxWidth;
-                        else if (item.SizeMode == RibbonElementSizeMode.Compact)
-                            width = RowHeight;
-                        else
-                            width = TextWidth(item.Text) + RowHeight + 6;
-                        item.bounds = new Rectangle(cx, PanelTop + 2 + row * (RowHeight + 2), width, RowHeight);
-                        colWidth = Math.Max(colWidth, width);
-                        if (++row == 3) { cx += colWidth + 2; row = 0; colWidth = 0; }
-                    }
-                    if (row > 0) cx += colWidth + 2;
-                    int right = Math.Max(cx + 2, px + TextWidth(panel.Text) + 12);
-                    panel.bounds = new Rectangle(px, PanelTop, right - px, Height - PanelTop - 2);
-                    px = right + 4;
-                }
+                int[] levels = new int[tab.Panels.Count];
+                for (int level = 1; level <= 2; level++)
+                    for (int i = levels.Length - 1; i >= 0 && LayoutPanels(tab, levels) > Width; i--)
+                        if (level == 1 || !tab.Panels[i].Items.Any(item => item is RibbonTextBox)) levels[i] = level;
+                LayoutPanels(tab, levels);
             }
             foreach (RibbonTab tab in Tabs)
                 foreach (RibbonPanel panel in tab.Panels)
@@ -252,6 +256,59 @@ namespace System.Windows.Forms
                             t.box.Bounds = new Rectangle(t.bounds.X + lw, t.bounds.Y, t.TextBoxWidth, RowHeight);
                             t.box.Visible = tab == ActiveTab && t.Visible;
                         }
+        }
+
+        /// <summary>Lays out a tab's panels, each at its level (0 full size, 1 reduced, 2 collapsed); answers their right edge.</summary>
+        private int LayoutPanels(RibbonTab tab, int[] levels)
+        {
+            int px = 4, bottom = Height - LabelHeight - 4;
+            for (int p = 0; p < levels.Length; p++)
+            {
+                RibbonPanel panel = tab.Panels[p];
+                panel.Owner = this;
+                panel.Items.Owner = this;
+                panel.collapsed = levels[p] == 2;
+                int cx = px + 4, row = 0, colWidth = 0;
+                foreach (RibbonItem item in panel.Items)
+                {
+                    item.Owner = this;
+                    if (item is RibbonButton b) b.DropDownItems.Owner = this;
+                    if (item is RibbonTextBox tb && tb.box.Parent != this) Controls.Add(tb.box);
+                    item.sizeMode = item.SizeFor(levels[p] > 0);
+                    if (!item.Visible || panel.collapsed) { item.bounds = Rectangle.Empty; continue; }
+                    bool large = item.SizeMode == RibbonElementSizeMode.Large && !(item is RibbonTextBox);
+                    if (item is RibbonSeparator || large)
+                    {
+                        if (row > 0) { cx += colWidth + 2; row = 0; colWidth = 0; }
+                        int w = item is RibbonSeparator ? 6 : LargeWidth(Label(item));
+                        item.bounds = new Rectangle(cx, PanelTop + 2, w, bottom - PanelTop - 2);
+                        cx += w + 2;
+                        continue;
+                    }
+                    int width;
+                    if (item is RibbonTextBox t)
+                        width = (t.LabelWidth > 0 ? t.LabelWidth : TextWidth(t.Text) + 4) + t.TextBoxWidth;
+                    else if (item.SizeMode == RibbonElementSizeMode.Compact)
+                        width = RowHeight;
+                    else
+                        width = TextWidth(Label(item)) + RowHeight + 6;
+                    item.bounds = new Rectangle(cx, PanelTop + 2 + row * (RowHeight + 2), width, RowHeight);
+                    colWidth = Math.Max(colWidth, width);
+                    if (++row == 3) { cx += colWidth + 2; row = 0; colWidth = 0; }
+                }
+                if (row > 0) cx += colWidth + 2;
+                int right = panel.collapsed ? px + LargeWidth(panel.Text + " \u25BE") + 4 : Math.Max(cx + 2, px + TextWidth(panel.Text) + 12);
+                panel.bounds = new Rectangle(px, PanelTop, right - px, Height - PanelTop - 2);
+                px = right + 4;
+            }
+            return px;
+        }
+
+        protected override void OnSizeChanged(EventArgs e)
+        {
+            // The form reads the items' SizeMode when the ribbon's size changes, so the layout is made first.
+            DoLayout();
+            base.OnSizeChanged(e);
         }
 
         protected override void OnPaint(PaintEventArgs e)
@@ -275,6 +332,12 @@ namespace System.Windows.Forms
             {
                 Rectangle pb = panel.bounds;
                 g.DrawRectangle(SystemPens.ControlDark, pb.X, pb.Y, pb.Width - 1, pb.Height - 1);
+                if (panel.collapsed)
+                {
+                    TextRenderer.DrawText(g, panel.Text + " \u25BE", Font, new Rectangle(pb.X, pb.Y + 36, pb.Width, pb.Height - 36),
+                        panel.Enabled ? ForeColor : SystemColors.GrayText, TextFormatFlags.HorizontalCenter | TextFormatFlags.WordBreak);
+                    continue;
+                }
                 TextRenderer.DrawText(g, panel.Text, Font, new Rectangle(pb.X, pb.Bottom - LabelHeight - 2, pb.Width, LabelHeight),
                     panel.Enabled ? SystemColors.GrayText : SystemColors.ControlDark);
                 foreach (RibbonItem item in panel.Items)
@@ -295,19 +358,18 @@ namespace System.Windows.Forms
             }
             if (item.Checked) g.FillRectangle(SystemBrushes.ControlLight, r);
             if (item == hover && enabled) g.DrawRectangle(SystemPens.Highlight, r.X, r.Y, r.Width - 1, r.Height - 1);
-            bool hasDropDown = item is RibbonButton b && b.DropDownItems.Count > 0;
             if (item.SizeMode == RibbonElementSizeMode.Large)
             {
                 Image img = item.Image ?? item.SmallImage;
                 if (img != null) g.DrawImage(img, new Rectangle(r.X + (r.Width - 32) / 2, r.Y + 2, 32, 32));
-                TextRenderer.DrawText(g, item.Text + (hasDropDown ? " \u25BE" : ""), Font, new Rectangle(r.X, r.Y + 36, r.Width, r.Height - 36),
+                TextRenderer.DrawText(g, Label(item), Font, new Rectangle(r.X, r.Y + 36, r.Width, r.Height - 36),
                     fore, TextFormatFlags.HorizontalCenter | TextFormatFlags.WordBreak);
                 return;
             }
             Image small = item.SmallImage ?? item.Image;
             if (small != null) g.DrawImage(small, new Rectangle(r.X + 3, r.Y + 3, 16, 16));
             if (item.SizeMode != RibbonElementSizeMode.Compact)
-                TextRenderer.DrawText(g, item.Text + (hasDropDown ? " \u25BE" : ""), Font, new Rectangle(r.X + RowHeight, r.Y, r.Width - RowHeight, r.Height),
+                TextRenderer.DrawText(g, Label(item), Font, new Rectangle(r.X + RowHeight, r.Y, r.Width - RowHeight, r.Height),
                     fore, TextFormatFlags.VerticalCenter);
         }
 
@@ -357,6 +419,7 @@ namespace System.Windows.Forms
             foreach (RibbonTab tab in Tabs)
                 if (tab.bounds.Contains(e.Location)) { activeTab = tab; Invalidate(); return; }
             RibbonItem item = ItemAt(e.Location, out RibbonPanel panel);
+            if (panel != null && panel.collapsed && panel.Enabled) { ShowMenu(panel.Items, new Point(panel.bounds.Left, panel.bounds.Bottom)); return; }
             if (item == null || item is RibbonTextBox || !item.Enabled || !panel.Enabled) return;
             RibbonButton b = item as RibbonButton;
             bool onArrow = b != null && b.Style == RibbonButtonStyle.SplitDropDown
@@ -371,17 +434,24 @@ namespace System.Windows.Forms
         private void ShowMenu(RibbonCollection<RibbonItem> items, Point at)
         {
             ContextMenuStrip menu = new ContextMenuStrip();
+            AddMenuItems(menu.Items, items);
+            menu.Show(this, at);
+        }
+
+        /// <summary>Adds items to a menu; a drop-down or split button's own list becomes its submenu.</summary>
+        private static void AddMenuItems(ToolStripItemCollection menu, RibbonCollection<RibbonItem> items)
+        {
             foreach (RibbonItem i in items)
             {
                 if (!i.Visible) continue;
-                if (i is RibbonSeparator) { menu.Items.Add(new ToolStripSeparator()); continue; }
+                if (i is RibbonSeparator) { menu.Add(new ToolStripSeparator()); continue; }
                 RibbonItem item = i;
                 ToolStripMenuItem mi = new ToolStripMenuItem(i.Text, i.SmallImage ?? i.Image, (s, e) => item.OnClick(e));
                 mi.Enabled = i.Enabled;
                 mi.Checked = i.Checked;
-                menu.Items.Add(mi);
+                if (i is RibbonButton b && b.Style != RibbonButtonStyle.Normal) AddMenuItems(mi.DropDownItems, b.DropDownItems);
+                menu.Add(mi);
             }
-            menu.Show(this, at);
         }
     }
 }

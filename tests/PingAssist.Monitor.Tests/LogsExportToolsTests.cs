@@ -107,7 +107,15 @@ namespace PingAssist.Monitor.Tests
 
             m.Ui(() =>
             {
-                AnswerMessage(DialogResult.OK);
+                AnswerMessage(DialogResult.No);
+                AnswerFile(file);
+                Click("toolStripMenuItem2_Click");
+            });
+            Assert.Equal("0", ServiceHost("loopback")["ListTypeOfEmailRecepients"].ToString());
+
+            m.Ui(() =>
+            {
+                AnswerMessage(DialogResult.Yes);
                 AnswerFile(file);
                 Click("toolStripMenuItem2_Click");
             });
@@ -174,10 +182,12 @@ namespace PingAssist.Monitor.Tests
                 });
                 Click("traceStripMenuItem_Click");
                 message = AnswerMessage(DialogResult.OK);
-                Click("cntLvhExternalCommandsPing_Click");
+                // The external commands menu is rebuilt each time the host menu opens.
+                MonitorFixture.Call(m.Form, "cntLvh_Opening", null, new System.ComponentModel.CancelEventArgs());
+                MonitorFixture.Field<ToolStripMenuItem>(m.Form, "cntLvhExternalCommands").DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "Telnet").PerformClick();
             });
             Assert.Equal(new[] { "1", "127.0.0.1", "Success" }, new[] { hop[0], hop[2], hop[4] });
-            Assert.StartsWith("cmd /K ping 127.0.0.1 -t", message());
+            Assert.StartsWith("telnet 127.0.0.1", message());
         }
 
         [Fact]

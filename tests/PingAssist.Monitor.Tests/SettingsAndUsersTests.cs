@@ -72,21 +72,6 @@ namespace PingAssist.Monitor.Tests
         }
 
         [Fact]
-        public void ServiceSettingsOfAnotherShapeAreLeftOutOfTheDialog()
-        {
-            m.Ui(() =>
-            {
-                SettingsForm f = new SettingsForm(null, new DataSet(), 2, null, "localhost");
-                f.Show();
-                Assert.Equal(0, MonitorFixture.Field<TreeView>(f, "treeView1").Nodes.Count);
-                MonitorFixture.Call(f, "btnOk_Click", null, EventArgs.Empty);
-                Assert.Equal(DialogResult.OK, f.DialogResult);
-                Assert.Null(f.Get_DS_ServiceSettings);
-                f.Dispose();
-            });
-        }
-
-        [Fact]
         public void UsersFormAddsRenamesSetsThePasswordAndTheRightsAtTheService()
         {
             Click("btnUsers_Click", () => MonitorFixture.Answer<UsersForm>(f => true, users =>

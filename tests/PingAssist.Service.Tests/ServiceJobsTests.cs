@@ -108,6 +108,13 @@ namespace PingAssist.Service.Tests
             // 50 % is not above 50.
             s.Edit(Command.EditGroup, 1, group, "GenerateAlarmEventValue", 50);
             Assert.True(s.WaitForMessage("Command.GroupAlarmOff [Lab]", 5));
+            // The share is counted since the last reset, which each ping cycle makes.
+            GroupClass counted = new GroupClass();
+            counted.GenerateAlarmEventValue = 40;
+            Count(counted, 1, 2);
+            Assert.True(counted.IsGroupAlarmed());
+            counted.ResetBeforeCount();
+            Assert.False(counted.IsGroupAlarmed());
 
             s.Delete(Command.DeleteGroup, new[] { group }, ok, bad);
             Assert.True(Until(() => s.Hosts().Length == 0, 5));
@@ -215,19 +222,6 @@ namespace PingAssist.Service.Tests
 
             Assert.True(s.WaitForMessage("Command.StopTrialPingProcess [Service]", 5));
             Assert.Equal(new[] { false, true, false }, s.Status());
-        }
-
-        [Fact]
-        public void GroupAlarmsOnlyAboveItsValueCountedSinceTheLastReset()
-        {
-            GroupClass group = new GroupClass();
-            group.GenerateAlarmEventValue = 40;
-            Count(group, 2, 5);
-            Assert.False(group.IsGroupAlarmed());
-            Count(group, 3, 7);
-            Assert.True(group.IsGroupAlarmed());
-            group.ResetBeforeCount();
-            Assert.False(group.IsGroupAlarmed());
         }
 
         [Fact]

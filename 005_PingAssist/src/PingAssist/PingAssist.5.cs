@@ -507,7 +507,10 @@ namespace PingAssist
         {
             // When sender is not a List<int>, hostIds becomes null. Ids still queued by an earlier
             // delete that no ping cycle has applied yet (pinging stopped) stay in the queue.
-            if (this.hostIds != null && sender is List<int>) ((List<int>)sender).AddRange(this.hostIds);
+            if (this.hostIds != null && sender is List<int>)
+            {
+                ((List<int>)sender).AddRange(this.hostIds);
+            }
             this.hostIds = sender as List<int>;
             this.server.SendMessage("Command.DeleteHost", mes);
             this.lastRequestId = pw_Main_Hosts;

@@ -136,6 +136,12 @@ namespace PingAssist
                     host.AlarmOnExecuteParameters = dr["AlarmOnExecuteParameters"].ToString();
                     host.AlarmOffExecute = dr["AlarmOffExecute"].ToString();
                     host.AlarmOffExecuteParameters = dr["AlarmOffExecuteParameters"].ToString();
+                    host.ListTypeOfEmailRecepients = Convert.ToByte(dr["ListTypeOfEmailRecepients"]);
+                    host.LocalListEmailRecepients = dr["LocalListEmailRecepients"].ToString();
+                    host.ListTypeOfNetworkRecepients = Convert.ToByte(dr["ListTypeOfNetworkRecepients"]);
+                    host.LocalListNetworkRecepients = dr["LocalListNetworkRecepients"].ToString();
+                    host.ListTypeOfSmsRecepients = Convert.ToByte(dr["ListTypeOfSmsRecepients"]);
+                    host.LocalListSmsRecepients = dr["LocalListSmsRecepients"].ToString();
                     host.AlarmOnNotification.Email = Convert.ToBoolean(dr["AlarmOnEmailNotification"]);
                     host.AlarmOffNotification.Email = Convert.ToBoolean(dr["AlarmOffEmailNotification"]);
                     host.AlarmOnNotification.Sound = Convert.ToBoolean(dr["AlarmOnSoundNotification"]);
@@ -144,6 +150,8 @@ namespace PingAssist
                     host.AlarmOffNotification.Tray = Convert.ToBoolean(dr["AlarmOffTrayNotification"]);
                     host.AlarmOnNotification.Network = Convert.ToBoolean(dr["AlarmOnNetworkNotification"]);
                     host.AlarmOffNotification.Network = Convert.ToBoolean(dr["AlarmOffNetworkNotification"]);
+                    host.AlarmOnNotification.Sms = Convert.ToBoolean(dr["AlarmOnSmsNotification"]);
+                    host.AlarmOffNotification.Sms = Convert.ToBoolean(dr["AlarmOffSmsNotification"]);
                     host.PingSize = Convert.ToInt32(dr["PingSize"]);
                     host.PingTTL = Convert.ToInt32(dr["PingTTL"]);
                     host.PingTimeout = Convert.ToInt32(dr["PingTimeout"]);
@@ -707,8 +715,14 @@ namespace PingAssist
             // 1; the ids are only stored here for other code to act on, together with any that an
             // earlier delete queued and no ping cycle has applied yet.
             voids = entry as object[];
-            if (this.groupIds != null && voids[0] is List<int>) ((List<int>)voids[0]).AddRange(this.groupIds);
-            if (this.hostIds != null && voids[1] is List<int>) ((List<int>)voids[1]).AddRange(this.hostIds);
+            if (this.groupIds != null && voids[0] is List<int>)
+            {
+                ((List<int>)voids[0]).AddRange(this.groupIds);
+            }
+            if (this.hostIds != null && voids[1] is List<int>)
+            {
+                ((List<int>)voids[1]).AddRange(this.hostIds);
+            }
 
             this.groupIds = voids[0] as List<int>;
             this.hostIds = voids[1] as List<int>;

@@ -504,9 +504,9 @@ namespace PingAssist
                 // each failure. If that folder is missing, the write is skipped.
                 try
                 {
-                StreamWriter writer = new System.IO.StreamWriter(@"c:\1\ttttt.txt");
-                writer.WriteLine(e.Message);
-                writer.Close();
+                    StreamWriter writer = new System.IO.StreamWriter(@"c:\1\ttttt.txt");
+                    writer.WriteLine(e.Message);
+                    writer.Close();
                 }
                 catch { }
             }
@@ -952,9 +952,9 @@ namespace PingAssist
             {
                 try
                 {
-                StreamWriter writer = new System.IO.StreamWriter(@"c:\1\ttttt.txt");
-                writer.WriteLine(e.Message);
-                writer.Close();
+                    StreamWriter writer = new System.IO.StreamWriter(@"c:\1\ttttt.txt");
+                    writer.WriteLine(e.Message);
+                    writer.Close();
                 }
                 catch { }
             }

@@ -154,7 +154,14 @@ namespace PingFunctional
         /// </summary>
         ~HostClass()
         {
-            hostPing.SendAsyncCancel();
+            try
+            {
+                hostPing.SendAsyncCancel();
+            }
+            catch (InvalidOperationException)
+            {
+                // No ping is pending: Mono throws here, and a finalizer must not.
+            }
             GC.Collect();
         }
 #endregion
