@@ -250,7 +250,7 @@ public class NodeManager : INodeManager
             return NodeOperationResult.Fail("Node not found.");
 
         _pingService.MuteIP(node.IP, duration);
-        node.MuteUntil = duration.HasValue ? DateTime.Now.Add(duration.Value) : (DateTime?)null;
+        node.MuteUntil = duration.HasValue ? DateTime.Now.Add(duration.Value) : DateTime.MaxValue;
         await _auditLogService.LogNodeMutedAsync(id, node.Name, duration);
         return NodeOperationResult.Ok(duration.HasValue
             ? $"Node '{node.Name}' muted until {node.MuteUntil:yyyy-MM-dd HH:mm}"

@@ -353,8 +353,8 @@ namespace PingMonitor.Services
         #region Mute Control
 
         /// <summary>
-        /// A null duration means an indefinite mute, stored as a null value; an IP absent from
-        /// _muteUntil is not muted at all.
+        /// A null duration means an indefinite mute, held as a null value and saved as
+        /// DateTime.MaxValue, which the start restores; an IP absent from _muteUntil is not muted at all.
         /// </summary>
         public void MuteIP(string ip, TimeSpan? duration = null)
         {
@@ -382,7 +382,7 @@ namespace PingMonitor.Services
             _ = _logService.LogInformationAsync($"Muted alerts for: {ip} {muteType}");
 
             // Save to database
-            _ = SaveMuteToDatabaseAsync(ip, muteUntil);
+            _ = SaveMuteToDatabaseAsync(ip, muteUntil ?? DateTime.MaxValue);
         }
 
         public void UnmuteIP(string ip)

@@ -30,7 +30,6 @@ public partial class MainForm : Form
     private readonly ILicenseService _licenseService;
     private readonly IBaleService _baleService;
     private readonly AppDbContext _context;
-    private readonly IAuditLogService _auditLogService;
     private LicenseInfo _currentLicense;
     private PerformanceCounter _cpuCounter;
     private PerformanceCounter _memoryCounter;
@@ -52,8 +51,7 @@ public partial class MainForm : Form
      ISettingsService settingsService,
      ILicenseService licenseService,
      IBaleService baleService,
-     AppDbContext context,
-     IAuditLogService auditLogService)
+     AppDbContext context)
     {
         // A missing dependency fails at construction instead of on first use.
         _nodeManager = nodeManager ?? throw new ArgumentNullException(nameof(nodeManager));
@@ -68,7 +66,6 @@ public partial class MainForm : Form
         _licenseService = licenseService ?? throw new ArgumentNullException(nameof(licenseService));
         _baleService = baleService ?? throw new ArgumentNullException(nameof(baleService));
         _context = context ?? throw new ArgumentNullException(nameof(context));
-        _auditLogService = auditLogService ?? throw new ArgumentNullException(nameof(auditLogService));
 
         // The designer controls must exist before the custom setup touches dgvNodes and
         // statusStrip. The performance label is appended after the designer status items, and the
@@ -267,11 +264,6 @@ public partial class MainForm : Form
         var settingsMenu = new ToolStripMenuItem("⚙️ Setting");
         settingsMenu.Click += (s, e) => OpenSettings();
 
-        fileMenu.DropDownItems.Add("📋 Audit Log", null, (s, e) =>
-        {
-            using var dialog = new AuditLogForm(_auditLogService, _logService);
-            dialog.ShowDialog();
-        });
         fileMenu.DropDownItems.Add(new ToolStripSeparator());
         var exitItem = new ToolStripMenuItem("🚪 Exit");
         exitItem.Click += (s, e) => Application.Exit();

@@ -16,8 +16,13 @@ namespace PingMonitor.WinForms;
 public static class Program
 {
     /// <summary>
-    /// Without a license file the first-run screen comes first (activation or the 30-day trial);
-    /// the main window validates the license itself.
+    /// True when this start created the database: the program's first run.
+    /// </summary>
+    public static bool FirstRun { get; private set; }
+
+    /// <summary>
+    /// On the first run the first-run screen comes first (activation or the 30-day trial); on
+    /// every later start the main window validates the license itself.
     /// </summary>
     [STAThread]
     public static void Main()
@@ -27,7 +32,7 @@ public static class Program
 
         using var services = CreateServices();
 
-        if (!File.Exists(AppPaths.License))
+        if (FirstRun)
         {
             using var firstRun = services.GetRequiredService<FirstRunForm>();
             if (firstRun.ShowDialog() != DialogResult.OK)
@@ -94,7 +99,7 @@ public static class Program
         var provider = services.BuildServiceProvider();
         using (var db = provider.GetRequiredService<AppDbContext>())
         {
-            db.Database.EnsureCreated();
+            FirstRun = db.Database.EnsureCreated();
         }
         return provider;
     }

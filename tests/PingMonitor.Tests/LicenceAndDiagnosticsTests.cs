@@ -19,6 +19,7 @@ namespace PingMonitor.Tests
             using var services = Program.CreateServices();
             var licence = services.GetRequiredService<ILicenseService>();
             Assert.False(File.Exists(AppPaths.License));
+            Assert.True(Program.FirstRun);
 
             // As FirstRunForm: the activation is refused here, the trial is the way in.
             Assert.False((await licence.ActivateLicenseAsync("ABCD-1234-EFGH-5678")).IsValid);
@@ -37,6 +38,12 @@ namespace PingMonitor.Tests
             await licence.SaveLicenseAsync(trial);
 
             Assert.False((await licence.ValidateLicenseAsync()).IsValid);
+
+            // Removed, the licence leaves no way back to the trial screen: only the first run shows it.
+            await licence.DeactivateLicenseAsync();
+            Assert.False(File.Exists(AppPaths.License));
+            using var restarted = Program.CreateServices();
+            Assert.False(Program.FirstRun);
         }
 
         [Fact]

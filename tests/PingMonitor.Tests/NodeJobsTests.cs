@@ -5,6 +5,7 @@ using Microsoft.Extensions.DependencyInjection;
 using PingMonitor.Core.Data;
 using PingMonitor.Core.Interfaces;
 using PingMonitor.Core.Models;
+using PingMonitor.WinForms;
 using Xunit;
 
 namespace PingMonitor.Tests
@@ -59,6 +60,14 @@ namespace PingMonitor.Tests
             await nodes.MuteNodeAsync(id.ToString());
             await Task.Delay(500);
             Assert.True(await nodes.IsNodeMutedAsync(id.ToString()));
+
+            // "Until unmuted" outlasts a restart.
+            await nodes.ShutdownAsync();
+            using var restarted = Program.CreateServices();
+            var again = restarted.GetRequiredService<INodeManager>();
+            await again.InitializeAsync();
+            Assert.True(await again.IsNodeMutedAsync(id.ToString()));
+            await again.ShutdownAsync();
         }
     }
 }

@@ -20,7 +20,7 @@ namespace PingMonitor.Tests
 
             using (var services = Program.CreateServices())
             {
-                var screens = new[] { typeof(FirstRunForm), typeof(MainForm), typeof(SettingsForm), typeof(AuditLogForm), typeof(LicenseForm), typeof(ChartForm) };
+                var screens = new[] { typeof(FirstRunForm), typeof(MainForm), typeof(SettingsForm), typeof(LicenseForm), typeof(ChartForm) };
                 foreach (var parameter in screens.SelectMany(s => s.GetConstructors().Single().GetParameters()).Where(p => p.ParameterType != typeof(string)))
                 {
                     Assert.True(services.GetService(parameter.ParameterType) != null, parameter.ParameterType.Name);

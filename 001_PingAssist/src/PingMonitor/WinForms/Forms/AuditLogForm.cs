@@ -286,9 +286,6 @@ public class AuditLogForm : Form
             AutoSizeMode = DataGridViewAutoSizeColumnMode.None,
         });
 
-        // Rows carry the description as a sixth value; Mono throws on a value with no column.
-        dgvLogs.Columns.Add(new DataGridViewTextBoxColumn { Name = "Description", HeaderText = "📝 Description" });
-
         mainTableLayout.Controls.Add(dgvLogs, 0, 0);
 
         detailPanel = new Panel
