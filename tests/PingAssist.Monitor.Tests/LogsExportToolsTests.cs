@@ -97,6 +97,7 @@ namespace PingAssist.Monitor.Tests
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".txt");
             m.Ui(() =>
             {
+                Assert.Equal("Export Import", MonitorFixture.Field<ToolStripMenuItem>(m.Form, "toolStripMenuItem1").Text + " " + MonitorFixture.Field<ToolStripMenuItem>(m.Form, "toolStripMenuItem2").Text);
                 MonitorFixture.SetField(m.Form, "DS_Main", m.ServiceData());
                 AnswerMessage(DialogResult.OK);
                 AnswerFile(file);
@@ -105,12 +106,18 @@ namespace PingAssist.Monitor.Tests
             host["ListTypeOfEmailRecepients"] = 0;
             new ServerTalk().Save_DS_Main(data.GetChanges());
 
+            MessageBoxButtons asked = MessageBoxButtons.OK;
             m.Ui(() =>
             {
-                AnswerMessage(DialogResult.No);
+                MonitorFixture.Answer<Form>(f => f.GetType().Name == "MessageBoxForm", f =>
+                {
+                    asked = MonitorFixture.Field<MessageBoxButtons>(f, "msgbox_buttons");
+                    f.DialogResult = DialogResult.No;
+                });
                 AnswerFile(file);
                 Click("toolStripMenuItem2_Click");
             });
+            Assert.Equal(MessageBoxButtons.YesNo, asked);
             Assert.Equal("0", ServiceHost("loopback")["ListTypeOfEmailRecepients"].ToString());
 
             m.Ui(() =>

@@ -197,6 +197,14 @@ namespace PingAssist.Monitor.Tests
                 Assert.Equal(m.RootId.ToString(), ((string[])tree.Nodes[0].Tag)[0]);
                 ListView list = MonitorFixture.Field<ListView>(m.Form, "listViewHost1");
                 Assert.Contains(list.Items.Cast<ListViewItem>(), i => i.Text == "loopback" && i.SubItems[1].Text == "127.0.0.1");
+
+                // A panel's caption follows the size the ribbon gives its buttons, and comes back whole.
+                RibbonPanel notifications = MonitorFixture.Field<RibbonPanel>(m.Form, "ribbonPanel7");
+                m.Form.Width = 700;
+                Assert.Equal("Monitor ...", notifications.Text);
+                m.Form.Width = 1400;
+                Assert.Equal("Monitor notifications", notifications.Text);
+                m.Form.Width = 1000;
             });
         }
     }

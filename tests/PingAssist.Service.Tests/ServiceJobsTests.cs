@@ -78,7 +78,8 @@ namespace PingAssist.Service.Tests
         public void HostsFromAClientJoinMoveAndLeaveThePingCycle()
         {
             int group = s.Add(Command.AddGroup, 1, "Name", "Lab", "TopId", 0);
-            int a = s.Add(Command.AddHost, 0, Host("a", "127.0.0.1", group));
+            int a = s.Add(Command.AddHost, 0, Host("a", "127.0.0.1", group, "ListTypeOfEmailRecepients", 3, "LocalListEmailRecepients", "own@example.invalid", "AlarmOnSmsNotification", 1));
+            Assert.Equal("3 own@example.invalid True", s.AlarmSettings(a));
             int b = s.Add(Command.AddHost, 0, Host("b", "127.0.0.1", group));
             int c = s.Add(Command.AddHost, 0, Host("c", "127.0.0.1", group));
             s.Edit(Command.MoveHost, 0, b, "GroupTopId", 0);
@@ -225,6 +226,12 @@ namespace PingAssist.Service.Tests
         }
 
         [Fact]
+        public void AHostWithNoPendingPingIsFinalizedQuietly()
+        {
+            typeof(HostClass).GetMethod("Finalize", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(new HostClass(), null);
+        }
+
+        [Fact]
         public void HostIsDueOnItsFirstCycleThenEveryIntervalOrAtOnceWhenAsked()
         {
             HostClass host = new HostClass();
@@ -346,6 +353,16 @@ namespace PingAssist.Service.Tests
         {
             lock (Field("hosts"))
                 return ((List<HostClass>)Field("hosts")).Select(h => h.ID + " " + h.Name + " in " + h.GroupTopId + (h.Enabled ? "" : " off")).ToArray();
+        }
+
+        /// <summary>A host's own e-mail list and SMS alarm switch as the service holds them.</summary>
+        public string AlarmSettings(int id)
+        {
+            lock (Field("hosts"))
+            {
+                HostClass host = ((List<HostClass>)Field("hosts")).Single(h => h.ID == id);
+                return host.ListTypeOfEmailRecepients + " " + host.LocalListEmailRecepients + " " + host.AlarmOnNotification.Sms;
+            }
         }
 
         public string[] Groups()
