@@ -21,20 +21,9 @@ namespace PingAssist
         private TabControl tabOptions;
         private CheckBox chkGenerateAlarmEvents;
         private NumericUpDown numGenerateAlarmEventValue;
-        private CheckBox[] chkAlarmOn;
-        private CheckBox[] chkAlarmOff;
-        private ComboBox[] cmbListType;
-        private TextBox[] txtLocalList;
-        private TextBox txtAlarmOnExecute;
-        private TextBox txtAlarmOnExecuteParameters;
-        private TextBox txtAlarmOffExecute;
-        private TextBox txtAlarmOffExecuteParameters;
+        private AlarmTabs alarmTabs;
         private Button btnOK;
         private Button btnCancel;
-
-        // Column name parts, in the order of the notification and recipient controls.
-        static readonly string[] notifications = { "Email", "Sound", "Tray", "Network", "Sms" };
-        static readonly string[] recipients = { "Email", "Network", "Sms" };
 
         DataRow row;
         bool moreOptions;
@@ -75,22 +64,7 @@ namespace PingAssist
             txtDescription.Text = row["Description"].ToString();
             chkGenerateAlarmEvents.Checked = ToBool(row["GenerateAlarmEvents"]);
             SetNum(numGenerateAlarmEventValue, row["GenerateAlarmEventValue"]);
-            for (int i = 0; i < notifications.Length; i++)
-            {
-                chkAlarmOn[i].Checked = ToBool(row["AlarmOn" + notifications[i] + "Notification"]);
-                chkAlarmOff[i].Checked = ToBool(row["AlarmOff" + notifications[i] + "Notification"]);
-            }
-            for (int i = 0; i < recipients.Length; i++)
-            {
-                object type = row["ListTypeOf" + recipients[i] + "Recepients"];
-                if (type != DBNull.Value && Convert.ToInt32(type) >= 1 && Convert.ToInt32(type) <= 3)
-                    cmbListType[i].SelectedIndex = Convert.ToInt32(type) - 1;
-                txtLocalList[i].Text = row["LocalList" + recipients[i] + "Recepients"].ToString();
-            }
-            txtAlarmOnExecute.Text = row["AlarmOnExecute"].ToString();
-            txtAlarmOnExecuteParameters.Text = row["AlarmOnExecuteParameters"].ToString();
-            txtAlarmOffExecute.Text = row["AlarmOffExecute"].ToString();
-            txtAlarmOffExecuteParameters.Text = row["AlarmOffExecuteParameters"].ToString();
+            alarmTabs.Load(row);
         }
 
         private void SaveRow()
@@ -99,20 +73,7 @@ namespace PingAssist
             row["Description"] = txtDescription.Text;
             row["GenerateAlarmEvents"] = chkGenerateAlarmEvents.Checked;
             row["GenerateAlarmEventValue"] = numGenerateAlarmEventValue.Value;
-            for (int i = 0; i < notifications.Length; i++)
-            {
-                row["AlarmOn" + notifications[i] + "Notification"] = chkAlarmOn[i].Checked;
-                row["AlarmOff" + notifications[i] + "Notification"] = chkAlarmOff[i].Checked;
-            }
-            for (int i = 0; i < recipients.Length; i++)
-            {
-                row["ListTypeOf" + recipients[i] + "Recepients"] = cmbListType[i].SelectedIndex + 1;
-                row["LocalList" + recipients[i] + "Recepients"] = txtLocalList[i].Text;
-            }
-            row["AlarmOnExecute"] = txtAlarmOnExecute.Text;
-            row["AlarmOnExecuteParameters"] = txtAlarmOnExecuteParameters.Text;
-            row["AlarmOffExecute"] = txtAlarmOffExecute.Text;
-            row["AlarmOffExecuteParameters"] = txtAlarmOffExecuteParameters.Text;
+            alarmTabs.Save(row);
         }
 
         private void btnOK_Click(object sender, EventArgs e)
@@ -157,8 +118,6 @@ namespace PingAssist
 
         private void InitializeComponent()
         {
-            string[] notificationNames = { "E-mail", "Sound", "Tray", "Network message", "SMS" };
-            string[] recipientNames = { "E-mail recipients:", "Network recipients:", "SMS recipients:" };
             this.SuspendLayout();
             this.ClientSize = new Size(484, 420);
 
@@ -189,44 +148,9 @@ namespace PingAssist
             this.numGenerateAlarmEventValue = AddNumeric(tabAlarm, "when more than this % of hosts alarm:", 36, 0, 100, 1);
             this.numGenerateAlarmEventValue.Enabled = false;
             // 
-            // tabNotifications
+            // tabNotifications, tabRecipients, tabActions
             // 
-            AddLabel(tabNotifications, "Alarm on:", 10, 8);
-            AddLabel(tabNotifications, "Alarm off:", 220, 8);
-            this.chkAlarmOn = new CheckBox[notifications.Length];
-            this.chkAlarmOff = new CheckBox[notifications.Length];
-            for (int i = 0; i < notifications.Length; i++)
-            {
-                this.chkAlarmOn[i] = AddCheckBox(tabNotifications, notificationNames[i], 20, 32 + 24 * i);
-                this.chkAlarmOff[i] = AddCheckBox(tabNotifications, notificationNames[i], 230, 32 + 24 * i);
-            }
-            // 
-            // tabRecipients
-            // 
-            this.cmbListType = new ComboBox[recipients.Length];
-            this.txtLocalList = new TextBox[recipients.Length];
-            for (int i = 0; i < recipients.Length; i++)
-            {
-                AddLabel(tabRecipients, recipientNames[i], 10, 8 + 60 * i);
-                this.cmbListType[i] = new ComboBox();
-                this.cmbListType[i].DropDownStyle = ComboBoxStyle.DropDownList;
-                this.cmbListType[i].Items.AddRange(new object[] { "General list", "General and local list", "Local list" });
-                this.cmbListType[i].SelectedIndex = 0;
-                this.cmbListType[i].Location = new Point(130, 8 + 60 * i);
-                this.cmbListType[i].Size = new Size(200, 21);
-                tabRecipients.Controls.Add(this.cmbListType[i]);
-                AddLabel(tabRecipients, "Local list:", 20, 34 + 60 * i);
-                this.txtLocalList[i] = AddTextBox(tabRecipients, 130, 34 + 60 * i, 310);
-            }
-            // 
-            // tabActions
-            // 
-            this.txtAlarmOnExecute = AddProgram(tabActions, "Run on alarm on:", 10, this.btnBrowse_Click);
-            AddLabel(tabActions, "Parameters:", 10, 36);
-            this.txtAlarmOnExecuteParameters = AddTextBox(tabActions, 130, 36, 280);
-            this.txtAlarmOffExecute = AddProgram(tabActions, "Run on alarm off:", 76, this.btnBrowse_Click);
-            AddLabel(tabActions, "Parameters:", 10, 102);
-            this.txtAlarmOffExecuteParameters = AddTextBox(tabActions, 130, 102, 280);
+            this.alarmTabs = new AlarmTabs(tabNotifications, tabRecipients, tabActions, this.btnBrowse_Click);
             // 
             // btnOK, btnCancel
             // 

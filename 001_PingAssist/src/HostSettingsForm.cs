@@ -33,15 +33,8 @@ namespace PingAssist
         private NumericUpDown numAlarmOnPingResponseValue;
         private CheckBox chkUseScheduler;
         private Button btnScheduler;
-        private CheckBox[] chkAlarmOn;
-        private CheckBox[] chkAlarmOff;
+        private AlarmTabs alarmTabs;
         private NumericUpDown numAlarmOnNotificationsDelay;
-        private ComboBox[] cmbListType;
-        private TextBox[] txtLocalList;
-        private TextBox txtAlarmOnExecute;
-        private TextBox txtAlarmOnExecuteParameters;
-        private TextBox txtAlarmOffExecute;
-        private TextBox txtAlarmOffExecuteParameters;
         private CheckBox chkAlarmLog;
         private CheckBox chkAlarmStatistics;
         private CheckBox chkPingLog;
@@ -50,9 +43,6 @@ namespace PingAssist
         private Button btnOK;
         private Button btnCancel;
 
-        // Column name parts, in the order of the notification and recipient controls.
-        static readonly string[] notifications = { "Email", "Sound", "Tray", "Network", "Sms" };
-        static readonly string[] recipients = { "Email", "Network", "Sms" };
         static readonly string[] days = { "Sunday", "Monday", "Tuesday", "Wednesday", "Thursday", "Friday", "Saturday" };
 
         DataRow row;
@@ -126,11 +116,7 @@ namespace PingAssist
             SetNum(numPingInterval, Template("PingInterval"));
             SetNum(numPingAttemptsAlarmOn, Template("PingAttemptsBeforeAlarmOn"));
             SetNum(numPingAttemptsAlarmOff, Template("PingAttemptsBeforeAlarmOff"));
-            for (int i = 0; i < notifications.Length; i++)
-            {
-                chkAlarmOn[i].Checked = ToBool(Template("AlarmOn" + notifications[i] + "Notification"));
-                chkAlarmOff[i].Checked = ToBool(Template("AlarmOff" + notifications[i] + "Notification"));
-            }
+            alarmTabs.LoadNotifications(Template);
             chkAlarmLog.Checked = ToBool(Template("AlarmLog"));
             chkAlarmStatistics.Checked = ToBool(Template("AlarmStatistics"));
             chkPingLog.Checked = ToBool(Template("PingLog"));
@@ -153,23 +139,8 @@ namespace PingAssist
             chkPingDonotFragment.Checked = ToBool(row["PingDonotFragment"]);
             chkAlarmOnPingResponseMore.Checked = ToBool(row["AlarmOnPingResponseMore"]);
             SetNum(numAlarmOnPingResponseValue, row["AlarmOnPingResponseValue"]);
-            for (int i = 0; i < notifications.Length; i++)
-            {
-                chkAlarmOn[i].Checked = ToBool(row["AlarmOn" + notifications[i] + "Notification"]);
-                chkAlarmOff[i].Checked = ToBool(row["AlarmOff" + notifications[i] + "Notification"]);
-            }
+            alarmTabs.Load(row);
             SetNum(numAlarmOnNotificationsDelay, row["AlarmOnNotificationsDelay"]);
-            for (int i = 0; i < recipients.Length; i++)
-            {
-                object type = row["ListTypeOf" + recipients[i] + "Recepients"];
-                if (type != DBNull.Value && Convert.ToInt32(type) >= 1 && Convert.ToInt32(type) <= 3)
-                    cmbListType[i].SelectedIndex = Convert.ToInt32(type) - 1;
-                txtLocalList[i].Text = row["LocalList" + recipients[i] + "Recepients"].ToString();
-            }
-            txtAlarmOnExecute.Text = row["AlarmOnExecute"].ToString();
-            txtAlarmOnExecuteParameters.Text = row["AlarmOnExecuteParameters"].ToString();
-            txtAlarmOffExecute.Text = row["AlarmOffExecute"].ToString();
-            txtAlarmOffExecuteParameters.Text = row["AlarmOffExecuteParameters"].ToString();
             chkAlarmLog.Checked = ToBool(row["AlarmLog"]);
             chkAlarmStatistics.Checked = ToBool(row["AlarmStatistics"]);
             chkPingLog.Checked = ToBool(row["PingLog"]);
@@ -194,21 +165,8 @@ namespace PingAssist
             row["PingDonotFragment"] = chkPingDonotFragment.Checked;
             row["AlarmOnPingResponseMore"] = chkAlarmOnPingResponseMore.Checked;
             row["AlarmOnPingResponseValue"] = numAlarmOnPingResponseValue.Value;
-            for (int i = 0; i < notifications.Length; i++)
-            {
-                row["AlarmOn" + notifications[i] + "Notification"] = chkAlarmOn[i].Checked;
-                row["AlarmOff" + notifications[i] + "Notification"] = chkAlarmOff[i].Checked;
-            }
+            alarmTabs.Save(row);
             row["AlarmOnNotificationsDelay"] = numAlarmOnNotificationsDelay.Value;
-            for (int i = 0; i < recipients.Length; i++)
-            {
-                row["ListTypeOf" + recipients[i] + "Recepients"] = cmbListType[i].SelectedIndex + 1;
-                row["LocalList" + recipients[i] + "Recepients"] = txtLocalList[i].Text;
-            }
-            row["AlarmOnExecute"] = txtAlarmOnExecute.Text;
-            row["AlarmOnExecuteParameters"] = txtAlarmOnExecuteParameters.Text;
-            row["AlarmOffExecute"] = txtAlarmOffExecute.Text;
-            row["AlarmOffExecuteParameters"] = txtAlarmOffExecuteParameters.Text;
             row["AlarmLog"] = chkAlarmLog.Checked;
             row["AlarmStatistics"] = chkAlarmStatistics.Checked;
             row["PingLog"] = chkPingLog.Checked;
@@ -243,11 +201,7 @@ namespace PingAssist
             SetTemplate("PingInterval", numPingInterval.Value);
             SetTemplate("PingAttemptsBeforeAlarmOn", numPingAttemptsAlarmOn.Value);
             SetTemplate("PingAttemptsBeforeAlarmOff", numPingAttemptsAlarmOff.Value);
-            for (int i = 0; i < notifications.Length; i++)
-            {
-                SetTemplate("AlarmOn" + notifications[i] + "Notification", chkAlarmOn[i].Checked);
-                SetTemplate("AlarmOff" + notifications[i] + "Notification", chkAlarmOff[i].Checked);
-            }
+            alarmTabs.SaveNotifications(SetTemplate);
             SetTemplate("AlarmLog", chkAlarmLog.Checked);
             SetTemplate("AlarmStatistics", chkAlarmStatistics.Checked);
             SetTemplate("PingLog", chkPingLog.Checked);
@@ -342,8 +296,6 @@ namespace PingAssist
 
         private void InitializeComponent()
         {
-            string[] notificationNames = { "E-mail", "Sound", "Tray", "Network message", "SMS" };
-            string[] recipientNames = { "E-mail recipients:", "Network recipients:", "SMS recipients:" };
             this.SuspendLayout();
             this.ClientSize = new Size(484, 446);
 
@@ -398,45 +350,10 @@ namespace PingAssist
             this.btnScheduler.Click += new EventHandler(this.btnScheduler_Click);
             tabPing.Controls.Add(this.btnScheduler);
             // 
-            // tabNotifications
+            // tabNotifications, tabRecipients, tabActions
             // 
-            AddLabel(tabNotifications, "Alarm on:", 10, 8);
-            AddLabel(tabNotifications, "Alarm off:", 220, 8);
-            this.chkAlarmOn = new CheckBox[notifications.Length];
-            this.chkAlarmOff = new CheckBox[notifications.Length];
-            for (int i = 0; i < notifications.Length; i++)
-            {
-                this.chkAlarmOn[i] = AddCheckBox(tabNotifications, notificationNames[i], 20, 32 + 24 * i);
-                this.chkAlarmOff[i] = AddCheckBox(tabNotifications, notificationNames[i], 230, 32 + 24 * i);
-            }
+            this.alarmTabs = new AlarmTabs(tabNotifications, tabRecipients, tabActions, this.btnBrowse_Click);
             this.numAlarmOnNotificationsDelay = AddNumeric(tabNotifications, "Delay alarm-on notifications (min):", 164, 0, 1440, 0);
-            // 
-            // tabRecipients
-            // 
-            this.cmbListType = new ComboBox[recipients.Length];
-            this.txtLocalList = new TextBox[recipients.Length];
-            for (int i = 0; i < recipients.Length; i++)
-            {
-                AddLabel(tabRecipients, recipientNames[i], 10, 8 + 60 * i);
-                this.cmbListType[i] = new ComboBox();
-                this.cmbListType[i].DropDownStyle = ComboBoxStyle.DropDownList;
-                this.cmbListType[i].Items.AddRange(new object[] { "General list", "General and local list", "Local list" });
-                this.cmbListType[i].SelectedIndex = 0;
-                this.cmbListType[i].Location = new Point(130, 8 + 60 * i);
-                this.cmbListType[i].Size = new Size(200, 21);
-                tabRecipients.Controls.Add(this.cmbListType[i]);
-                AddLabel(tabRecipients, "Local list:", 20, 34 + 60 * i);
-                this.txtLocalList[i] = AddTextBox(tabRecipients, 130, 34 + 60 * i, 310);
-            }
-            // 
-            // tabActions
-            // 
-            this.txtAlarmOnExecute = AddProgram(tabActions, "Run on alarm on:", 10, this.btnBrowse_Click);
-            AddLabel(tabActions, "Parameters:", 10, 36);
-            this.txtAlarmOnExecuteParameters = AddTextBox(tabActions, 130, 36, 280);
-            this.txtAlarmOffExecute = AddProgram(tabActions, "Run on alarm off:", 76, this.btnBrowse_Click);
-            AddLabel(tabActions, "Parameters:", 10, 102);
-            this.txtAlarmOffExecuteParameters = AddTextBox(tabActions, 130, 102, 280);
             // 
             // tabLogs
             // 
