@@ -190,13 +190,13 @@ namespace PingAssist
                 CollectGroup(child, groupIds, hostIds);
         }
 
-        /// <summary>The user may change hosts and groups (the checks the host handlers make).</summary>
-        private bool CanEditHosts()
+        /// <summary>The user may do what the given right of theirs allows (the checks the ribbon handlers make).</summary>
+        private bool HasRight(bool right)
         {
             string message = MonitorSettings_StatusCode == -2 ? Properties.Resources.MainForm_MessageBox17
                 : MonitorSettings_StatusCode == -3 ? Properties.Resources.MainForm_MessageBox19
                 : !User.LoginStatus ? Properties.Resources.MainForm_MessageBox3
-                : !User.EditHost ? Properties.Resources.MainForm_MessageBox4 : null;
+                : !right ? Properties.Resources.MainForm_MessageBox4 : null;
             if (message != null)
                 MessageBox.Show(message, "Ping Assist", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             return message == null;
@@ -297,24 +297,8 @@ namespace PingAssist
         /// </summary>
         private void ClearLog(string logType, bool all)
         {
-            if (MonitorSettings_StatusCode == -2)
+            if (!HasRight(User.ClearLogsAndStatistics))
             {
-                MessageBox.Show(Properties.Resources.MainForm_MessageBox17, "Ping Assist", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                return;
-            }
-            if (MonitorSettings_StatusCode == -3)
-            {
-                MessageBox.Show(Properties.Resources.MainForm_MessageBox19, "Ping Assist", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                return;
-            }
-            if (!User.LoginStatus)
-            {
-                MessageBox.Show(Properties.Resources.MainForm_MessageBox3, "Ping Assist", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                return;
-            }
-            if (!User.ClearLogsAndStatistics)
-            {
-                MessageBox.Show(Properties.Resources.MainForm_MessageBox4, "Ping Assist", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
             List<string> ids = new List<string>();
@@ -401,7 +385,7 @@ namespace PingAssist
         private void btnDeleteGroup_Click(object sender, EventArgs e)
         {
             TreeNode node = treeView1.SelectedNode;
-            if (node == null || node.Parent == null || !CanEditHosts()) return;
+            if (node == null || node.Parent == null || !HasRight(User.EditHost)) return;
             if (MessageBox.Show(Properties.Resources.MainForm_MessageBox24, "Ping Assist", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
                 return;
             List<int> groupIds = new List<int>();
@@ -419,7 +403,7 @@ namespace PingAssist
         private void treeView1_AfterCheck(object sender, TreeViewEventArgs e)
         {
             if (flagDisableItemCheckedTreeView1 || e.Node == null) return;
-            if (!CanEditHosts())
+            if (!HasRight(User.EditHost))
             {
                 flagDisableItemCheckedTreeView1 = true;
                 e.Node.Checked = !e.Node.Checked;
@@ -499,7 +483,7 @@ namespace PingAssist
                 btnPasteHost_Click(sender, e);
                 return;
             }
-            if (dragNode == null || !CanEditHosts()) return;
+            if (dragNode == null || !HasRight(User.EditHost)) return;
             int id = Convert.ToInt32(((string[])dragNode.Tag)[0]);
             DS_Main.Tables[1].Rows.Find((long)id)["TopId"] = Convert.ToInt32(((string[])target.Tag)[0]);
             treeView1.SelectedNode = dragNode;
@@ -617,17 +601,7 @@ namespace PingAssist
         /// </summary>
         private void cntLvhScanerAdd_Click(object sender, EventArgs e)
         {
-            if (MonitorSettings_StatusCode == -2 || MonitorSettings_StatusCode == -3)
-            {
-                MessageBox.Show(MonitorSettings_StatusCode == -2 ? Properties.Resources.MainForm_MessageBox17 : Properties.Resources.MainForm_MessageBox19, "Ping Assist", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                return;
-            }
-            if (!User.LoginStatus || !User.EditHost)
-            {
-                MessageBox.Show(!User.LoginStatus ? Properties.Resources.MainForm_MessageBox3 : Properties.Resources.MainForm_MessageBox4, "Ping Assist", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                return;
-            }
-            if (treeView1.SelectedNode == null) return;
+            if (!HasRight(User.EditHost) || treeView1.SelectedNode == null) return;
             string[] range = AskText("Scanner - address range", "").Split('-');
             byte[] first, last;
             try
