@@ -233,7 +233,7 @@ namespace PingMonitor.Services
             };
         }
 
-        private static NodeEntity ConvertToEntity(Pinger pinger)
+        internal static NodeEntity ConvertToEntity(Pinger pinger)
         {
             return new NodeEntity
             {
@@ -261,7 +261,7 @@ namespace PingMonitor.Services
         /// Id is never copied, because it is the key used to find this entity. Only this path sets
         /// UpdatedAt on nodes; ConvertToEntity leaves it unset.
         /// </summary>
-        private static void UpdateEntity(NodeEntity entity, Pinger pinger)
+        internal static void UpdateEntity(NodeEntity entity, Pinger pinger)
         {
             entity.Name = pinger.Name;
             entity.IP = pinger.IP;

@@ -1,10 +1,8 @@
-using PingMonitor.Core.Entities;
 using PingMonitor.Core.Events;
 using PingMonitor.Core.Interfaces;
 using PingMonitor.Core.Interfaces.Repositories;
 using PingMonitor.Core.Models;
 using PingMonitor.Core.Models.Node;
-using System.Text.Json;
 
 namespace PingMonitor.Services;
 
@@ -116,9 +114,7 @@ public class NodeManager : INodeManager
 
         try
         {
-            var entity = new NodeEntity { Id = node.Id };
-            CopyToEntity(node, entity);
-            await _nodeRepository.AddAsync(entity);
+            await _nodeRepository.AddAsync(NewSettingsService.ConvertToEntity(node));
         }
         catch (Exception ex)
         {
@@ -152,7 +148,7 @@ public class NodeManager : INodeManager
             if (entity == null)
                 return NodeOperationResult.Fail("Node not found in the database.", node);
 
-            CopyToEntity(node, entity);
+            NewSettingsService.UpdateEntity(entity, node);
             await _nodeRepository.UpdateAsync(entity);
         }
         catch (Exception ex)
@@ -391,25 +387,5 @@ public class NodeManager : INodeManager
             entity.IsPaused = paused;
             await _nodeRepository.UpdateAsync(entity);
         }
-    }
-
-    private static void CopyToEntity(Pinger node, NodeEntity entity)
-    {
-        entity.Name = node.Name;
-        entity.IP = node.IP;
-        entity.PingTimeout = node.PingTimeout;
-        entity.PingInterval = node.PingInterval;
-        entity.MaxConsecutiveTimeouts = node.MaxConsecutiveTimeouts;
-        entity.OnlineMessage = node.OnlineMessage;
-        entity.OfflineMessage = node.OfflineMessage;
-        entity.IsPaused = node.IsPaused;
-        entity.MuteUntil = node.MuteUntil;
-        entity.EnableEmail = node.EnableEmail;
-        entity.RecipientsEmailJson = JsonSerializer.Serialize(node.RecipientsEmail ?? Array.Empty<string>());
-        entity.EnableTelegram = node.EnableTelegram;
-        entity.EnableBale = node.EnableBale;
-        entity.EnableSms = node.EnableSms;
-        entity.GatewaySms = node.GatewaySms ?? string.Empty;
-        entity.RecipientsSmsJson = JsonSerializer.Serialize(node.RecipientsSms ?? Array.Empty<string>());
     }
 }
