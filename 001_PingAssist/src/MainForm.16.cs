@@ -372,9 +372,14 @@ namespace PingAssist
             treeView1.ExpandAll();
         }
 
-        /// <summary>The host list shows the hosts of the selected group.</summary>
+        /// <summary>
+        /// The host list shows the hosts of the selected group; any group can be edited, and any
+        /// but the root deleted.
+        /// </summary>
         private void treeView1_AfterSelect(object sender, TreeViewEventArgs e)
         {
+            btnEditGroup.Enabled = e.Node != null;
+            btnDeleteGroup.Enabled = e.Node != null && e.Node.Parent != null;
             Load_ListViewHost1();
         }
 

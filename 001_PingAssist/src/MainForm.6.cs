@@ -695,9 +695,11 @@ namespace PingAssist
                     IdHostForCmd.Clear();
                     string _Id = "";
                                         
-                    // Every selected item is saved with its own current check state, not only the
-                    // item that raised the event. Subitem 8 holds the host Id.
-                    foreach (ListViewItem _lvi in listViewHost1.SelectedItems)
+                    // The item that raised the event is saved with every selected item, each with
+                    // its own current check state. Subitem 8 holds the host Id.
+                    ArrayList items = new ArrayList(listViewHost1.SelectedItems);
+                    if (!e.Item.Selected) items.Add(e.Item);
+                    foreach (ListViewItem _lvi in items)
                     {
                         IdHostForCmd.Add(System.Convert.ToInt32(_lvi.SubItems[8].Text));
                         UpdateResultsIdList.Add(_lvi.SubItems[8].Text);

@@ -20,6 +20,7 @@ namespace PingAssist.Monitor.Tests
         ListView List { get { return F.Field<ListView>(m.Form, "listViewHost1"); } }
 
         void Click(string handler) { F.Call(m.Form, handler, null, EventArgs.Empty); }
+        RibbonButton Ribbon(string name) { return F.Field<RibbonButton>(m.Form, name); }
 
         TreeNode Node(string name)
         {
@@ -91,9 +92,11 @@ namespace PingAssist.Monitor.Tests
 
             m.Ui(() =>
             {
-                SelectHost("h2");
-                List.SelectedItems[0].Checked = false;
-                int row = List.SelectedItems[0].Index;
+                // The row unticked need not be selected: it is saved with the selected ones.
+                SelectHost("none");
+                ListViewItem h2 = List.Items.Cast<ListViewItem>().Single(i => i.Text == "h2");
+                h2.Checked = false;
+                int row = h2.Index;
                 Click("btnViewHostListNormal_Click");
                 Assert.Null(((ListViewHost)List).GetEmbeddedControl(2, row));
                 Click("btnViewHostListGraphical_Click");
@@ -163,7 +166,11 @@ namespace PingAssist.Monitor.Tests
                     AnswerName<GroupSettingsForm>(name);
                     Click("btnAddGroup_Click");
                 }
+                Tree.SelectedNode = Tree.Nodes[0];
+                Assert.True(Ribbon("btnEditGroup").Enabled);
+                Assert.False(Ribbon("btnDeleteGroup").Enabled);
                 Tree.SelectedNode = Node("g1");
+                Assert.True(Ribbon("btnDeleteGroup").Enabled);
                 AnswerName<GroupSettingsForm>("g1x");
                 Click("btnEditGroup_Click");
             });
