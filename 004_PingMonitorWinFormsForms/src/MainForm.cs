@@ -262,7 +262,7 @@ public partial class MainForm : Form
         var fileMenu = new ToolStripMenuItem("File");
 
         var settingsMenu = new ToolStripMenuItem("⚙️ Setting");
-        settingsMenu.Click += (s, e) => OpenSettings();
+        settingsMenu.Click += async (s, e) => await OpenSettings();
 
         fileMenu.DropDownItems.Add(new ToolStripSeparator());
         var exitItem = new ToolStripMenuItem("🚪 Exit");
@@ -651,9 +651,8 @@ public partial class MainForm : Form
         {
             var newRuntimeInfos = _pingService.GetAllNodesRuntimeInfo();
 
-            // Rows are repainted only when offline, paused or muted state, success rate or the
-            // node set changes. A change in response time or consecutive timeouts alone leaves the
-            // old values in those columns until one of these also changes.
+            // Rows are repainted only when offline, paused or muted state, response time,
+            // consecutive timeouts, success rate or the node set changes.
             if (AreRuntimeInfosEqual(_cachedRuntimeInfos, newRuntimeInfos))
                 return;
 
@@ -696,6 +695,8 @@ public partial class MainForm : Form
             if (oldInfo.IsOffline != kvp.Value.IsOffline) return false;
             if (oldInfo.IsPaused != kvp.Value.IsPaused) return false;
             if (oldInfo.IsMuted != kvp.Value.IsMuted) return false;
+            if (oldInfo.LastResponseTimeMs != kvp.Value.LastResponseTimeMs) return false;
+            if (oldInfo.ConsecutiveTimeouts != kvp.Value.ConsecutiveTimeouts) return false;
             // Success rate differences of 0.1 percentage points or less count as equal. For
             // example, 99.95 against 99.90 differs by 0.05, so the rows are not repainted.
             if (Math.Abs(oldInfo.SuccessRate - kvp.Value.SuccessRate) > 0.1) return false;
@@ -727,6 +728,8 @@ public partial class MainForm : Form
             }
 
             lblNodeCount.Text = $"Nodes: {nodes.Count}";
+            // The cache holds what the rows now show, so the next tick repaints any change.
+            _cachedRuntimeInfos = runtimeInfos;
         }
         catch (Exception ex)
         {
@@ -1075,7 +1078,7 @@ public partial class MainForm : Form
         }
     }
 
-    private void OpenSettings()
+    private async Task OpenSettings()
     {
         using var dialog = new SettingsForm(
             _settingsService,
@@ -1088,6 +1091,9 @@ public partial class MainForm : Form
             _nodeImportExportService,
             _context);
         dialog.ShowDialog();
+        // An import adds nodes through the node manager; the list and the limit check follow it.
+        await RefreshNodeListAsync();
+        await CheckLicenseNodeLimit();
     }
 
     private static void OpenHelpGuide(string section = null)

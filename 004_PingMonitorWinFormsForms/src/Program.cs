@@ -36,7 +36,12 @@ public static class Program
         {
             using var firstRun = services.GetRequiredService<FirstRunForm>();
             if (firstRun.ShowDialog() != DialogResult.OK)
+            {
+                // Neither a trial nor an activation was taken, so the next start is a first run again.
+                using var db = services.GetRequiredService<AppDbContext>();
+                db.Database.EnsureDeleted();
                 return;
+            }
         }
 
         // A crash report left by an earlier session is shown at each start until the user deletes it.

@@ -1,11 +1,14 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
+using System.Windows.Forms;
 using Microsoft.Extensions.DependencyInjection;
 using PingMonitor.Core.Helpers;
 using PingMonitor.Core.Interfaces;
 using PingMonitor.Services;
 using PingMonitor.WinForms;
+using PingMonitor.WinForms.Forms;
 using Xunit;
 
 namespace PingMonitor.Tests
@@ -44,6 +47,22 @@ namespace PingMonitor.Tests
             Assert.False(File.Exists(AppPaths.License));
             using var restarted = Program.CreateServices();
             Assert.False(Program.FirstRun);
+        }
+
+        [Fact]
+        public void ClosingTheFirstRunScreenLeavesTheNextStartAFirstRun()
+        {
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), "pm-tests-" + Guid.NewGuid().ToString("N")));
+            Started.OnUiThread(() =>
+            {
+                var closer = new Timer { Interval = 300 };
+                closer.Tick += (s, e) => Application.OpenForms.OfType<FirstRunForm>().ToList().ForEach(f => f.Close());
+                closer.Start();
+                Program.Main();
+            });
+
+            using var restarted = Program.CreateServices();
+            Assert.True(Program.FirstRun);
         }
 
         [Fact]

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Runtime.ExceptionServices;
+using System.Threading;
 using System.Threading.Tasks;
 using Microsoft.Extensions.DependencyInjection;
 using PingMonitor.Core.Helpers;
@@ -35,6 +37,17 @@ namespace PingMonitor.Tests
                 Assert.True(DateTime.Now < end, "timed out");
                 await Task.Delay(100);
             }
+        }
+
+        /// <summary>Runs a start on a UI thread of its own, as Main's thread is, until it ends.</summary>
+        public static void OnUiThread(Action start)
+        {
+            Exception failure = null;
+            var thread = new Thread(() => { try { start(); } catch (Exception e) { failure = e; } });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            Assert.True(thread.Join(TimeSpan.FromSeconds(60)), "timed out");
+            if (failure != null) ExceptionDispatchInfo.Capture(failure).Throw();
         }
 
         public static string DailyLog()
