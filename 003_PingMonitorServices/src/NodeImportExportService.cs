@@ -1,5 +1,6 @@
 using PingMonitor.Core.Interfaces;
 using PingMonitor.Core.Models;
+using System.Globalization;
 using System.Text;
 using System.Text.Json;
 
@@ -115,10 +116,14 @@ public class NodeImportExportService : INodeImportExportService
 
     /// <summary>
     /// Without merge the existing nodes are replaced by the imported ones. With merge, a node
-    /// whose IP already exists is updated in place and the others are added.
+    /// whose IP already exists is updated in place and the others are added. A file without any
+    /// node that has a name and an IP is refused before anything is deleted.
     /// </summary>
     private async Task<ImportExportResult> ImportAsync(List<Pinger> nodes, bool mergeWithExisting)
     {
+        if (!nodes.Any(n => !string.IsNullOrWhiteSpace(n.Name) && !string.IsNullOrWhiteSpace(n.IP)))
+            throw new InvalidDataException("The file holds no node with a name and an IP; the existing nodes are kept.");
+
         var result = new ImportExportResult();
         var existing = await _nodeManager.GetAllNodesAsync();
 
@@ -173,6 +178,8 @@ public class NodeImportExportService : INodeImportExportService
             return nodes;
 
         var header = SplitCsv(lines[0]);
+        if (!header.Contains("Name") || !header.Contains("IP"))
+            throw new InvalidDataException("The first line must name the Name and IP columns.");
         for (int i = 1; i < lines.Length; i++)
         {
             if (string.IsNullOrWhiteSpace(lines[i]))
@@ -203,7 +210,8 @@ public class NodeImportExportService : INodeImportExportService
                     EnableBale = Field("EnableBale").Equals("true", StringComparison.OrdinalIgnoreCase),
                     EnableSms = Field("EnableSms").Equals("true", StringComparison.OrdinalIgnoreCase),
                     GatewaySms = Field("GatewaySms"),
-                    RecipientsSms = Field("RecipientsSms").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries)
+                    RecipientsSms = Field("RecipientsSms").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries),
+                    MuteUntil = Field("MuteUntil") == "" ? null : DateTime.Parse(Field("MuteUntil"), CultureInfo.InvariantCulture)
                 });
             }
             catch (FormatException ex)

@@ -60,5 +60,45 @@ namespace PingMonitor.Tests
             Assert.True((await io.ImportFromCsvAsync(file)).Success);
             Assert.Equal("only", Assert.Single(await nodes.GetAllNodesAsync()).Name);
         }
+
+        [Fact]
+        public async Task AFileWithoutANodeItCanAddLeavesTheNodesAndSaysWhy()
+        {
+            using var services = Started.WithTrial();
+            var nodes = services.GetRequiredService<INodeManager>();
+            var io = services.GetRequiredService<INodeImportExportService>();
+            await nodes.AddNodeAsync(new Pinger { Name = "a", IP = "127.0.0.1" });
+            await nodes.AddNodeAsync(new Pinger { Name = "b", IP = "b.invalid" });
+            var file = TempFile(".csv");
+
+            File.WriteAllText(file, "some notes\nthat are no node list\n");
+            Assert.StartsWith("Cannot read file: The first line must name the Name and IP columns", await io.PreviewImportAsync(file));
+            Assert.False((await io.ImportFromCsvAsync(file)).Success);
+            Assert.Equal(2, (await nodes.GetAllNodesAsync()).Count);
+
+            File.WriteAllText(file, "Name,IP\nno address,\n");
+            Assert.Contains("the existing nodes are kept", (await io.ImportFromCsvAsync(file)).Message);
+            Assert.Equal(new[] { "a", "b" }, (await nodes.GetAllNodesAsync()).Select(n => n.Name));
+        }
+
+        [Fact]
+        public async Task AMuteUntilInTheSampleFormatMutesTheImportedNodeUntilThen()
+        {
+            using var services = Started.WithTrial();
+            var nodes = services.GetRequiredService<INodeManager>();
+            var io = services.GetRequiredService<INodeImportExportService>();
+            await nodes.InitializeAsync();
+            var file = TempFile(".csv");
+            File.WriteAllText(file, "Id,Name,IP,PingInterval,PingTimeout,MaxConsecutiveTimeouts,OnlineMessage,OfflineMessage,EnableEmail,RecipientsEmail,EnableTelegram,EnableSms,GatewaySms,RecipientsSms,MuteUntil\n" +
+                "new-id,muted,127.0.0.1,5000,1000,5,Back online,Host down,true,admin@example.com,true,true,,,2099-06-17 14:30:00\n" +
+                "new-id,loud,127.0.0.2,5000,1000,5,Back online,Host down,false,,true,false,,,\n");
+
+            Assert.True((await io.ImportFromCsvAsync(file)).Success);
+            var back = await nodes.GetAllNodesAsync();
+            Assert.Equal(new DateTime(2099, 6, 17, 14, 30, 0), back.Single(n => n.Name == "muted").MuteUntil);
+            Assert.True(await nodes.IsNodeMutedAsync(back.Single(n => n.Name == "muted").Id.ToString()));
+            Assert.False(await nodes.IsNodeMutedAsync(back.Single(n => n.Name == "loud").Id.ToString()));
+            await nodes.ShutdownAsync();
+        }
     }
 }
