@@ -259,6 +259,7 @@ namespace PingAssist
             }
             catch
             {
+                lvFolders.EndUpdate();
                 MessageBox.Show("Не удалось получить содержимое выбранной папки. Возможно у вас отсутсвуют права доступа.", "Ping Assist", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             this.Cursor = Cursors.Default;
