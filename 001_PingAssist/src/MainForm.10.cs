@@ -377,7 +377,10 @@ namespace PingAssist
                 // On cancel, pending edits in both DataSets are rolled back, so the dialog's edits
                 // do not survive.
                 DS_MonitorSettings.RejectChanges();
-                DS_ServiceSettings.RejectChanges();
+                if (DS_ServiceSettings != null)
+                {
+                    DS_ServiceSettings.RejectChanges();
+                }
             }
             f.Dispose();
             this.Cursor = Cursors.Default;
@@ -618,7 +621,10 @@ namespace PingAssist
             {
                 // On cancel, the refreshed settings are rolled back. The cached copy stays as it
                 // was fetched.
-                DS_ServiceSettings.RejectChanges();
+                if (DS_ServiceSettings != null)
+                {
+                    DS_ServiceSettings.RejectChanges();
+                }
             }
             f.Dispose();
             this.Cursor = Cursors.Default;

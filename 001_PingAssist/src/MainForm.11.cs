@@ -163,7 +163,10 @@ namespace PingAssist
             }
             else
             {
-                DS_ServiceSettings.RejectChanges();
+                if (DS_ServiceSettings != null)
+                {
+                    DS_ServiceSettings.RejectChanges();
+                }
             }
             Frm.Dispose();
 
