@@ -324,6 +324,14 @@ namespace PingAssist
             }
             e.Graphics.DrawString(e.ToolTipText, f2, myBrush, new PointF(60, 25));
             e.Graphics.DrawString(PingAssist.Properties.Resources.MainForm_HelpMessage, boldFont, myBrush, new PointF(im.Width+25,Bounds.Height-im.Height-8));
+
+            f2.Dispose();
+            boldFont.Dispose();
+            myBrush.Dispose();
+            im.Dispose();
+            pen.Dispose();
+            b.Dispose();
+            path.Dispose();
             
         }
 
