@@ -211,8 +211,8 @@ namespace PingAssist
         private void Update_GroupResults(TreeNode pNode)
         {
             // Called from a background thread, the update is marshalled to the UI thread and this
-            // call returns. If the Invoke throws, the code falls through and runs on the calling
-            // thread.
+            // call returns. If the Invoke throws, the call also returns without updating on the
+            // calling thread.
             if (InvokeRequired)
             {
                 try
@@ -223,6 +223,7 @@ namespace PingAssist
                 }
                 catch
                 {
+                    return;
                 }
             }
             // The lock keeps tree updates from overlapping when several threads ask for a refresh
@@ -649,7 +650,7 @@ namespace PingAssist
                 return;
             }
             DataSet tDS_Last = new DataSet();
-            bool isChanged = true;
+            bool isChanged = false;
             List<string> lvhFocuse = new List<string>();
             ChangeAlarmNotificationsForm cantf = new ChangeAlarmNotificationsForm();
             if (cantf.ShowDialog() == DialogResult.OK)
@@ -667,8 +668,8 @@ namespace PingAssist
                         temp = temp + "'" + lvi.SubItems[8].Text + "', ";
                         lvhFocuse.Add(lvi.SubItems[8].Text);
                     }
-                    // With no rows selected, nothing is changed or saved, but the finally block
-                    // below still runs with isChanged left true.
+                    // With no rows selected, nothing is changed or saved, and the finally block
+                    // below runs with isChanged left false.
                     if (temp.Length > 0)
                     {
                         DataRow[] dRows = DS_Main.Tables[0].Select("Id IN (" + temp + ")");

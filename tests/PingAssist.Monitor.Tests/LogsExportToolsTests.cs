@@ -172,6 +172,16 @@ namespace PingAssist.Monitor.Tests
             DataRow host = ServiceHost("loopback");
             Assert.True(Convert.ToBoolean(host["AlarmOnSoundNotification"]));
             Assert.False(Convert.ToBoolean(host["AlarmOffSoundNotification"]));
+
+            // Confirmed with no host selected, nothing is saved and the host list stays.
+            m.Ui(() =>
+            {
+                ListView list = MonitorFixture.Field<ListView>(m.Form, "listViewHost1");
+                foreach (ListViewItem i in list.Items) i.Selected = false;
+                MonitorFixture.Answer<ChangeAlarmNotificationsForm>(f => true, f => f.DialogResult = DialogResult.OK);
+                Click("cntLvhChangeAlarmNotifications_Click");
+                Assert.Contains(list.Items.Cast<ListViewItem>(), i => i.Text == "loopback");
+            });
         }
 
         [Fact]
