@@ -187,8 +187,9 @@ namespace PingAssist
             List<ListViewItem> items = new List<ListViewItem>();
 
             // This flag is raised while items are created with Checked set, so checked-change
-            // handling can tell a load apart from a user click. It is lowered only at the end of
-            // the method; the early returns below leave it raised.
+            // handling can tell a load apart from a user click. It is lowered at the end of the
+            // method and before the return for a missing tree selection; the return for a missing
+            // table leaves it raised.
             flagDisableItemCheckedlistViewHost1 = true;
             this.listViewHost1.BeginUpdate();            
 
@@ -214,6 +215,8 @@ namespace PingAssist
             {
                 if (selectednode == null)
                 {
+                    this.listViewHost1.EndUpdate();
+                    flagDisableItemCheckedlistViewHost1 = false;
                     return;
                 }
             }
@@ -280,9 +283,9 @@ namespace PingAssist
                 dtSort.Rows.Add(newRow);
             }
             
-            // This reads selectednode.Tag even when the panel is collapsed and no filter is
-            // applied, so a node must still be selected in that case.
-            selectednodeTag = (selectednode.Tag as string[]);     
+            // The Tag is read only when a node is selected; with the panel collapsed no filter is
+            // applied, so no node is needed in that case.
+            selectednodeTag = (selectednode != null) ? (selectednode.Tag as string[]) : null;     
             
             {
                 int y = 0;
@@ -451,9 +454,8 @@ namespace PingAssist
             DataSet NewDS = new DataSet();
             bool flagResult = true;
             TreeNode selectednode = this.treeView1.SelectedNode;
-            // The node Tag is read here before the null check below, so a tree node must be
-            // selected.
-            string[] selectednodeTag = (selectednode.Tag as string[]);
+            // The node Tag is read only when a tree node is selected.
+            string[] selectednodeTag = (selectednode != null) ? (selectednode.Tag as string[]) : null;
             
             if (splitContainer2.Panel1Collapsed == false)
             {
