@@ -727,6 +727,7 @@ namespace PingAssist
                         if (Result == null)
                         {
                             DS_Main.RejectChanges();
+                            flagDisableItemCheckedlistViewHost1 = true;
                             if (e.Item.Checked)
                             {
                                 e.Item.Checked = false;
@@ -735,11 +736,13 @@ namespace PingAssist
                             {
                                 e.Item.Checked = true;
                             }
+                            flagDisableItemCheckedlistViewHost1 = false;
                             MessageBox.Show(Properties.Resources.Common_MessageBox1, "Ping Assist", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
                         else if ((byte)Result[1] == 10)
                         {
                             DS_Main.RejectChanges();
+                            flagDisableItemCheckedlistViewHost1 = true;
                             if (e.Item.Checked)
                             {
                                 e.Item.Checked = false;
@@ -748,6 +751,7 @@ namespace PingAssist
                             {
                                 e.Item.Checked = true;
                             }
+                            flagDisableItemCheckedlistViewHost1 = false;
                             MessageBox.Show(Properties.Resources.Common_MessageBox1, "Ping Assist", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
                         else if ((byte)Result[1] == 3)
@@ -793,6 +797,7 @@ namespace PingAssist
                         MessageBox.Show(Properties.Resources.Common_MessageBox1 + "\r\n(" + er.Message + ")", "Ping Assist", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         flag=false;
                         DS_Main.Tables[0].RejectChanges();
+                        flagDisableItemCheckedlistViewHost1 = true;
                         if (e.Item.Checked)
                         {
                             e.Item.Checked = false;
@@ -801,6 +806,7 @@ namespace PingAssist
                         {
                             e.Item.Checked = true;
                         }
+                        flagDisableItemCheckedlistViewHost1 = false;
                     }
                     finally
                     {
