@@ -440,9 +440,9 @@ namespace PingAssist
                     catch
                     { }
 
-                    // Only a null result from the service leads to the system-culture fallback
-                    // below.
-                    if (DS_ServiceSettings != null)
+                    // A null result, or a DataSet without tables, leads to the system-culture
+                    // fallback below.
+                    if (DS_ServiceSettings != null && DS_ServiceSettings.Tables.Count > 0)
                     {     
                         // Rows.Find works only when Tables[0] has a primary key, which is expected
                         // to be the "Key" column. Without one, Find throws instead of returning
