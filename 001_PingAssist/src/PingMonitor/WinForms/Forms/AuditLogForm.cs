@@ -352,10 +352,10 @@ public class AuditLogForm : Form
 
         this.Controls.Add(statusStrip);
         this.Controls.Add(menuStrip);
-        menuStrip.Visible = false;
+        menuStrip.Visible = true;
         
         this.Controls.Add(filterPanel);
-        filterPanel.Visible = false;
+        filterPanel.Visible = true;
         
         this.Controls.Add(mainTableLayout);
         this.Controls.Add(statusStrip);
