@@ -112,7 +112,13 @@ namespace PingMonitor.WinForms.Forms
 
         private void SetupEvents()
         {
-            btnSave.Click += async (s, e) => await SaveSettingsAsync();
+            btnSave.Click += async (s, e) =>
+            {
+                _isDirty = true;
+                await SaveSettingsAsync();
+                if (!_isDirty)
+                    this.Close();
+            };
             btnCancel.Click += (s, e) => this.Close();
             btnTestTelegram.Click += async (s, e) => await TestTelegramAsync();
             btnTestBale.Click += async (s, e) => await TestBaleAsync();
@@ -145,14 +151,21 @@ namespace PingMonitor.WinForms.Forms
 
             // Yes saves, Cancel keeps the dialog open, and No closes without saving. The question
             // is asked only when something changed since the last load or save.
-            this.FormClosing += (s, e) =>
+            this.FormClosing += async (s, e) =>
             {
                 if (_isDirty)
                 {
                     var result = MessageBox.Show("Settings have changed. Do you want to save?",
                         "Unsaved Changes", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
                     if (result == DialogResult.Yes)
-                        SaveSettingsAsync().GetAwaiter().GetResult();
+                    {
+                        e.Cancel = true;
+                        await SaveSettingsAsync();
+                        // Closed once this closing has ended, so Close is not entered again from
+                        // its own handler.
+                        if (!_isDirty)
+                            BeginInvoke(new Action(Close));
+                    }
                     else if (result == DialogResult.Cancel)
                         e.Cancel = true;
                 }
@@ -499,13 +512,12 @@ namespace PingMonitor.WinForms.Forms
 
                 await _settingsService.SaveConfigAsync(_config);
                 // Cleared only once the config has been written, so a failed save still prompts on
-                // close. It is also cleared before Close below, so the closing handler does not
-                // ask again.
+                // close. It is also cleared before the dialog is closed, so the closing handler
+                // does not ask again.
                 _isDirty = false;
                 await _logService.LogInformationAsync("Settings saved successfully");
 
                 MessageBox.Show("Settings saved successfully!", "Success", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                this.Close();
             }
             catch (Exception ex)
             {
