@@ -1004,8 +1004,11 @@ namespace PingAssist
 
     private void button2_Click(object sender, EventArgs e)
     {
-      label18.Text = Properties.Resources.SettingForm_SmsBalance;
-      backgroundWorker1.RunWorkerAsync();
+      if (!backgroundWorker1.IsBusy)
+      {
+        label18.Text = Properties.Resources.SettingForm_SmsBalance;
+        backgroundWorker1.RunWorkerAsync();
+      }
     }
 
     private void backgroundWorker1_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
