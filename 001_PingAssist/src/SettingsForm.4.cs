@@ -36,7 +36,7 @@ namespace PingAssist
                         {
                             // Rows with an empty name are never shown in the list, so list
                             // positions and table positions can differ.
-                            if (r["Name"].ToString() != "")
+                            if (r.RowState != DataRowState.Deleted && r["Name"].ToString() != "")
                             {
                                 lvi = new ListViewItem();
                                 lvi.Text = r["Name"].ToString();
@@ -79,7 +79,7 @@ namespace PingAssist
                     {
                         // Ids are compared as text, so the first row whose Id text matches the
                         // hidden Id column is the one edited.
-                        if (r["Id"].ToString() == selItem.SubItems[3].Text)
+                        if (r.RowState != DataRowState.Deleted && r["Id"].ToString() == selItem.SubItems[3].Text)
                         {
                             r["Name"] = newExtCommForm.GetName;
                             r["Path"] = newExtCommForm.GetPath;
@@ -107,7 +107,7 @@ namespace PingAssist
 
                     foreach (System.Data.DataRow r in DS_MonitorSettings.Tables[1].Rows)
                     {
-                        if (r["Id"].ToString() == selItem.SubItems[3].Text)
+                        if (r.RowState != DataRowState.Deleted && r["Id"].ToString() == selItem.SubItems[3].Text)
                         {
                             // Delete only marks the row; the loop stops right after, so the
                             // collection is not walked on after the change.
