@@ -188,27 +188,34 @@ namespace PingMonitor.Services
                 // The query is composed once and run several times, once for each count and
                 // aggregate. Each aggregate is a separate round trip, so totals can drift if rows
                 // are written in between.
-                var query = _database.Execute(db => 
-                    db.NodeHistories.Where(h => h.NodeId == nodeId && h.Timestamp >= start && h.Timestamp <= end));
+                int totalCount = 0, successCount = 0;
+                double avgResponseTime = 0;
+                long minResponseTime = 0, maxResponseTime = 0;
 
-                var totalCount = await query.CountAsync();
-                var successCount = await query.CountAsync(h => h.IsOnline);
+                await _database.ExecuteAsync(async db =>
+                {
+                    var query = db.NodeHistories.Where(h => h.NodeId == nodeId && h.Timestamp >= start && h.Timestamp <= end);
+
+                    totalCount = await query.CountAsync();
+                    successCount = await query.CountAsync(h => h.IsOnline);
+
+                    // Only online rows with a positive response time count toward avg, min and max,
+                    // which leaves out the -1 sentinel and zeros. Nullable projections make an empty
+                    // set give null, which becomes 0 instead of throwing.
+                    avgResponseTime = await query
+                        .Where(h => h.IsOnline && h.ResponseTimeMs > 0)
+                        .AverageAsync(h => (double?)h.ResponseTimeMs) ?? 0;
+
+                    minResponseTime = await query
+                        .Where(h => h.IsOnline && h.ResponseTimeMs > 0)
+                        .MinAsync(h => (long?)h.ResponseTimeMs) ?? 0;
+
+                    maxResponseTime = await query
+                        .Where(h => h.IsOnline && h.ResponseTimeMs > 0)
+                        .MaxAsync(h => (long?)h.ResponseTimeMs) ?? 0;
+                });
+
                 var failureCount = totalCount - successCount;
-
-                // Only online rows with a positive response time count toward avg, min and max,
-                // which leaves out the -1 sentinel and zeros. Nullable projections make an empty
-                // set give null, which becomes 0 instead of throwing.
-                var avgResponseTime = await query
-                    .Where(h => h.IsOnline && h.ResponseTimeMs > 0)
-                    .AverageAsync(h => (double?)h.ResponseTimeMs) ?? 0;
-
-                var minResponseTime = await query
-                    .Where(h => h.IsOnline && h.ResponseTimeMs > 0)
-                    .MinAsync(h => (long?)h.ResponseTimeMs) ?? 0;
-
-                var maxResponseTime = await query
-                    .Where(h => h.IsOnline && h.ResponseTimeMs > 0)
-                    .MaxAsync(h => (long?)h.ResponseTimeMs) ?? 0;
 
                 return new HistoryStatistics
                 {
