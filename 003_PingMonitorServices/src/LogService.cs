@@ -342,8 +342,9 @@ public class LogService : ILogService, IDisposable
         {
             lock (_writerLock)
             {
-                // استفاده از StreamWriter موقت برای نوشتن فوری
-                using var writer = new StreamWriter(AppPaths.DailyLog, append: true, System.Text.Encoding.UTF8);
+                // استفاده از StreamWriter باز فعلی، یا StreamWriter موقت برای نوشتن فوری
+                using var tempWriter = _currentWriter == null ? new StreamWriter(AppPaths.DailyLog, append: true, System.Text.Encoding.UTF8) : null;
+                var writer = _currentWriter ?? tempWriter!;
 
                 writer.WriteLine(BuildLogEntry("FATAL", message));
                 writer.WriteLine(exception.ToString());
@@ -414,7 +415,6 @@ public class LogService : ILogService, IDisposable
         _disposed = true;
 
         _logQueue.CompleteAdding();
-        _cts.Cancel();
 
         try
         {
@@ -423,6 +423,8 @@ public class LogService : ILogService, IDisposable
         catch
         {
         }
+
+        _cts.Cancel();
 
         // پاکسازی StreamWriter
         lock (_writerLock)

@@ -66,15 +66,17 @@ namespace PingMonitor.Tests
         }
 
         [Fact]
-        public async Task ACrashLeavesAReportForTheNextStart()
+        public async Task ACrashLeavesAReportForTheNextStartAndAFatalLineInTheOpenLog()
         {
             using var services = Started.WithTrial();
+            await services.GetRequiredService<IApplicationLifetime>().StartAsync();
             var diagnostic = services.GetRequiredService<IDiagnosticService>();
             Assert.False(diagnostic.HasPendingReports());
 
             await diagnostic.HandleCrashAsync(new InvalidOperationException("node list broke"));
 
             Assert.Contains("node list broke", File.ReadAllText(diagnostic.GetLastCrashReport().FullName));
+            Assert.Contains("FATAL", Started.DailyLog());
             diagnostic.DeleteAllReports();
             Assert.False(diagnostic.HasPendingReports());
         }
