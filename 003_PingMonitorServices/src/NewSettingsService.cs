@@ -289,7 +289,15 @@ namespace PingMonitor.Services
         /// </summary>
         public async Task UpdateAppSettingAsync(string section, string key, object value)
         {
-            var config = await LoadConfigAsync();
+            var cached = await LoadConfigAsync();
+            var config = new ConfigData
+            {
+                Pingers = cached.Pingers,
+                Email = CloneSection(cached.Email),
+                Telegram = CloneSection(cached.Telegram),
+                Bale = CloneSection(cached.Bale),
+                Sms = CloneSection(cached.Sms)
+            };
 
             // آپدیت تنظیمات البته فقط برای تنظیمات سطحی
             switch (section.ToLower())
@@ -325,6 +333,11 @@ namespace PingMonitor.Services
             }
 
             await SaveConfigAsync(config);
+        }
+
+        private static T? CloneSection<T>(T? value) where T : class
+        {
+            return value == null ? null : JsonSerializer.Deserialize<T>(JsonSerializer.Serialize(value));
         }
 
         public T GetSetting<T>(string section, string key)
