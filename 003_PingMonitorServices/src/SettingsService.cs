@@ -21,8 +21,8 @@ namespace PingMonitor.Services
         private readonly string _filePath;
         private readonly JsonSerializerOptions _jsonOptions;
         /// <summary>
-        /// One semaphore guards the file for both the async and sync paths. The sync paths lock on
-        /// the semaphore object as a monitor, so they do not take its count.
+        /// One semaphore guards the file for both the async and sync paths. The sync paths take its
+        /// count with a blocking wait.
         /// </summary>
         private readonly SemaphoreSlim _fileLock = new SemaphoreSlim(1, 1);
         /// <summary>
@@ -109,7 +109,8 @@ namespace PingMonitor.Services
                 return _cachedConfig;
             }
 
-            lock (_fileLock)
+            _fileLock.Wait();
+            try
             {
                 var json = File.ReadAllText(_filePath);
                 var config = JsonSerializer.Deserialize<ConfigData>(json, _jsonOptions);
@@ -123,6 +124,10 @@ namespace PingMonitor.Services
                 DecryptSensitiveData(config);
                 _cachedConfig = config;
                 return _cachedConfig;
+            }
+            finally
+            {
+                _fileLock.Release();
             }
         }
 
@@ -172,10 +177,15 @@ namespace PingMonitor.Services
             _cachedConfig = config;
             var encryptedConfig = CloneConfigForEncryption(config);
 
-            lock (_fileLock)
+            _fileLock.Wait();
+            try
             {
                 var json = JsonSerializer.Serialize(encryptedConfig, _jsonOptions);
                 File.WriteAllText(_filePath, json);
+            }
+            finally
+            {
+                _fileLock.Release();
             }
         }
 
