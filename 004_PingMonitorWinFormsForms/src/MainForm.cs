@@ -38,6 +38,7 @@ public partial class MainForm : Form
     private readonly object _uiLock = new();
     private bool _isUpdating;
     private Dictionary<string, NodeRuntimeInfo> _cachedRuntimeInfos = new();
+    private readonly ToolTip _nodeToolTip = new();
 
     public MainForm(
      INodeManager nodeManager,
@@ -161,8 +162,7 @@ public partial class MainForm : Form
                     runtime.IsPaused ? "⏸️ Paused" :
                     runtime.IsMuted ? "🔇 Muted" : "🟢 Online";
 
-                var tooltip = new ToolTip();
-                tooltip.SetToolTip(dgvNodes,
+                _nodeToolTip.SetToolTip(dgvNodes,
                     "━━━━━━━━━━━━━━━━━━━━━━━━━━━━━━━━\n" +
                     $"📡 {runtime.Name}\n" +
                     "━━━━━━━━━━━━━━━━━━━━━━━━━━━━━━━━\n" +
@@ -186,8 +186,7 @@ public partial class MainForm : Form
 
         dgvNodes.CellMouseLeave += (s, e) =>
         {
-            var tooltip = new ToolTip();
-            tooltip.RemoveAll();
+            _nodeToolTip.RemoveAll();
         };
 
         dgvNodes.MouseClick += async (s, e) =>
@@ -1190,6 +1189,10 @@ public partial class MainForm : Form
         if (disposing && components != null)
         {
             components.Dispose();
+        }
+        if (disposing)
+        {
+            _nodeToolTip.Dispose();
         }
         base.Dispose(disposing);
     }
