@@ -322,13 +322,12 @@ namespace PingAssist
                                     stopIsNeed = true;
                                 }
                             }
-                            // A missing "useRangeN" row throws here, because there is no null
-                            // check as in the start branch. Each of the flags 2 to 6 must
-                            // therefore exist while pinging runs on an enabled day.
+                            // A missing "useRangeN" row is treated as false, as in the start
+                            // branch.
                             row = serviceSettings.Tables[0].Rows.Find("useRange2");
                             // Convert.ToBoolean accepts a bool, or a string "True" or "False". It
                             // throws on other text.
-                            if (Convert.ToBoolean(row["Value"]) == true)
+                            if (row != null && Convert.ToBoolean(row["Value"]) == true)
                             {
                                 row = serviceSettings.Tables[0].Rows.Find("range2_2");
                                 if (row != null)
@@ -342,7 +341,7 @@ namespace PingAssist
                                 }
                             }
                             row = serviceSettings.Tables[0].Rows.Find("useRange3");
-                            if (Convert.ToBoolean(row["Value"]) == true)
+                            if (row != null && Convert.ToBoolean(row["Value"]) == true)
                             {
                                 row = serviceSettings.Tables[0].Rows.Find("range3_2");
                                 if (row != null)
@@ -356,7 +355,7 @@ namespace PingAssist
                                 }
                             }
                             row = serviceSettings.Tables[0].Rows.Find("useRange4");
-                            if (Convert.ToBoolean(row["Value"]) == true)
+                            if (row != null && Convert.ToBoolean(row["Value"]) == true)
                             {
                                 row = serviceSettings.Tables[0].Rows.Find("range4_2");
                                 if (row != null)
@@ -370,7 +369,7 @@ namespace PingAssist
                                 }
                             }
                             row = serviceSettings.Tables[0].Rows.Find("useRange5");
-                            if (Convert.ToBoolean(row["Value"]) == true)
+                            if (row != null && Convert.ToBoolean(row["Value"]) == true)
                             {
                                 row = serviceSettings.Tables[0].Rows.Find("range5_2");
                                 if (row != null)
@@ -384,7 +383,7 @@ namespace PingAssist
                                 }
                             }
                             row = serviceSettings.Tables[0].Rows.Find("useRange6");
-                            if (Convert.ToBoolean(row["Value"]) == true)
+                            if (row != null && Convert.ToBoolean(row["Value"]) == true)
                             {
                                 row = serviceSettings.Tables[0].Rows.Find("range6_2");
                                 if (row != null)
