@@ -41,7 +41,8 @@ namespace PingAssist
             int MaxThreads = 0;
             int MaxIOThreads = 0;
             (sender as System.Timers.Timer).Stop();
-
+            try
+            {
             #region DELETE hosts & groups
             // Queued group and host ids are applied once and then dropped, so each queued list is
             // handled by a single cycle.
@@ -489,9 +490,13 @@ namespace PingAssist
             }
             // The timer was stopped at the start of the cycle, so a slow cycle never overlaps the
             // next one.
-            if (this.isActive && !this.isReady)
+            }
+            finally
             {
-                (sender as System.Timers.Timer).Start();
+                if (this.isActive && !this.isReady)
+                {
+                    (sender as System.Timers.Timer).Start();
+                }
             }
             #endregion
             #endregion
