@@ -791,7 +791,7 @@ namespace PingAssist
                 {
                     
                     // A new group is added even if one with the same id is already in memory;
-                    // unlike AddHosts, the groups list is not locked while it is added to.
+                    // as in AddHosts, the groups list is locked while it is added to.
                     GroupClass group = new GroupClass();
 
                     group.ID = Convert.ToInt32(dr["Id"]);
@@ -824,7 +824,7 @@ namespace PingAssist
                     group.AlarmOffNotification.Sms = Convert.ToBoolean(dr["AlarmOffSmsNotification"]);
 
                     //add new group to list
-                    groups.Add(group);
+                    lock (groups) { groups.Add(group); }
 
                 }
             }
