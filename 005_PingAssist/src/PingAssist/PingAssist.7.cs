@@ -499,7 +499,7 @@ namespace PingAssist
 				if (!host.AlarmFlaf)
 				{
 					host.numtriesalarmon--;
-					if (host.numtriesalarmon == 0)
+					if (host.numtriesalarmon <= 0)
 					{
 						// The inner exception usually holds the socket-level cause, so its message
 						// is preferred for the status and the alarm text.
