@@ -685,7 +685,7 @@ namespace PingAssist
                             try
                             {
                                 Thread.Sleep(100);
-                                if (SendEmail == true)
+                                if (SendEmail == true && counter > 0)
                                 {
                                     SmtpServer1.Send(message);
                                 }
@@ -880,7 +880,7 @@ namespace PingAssist
                             string[] localEmailList = i["LocalEmailList"].ToString().Split(delimiterChars);
 
                             // As above, Split never gives an empty array. A row whose list is
-                            // blank builds a message with no recipients, and its send fails.
+                            // blank builds a message with no recipients, and it is not sent.
                             if (localEmailList.Length == 0)
                             {
                                 // This return would end the whole method, not just skip the
@@ -919,7 +919,7 @@ namespace PingAssist
                             try
                             {
                                 Thread.Sleep(100);
-                                if (SendEmail == true)
+                                if (SendEmail == true && counter > 0)
                                 {
                                     SmtpServer1.Send(message1);
                                 }
