@@ -1,5 +1,5 @@
 #!/usr/bin/env python3
-"""Stand-in for the outside servers PingMonitor notifies (003_PingMonitorServices TelegramService,
+"""Stand-in for the outside servers PingMonitor notifies (PingMonitor.Services TelegramService,
 BaleService, SMS/NegarService, SMS/KavehnegarService): one HTTP server on 127.0.0.1 that takes
 their requests as the code sends them, keeps every message it accepts (in memory and as JSON lines
 in --store), takes --price off each SMS provider's balance per message and answers in the JSON the
