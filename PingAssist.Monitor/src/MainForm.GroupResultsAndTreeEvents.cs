@@ -419,8 +419,8 @@ namespace PingAssist
             {
                 if (treeView1.SelectedNode != null)
                 {
-                    int cwn = 0;
-                    int cw = 0;
+                    int enabledCount = 0;
+                    int hostCount = 0;
                     string[] str2 = treeView1.SelectedNode.Tag as string[];
                     string s2 = str2[0];
                     if (s2.Length > 0)
@@ -431,31 +431,31 @@ namespace PingAssist
                         DataRow[] dRows4 = DS_Main.Tables[0].Select("GroupTopId IN (" + s2 + ")");
                         if (dRows4.Length > 0)
                         {
-                            cw = dRows4.Length;
+                            hostCount = dRows4.Length;
                             foreach (DataRow dRow3 in dRows4)
                             {
                                 if (Convert.ToBoolean(dRow3["Enabled"]))
                                 {
-                                    cwn = cwn + 1;
+                                    enabledCount = enabledCount + 1;
                                 }
                             }
                         }
                         else
                         {
-                            cw = 0;
-                            cwn = 0;
+                            hostCount = 0;
+                            enabledCount = 0;
                         }
                     }
                     statusLabel1.Text = str2[1] + " - ";
-                    statusLabel2.Text = Properties.Resources.MainForm_StatusMessage1 + " " + cw;
+                    statusLabel2.Text = Properties.Resources.MainForm_StatusMessage1 + " " + hostCount;
                     // A disabled Start button is taken to mean monitoring is running. Only then
                     // are the enabled and failing counts shown; otherwise they are blanked.
                     if (!btnStart.Enabled)
                     {
-                        statusLabel3.Text = Properties.Resources.MainForm_StatusMessage2 + " " + cwn;
+                        statusLabel3.Text = Properties.Resources.MainForm_StatusMessage2 + " " + enabledCount;
                         // With no hosts, or none enabled, the failing count is forced to 0 rather
                         // than trusting a stale count left in the Tag.
-                        if (cw == 0 || cwn == 0)
+                        if (hostCount == 0 || enabledCount == 0)
                         {
                             statusLabel4.Text = Properties.Resources.MainForm_StatusMessage3 + " " + "0";
                         }

@@ -73,8 +73,8 @@ namespace ServerClient
                 {
                     if (_DS_Main != null)
                     {
-                        lw.Open();
-                        using (SQLiteTransaction sqlTrans = lw.BeginTransaction())
+                        _HostsConnection.Open();
+                        using (SQLiteTransaction sqlTrans = _HostsConnection.BeginTransaction())
                         {
                             foreach (DataRow myRow in _DS_Main.Tables[0].Rows)
                             {
@@ -88,7 +88,7 @@ namespace ServerClient
                                         NewRow1.ItemArray = myRow.ItemArray;
                                         NewRow1["Id"] = maxId;
                                         DS_Main.Tables[0].Rows.Add(NewRow1);
-                                        sqliteCommandMain = lw.CreateCommand();
+                                        sqliteCommandMain = _HostsConnection.CreateCommand();
                                         sqliteCommandMain.CommandText = BuildInsertText(" Hosts", HostsColumnNames);
                                         AddColumnParameters(sqliteCommandMain, NewRow1, HostsColumnNames);
                                         sqliteCommandMain.ExecuteNonQuery();
@@ -110,7 +110,7 @@ namespace ServerClient
                                             if (MyRow2.Length > 0)
                                             {
                                                 MyRow1[0].ItemArray = myRow.ItemArray;
-                                                sqliteCommandMain = lw.CreateCommand();
+                                                sqliteCommandMain = _HostsConnection.CreateCommand();
                                                 sqliteCommandMain.CommandText = BuildUpdateText("Hosts", HostsColumnNames);
                                                 AddColumnParameters(sqliteCommandMain, myRow, HostsColumnNames);
                                                 sqliteCommandMain.ExecuteNonQuery();
@@ -136,7 +136,7 @@ namespace ServerClient
                                             if (MyRow1.Length > 0)
                                             {
                                                 MyRow1[0].Delete();
-                                                sqliteCommandMain = lw.CreateCommand();
+                                                sqliteCommandMain = _HostsConnection.CreateCommand();
                                                 sqliteCommandMain.CommandText = "delete from Hosts where Id=@Id;";
                                                 sqliteCommandMain.Parameters.AddWithValue("@Id", myRow["Id"]);
                                                 sqliteCommandMain.ExecuteNonQuery();
@@ -158,7 +158,7 @@ namespace ServerClient
                                         NewRow1.ItemArray = myRow.ItemArray;
                                         NewRow1["Id"] = maxId;
                                         DS_Main.Tables[1].Rows.Add(NewRow1);
-                                        sqliteCommandMain = lw.CreateCommand();
+                                        sqliteCommandMain = _HostsConnection.CreateCommand();
                                         sqliteCommandMain.CommandText = BuildInsertText("Groups", GroupsColumnNames);
                                         AddColumnParameters(sqliteCommandMain, NewRow1, GroupsColumnNames);
                                         sqliteCommandMain.ExecuteNonQuery();
@@ -180,7 +180,7 @@ namespace ServerClient
                                             if (MyRow2.Length > 0 || Convert.ToInt32(myRow["TopId"]) == -1)
                                             {
                                                 MyRow1[0].ItemArray = myRow.ItemArray;
-                                                sqliteCommandMain = lw.CreateCommand();
+                                                sqliteCommandMain = _HostsConnection.CreateCommand();
                                                 sqliteCommandMain.CommandText = BuildUpdateText("Groups", GroupsColumnNames);
                                                 AddColumnParameters(sqliteCommandMain, myRow, GroupsColumnNames);
 
@@ -209,7 +209,7 @@ namespace ServerClient
                                                 if (Convert.ToInt32(myRow["TopId"]) > -1)
                                                 {
                                                     MyRow1[0].Delete();
-                                                    sqliteCommandMain = lw.CreateCommand();
+                                                    sqliteCommandMain = _HostsConnection.CreateCommand();
                                                     sqliteCommandMain.CommandText = "delete from Groups where Id=@Id;";
                                                     sqliteCommandMain.Parameters.AddWithValue("@Id", myRow["Id"]);
                                                     sqliteCommandMain.ExecuteNonQuery();
@@ -234,7 +234,7 @@ namespace ServerClient
                                 {
                                     sqlTrans.Commit();
                                 }
-                                lw.Close();
+                                _HostsConnection.Close();
                                 DS_Main.AcceptChanges();
                                 _GetDataSet[0] = DS_Main;
                                 _GetDataSet[1] = ErrorRecord;
@@ -244,7 +244,7 @@ namespace ServerClient
                             else
                             {
                                 DS_Main.RejectChanges();
-                                lw.Close();
+                                _HostsConnection.Close();
                                 _GetDataSet[0] = DS_Main;
                                 _GetDataSet[1] = ErrorRecord;
                                 _GetDataSet[2] = DS_Main_Number;
@@ -264,7 +264,7 @@ namespace ServerClient
                 {
                     ErrorRecord = 10;
                     DS_Main.RejectChanges();
-                    lw.Close();
+                    _HostsConnection.Close();
                     _GetDataSet[0] = DS_Main;
                     _GetDataSet[1] = ErrorRecord;
                     _GetDataSet[2] = DS_Main_Number;

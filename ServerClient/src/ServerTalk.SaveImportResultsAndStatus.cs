@@ -20,8 +20,8 @@ namespace ServerClient
             System.Data.SQLite.SQLiteTransaction mytransaction = null;
             lock (locker_DS_Main)
             {
-                lw.Open();
-                mytransaction = lw.BeginTransaction();
+                _HostsConnection.Open();
+                mytransaction = _HostsConnection.BeginTransaction();
                 try
                 {
                     if (DT_EditMainDS != null)
@@ -38,7 +38,7 @@ namespace ServerClient
                                     {
                                         //Save it to the main dataset, then to database
                                         hostselect[0].ItemArray = R.ItemArray;
-                                        sqliteCommandMain = lw.CreateCommand();
+                                        sqliteCommandMain = _HostsConnection.CreateCommand();
                                         sqliteCommandMain.CommandText = "update Hosts set GroupTopId=@GroupTopId, Enabled=@Enabled, Name=@Name"
                                                                 + ", Description=@Description, IpAddress=@IpAddress"
                                                                 + ", AlarmOnExecute=@AlarmOnExecute, AlarmOnExecuteParameters=@AlarmOnExecuteParameters"
@@ -100,7 +100,7 @@ namespace ServerClient
                                     if (groupselect2.Length > 0 || Convert.ToInt32(R["TopId"])==-1)
                                     {
                                         groupselect[0].ItemArray = R.ItemArray;
-                                        sqliteCommandMain = lw.CreateCommand();
+                                        sqliteCommandMain = _HostsConnection.CreateCommand();
                                         sqliteCommandMain.CommandText = "update Groups set TopId=@TopId, Enabled=@Enabled, SortIndex=@SortIndex"
                                                                 + ", Name=@Name, Description=@Description"
                                                                 + ", GenerateAlarmEvents=@GenerateAlarmEvents, GenerateAlarmEventValue=@GenerateAlarmEventValue"
@@ -144,7 +144,7 @@ namespace ServerClient
                             {
                                 mytransaction.Commit();
                             }
-                            lw.Close();
+                            _HostsConnection.Close();
                             DS_Main.AcceptChanges();
                             returnobject[0] = DS_Main;
                             returnobject[1] = readerror;
@@ -158,7 +158,7 @@ namespace ServerClient
                             {
                                 mytransaction.Rollback();
                             }
-                            lw.Close();
+                            _HostsConnection.Close();
                             returnobject[0] = DS_Main;
                             returnobject[1] = readerror;
                             returnobject[2] = DS_Main_Number;
@@ -181,7 +181,7 @@ namespace ServerClient
                     {
                         mytransaction.Rollback();
                     }
-                    lw.Close();
+                    _HostsConnection.Close();
                     returnobject[0] = DS_Main;
                     returnobject[1] = readerror;
                     returnobject[2] = DS_Main_Number;
@@ -203,37 +203,37 @@ namespace ServerClient
             System.Data.SQLite.SQLiteTransaction mytransaction = null;
             lock (locker_DS_Main)
             {
-                lw.Open();
-                mytransaction = lw.BeginTransaction();
+                _HostsConnection.Open();
+                mytransaction = _HostsConnection.BeginTransaction();
                 try
                 {
                     if (_DS_Main != null)
                     {
                         // Clear Database
-                        sqliteCommandMain = lw.CreateCommand();
+                        sqliteCommandMain = _HostsConnection.CreateCommand();
                         sqliteCommandMain.CommandText = "delete from Hosts";
                         sqliteCommandMain.ExecuteNonQuery();
-                        sqliteCommandMain = lw.CreateCommand();
+                        sqliteCommandMain = _HostsConnection.CreateCommand();
                         sqliteCommandMain.CommandText = "delete from Groups";
                         sqliteCommandMain.ExecuteNonQuery();
 
                         foreach (DataRow R in _DS_Main.Tables[0].Rows)
                         {
-                            sqliteCommandMain = lw.CreateCommand();
+                            sqliteCommandMain = _HostsConnection.CreateCommand();
                             sqliteCommandMain.CommandText = "insert into  Hosts " +
                                                     "( Id, GroupTopId, Enabled, Name, Description, IpAddress, AlarmOnExecute, AlarmOnExecuteParameters, AlarmOffExecute, AlarmOffExecuteParameters, AlarmOnEmailNotification, AlarmOffEmailNotification, AlarmOnSoundNotification, AlarmOffSoundNotification, AlarmOnTrayNotification, AlarmOffTrayNotification, AlarmOnNetworkNotification, AlarmOffNetworkNotification, PingSize, PingTTL, PingTimeout, PingInterval, PingAttemptsBeforeAlarmOn, PingAttemptsBeforeAlarmOff, AlarmLog, AlarmStatistics, PingLog, PingStatistics, AlarmOnNotificationsDelay, PingDonotFragment, AlarmOnPingResponseMore, AlarmOnPingResponseValue) " +
                                                     "values ( @Id , @GroupTopId , @Enabled , @Name , @Description , @IpAddress , @AlarmOnExecute , @AlarmOnExecuteParameters , @AlarmOffExecute , @AlarmOffExecuteParameters , @AlarmOnEmailNotification , @AlarmOffEmailNotification , @AlarmOnSoundNotification , @AlarmOffSoundNotification , @AlarmOnTrayNotification , @AlarmOffTrayNotification , @AlarmOnNetworkNotification , @AlarmOffNetworkNotification , @PingSize , @PingTTL , @PingTimeout , @PingInterval , @PingAttemptsBeforeAlarmOn , @PingAttemptsBeforeAlarmOff , @AlarmLog, @AlarmStatistics , @PingLog , @PingStatistics , @AlarmOnNotificationsDelay , @PingDonotFragment , @AlarmOnPingResponseMore , @AlarmOnPingResponseValue);";
                             AddRowParameters(sqliteCommandMain, R);
                             sqliteCommandMain.ExecuteNonQuery();
                             // The insert above names only part of the columns; the rest are written by an update.
-                            sqliteCommandMain = lw.CreateCommand();
+                            sqliteCommandMain = _HostsConnection.CreateCommand();
                             sqliteCommandMain.CommandText = BuildUpdateText("Hosts", HostsColumnNames);
                             AddRowParameters(sqliteCommandMain, R);
                             sqliteCommandMain.ExecuteNonQuery();
                         }
                         foreach (DataRow R in _DS_Main.Tables[1].Rows)
                         {
-                            sqliteCommandMain = lw.CreateCommand();
+                            sqliteCommandMain = _HostsConnection.CreateCommand();
                             sqliteCommandMain.CommandText = "insert into Groups " +
                                                     "( Id, TopId, Enabled, SortIndex, Name, Description, GenerateAlarmEvents, GenerateAlarmEventValue, AlarmOnExecute, AlarmOnExecuteParameters, AlarmOffExecute, AlarmOffExecuteParameters, AlarmOnEmailNotification, AlarmOffEmailNotification, AlarmOnSoundNotification, AlarmOffSoundNotification, AlarmOnTrayNotification, AlarmOffTrayNotification, AlarmOnNetworkNotification, AlarmOffNetworkNotification) " +
                                                     "values ( @Id, @TopId,@Enabled, @SortIndex, @Name, @Description, "
@@ -247,7 +247,7 @@ namespace ServerClient
                             AddRowParameters(sqliteCommandMain, R);
                             sqliteCommandMain.ExecuteNonQuery();
                             // The insert above names only part of the columns; the rest are written by an update.
-                            sqliteCommandMain = lw.CreateCommand();
+                            sqliteCommandMain = _HostsConnection.CreateCommand();
                             sqliteCommandMain.CommandText = BuildUpdateText("Groups", GroupsColumnNames);
                             AddRowParameters(sqliteCommandMain, R);
                             sqliteCommandMain.ExecuteNonQuery();
@@ -263,16 +263,16 @@ namespace ServerClient
                         DS_Main.AcceptChanges();
                         String Hostsselect = "select * from Hosts";
                         String Groupsselect = "select * from Groups";
-                        qw = new SQLiteDataAdapter(Hostsselect, lw);
-                        fw = new SQLiteCommandBuilder(qw);
-                        nw = new SQLiteDataAdapter(Groupsselect, lw);
-                        dw = new SQLiteCommandBuilder(nw);
-                        qw.Fill(DS_Main, "Hosts");
-                        nw.Fill(DS_Main, "Groups");
+                        _HostsAdapter = new SQLiteDataAdapter(Hostsselect, _HostsConnection);
+                        _HostsCommandBuilder = new SQLiteCommandBuilder(_HostsAdapter);
+                        _GroupsAdapter = new SQLiteDataAdapter(Groupsselect, _HostsConnection);
+                        _GroupsCommandBuilder = new SQLiteCommandBuilder(_GroupsAdapter);
+                        _HostsAdapter.Fill(DS_Main, "Hosts");
+                        _GroupsAdapter.Fill(DS_Main, "Groups");
                         DS_Main.AcceptChanges();
                         DS_Main_Number++;
 
-                        lw.Close();
+                        _HostsConnection.Close();
 
                         returnobject[0] = DS_Main;
                         returnobject[1] = DS_Main_Number;
@@ -284,7 +284,7 @@ namespace ServerClient
                         {
                             mytransaction.Rollback();
                         }
-                        lw.Close();
+                        _HostsConnection.Close();
                         return null;
                     }
                 }
@@ -294,7 +294,7 @@ namespace ServerClient
                     {
                         mytransaction.Rollback();
                     }
-                    lw.Close();
+                    _HostsConnection.Close();
                     return null;
                 }
                 finally

@@ -232,8 +232,8 @@ namespace ServerClient
                     DS_Main = new DataSet();
 
                     CreateHostsIfNotExisting();
-                    lw.Open();
-                    sqliteCommandMain = lw.CreateCommand();
+                    _HostsConnection.Open();
+                    sqliteCommandMain = _HostsConnection.CreateCommand();
 
                     InitializeHostsDataset();
                     InitializeGroupsDataset();
@@ -241,15 +241,15 @@ namespace ServerClient
                     string hostsSqlString = "select * from Hosts";
                     string groupsSqlString = "select * from Groups";
 
-                    qw = new SQLiteDataAdapter(hostsSqlString, lw);
-                    fw = new SQLiteCommandBuilder(qw);
+                    _HostsAdapter = new SQLiteDataAdapter(hostsSqlString, _HostsConnection);
+                    _HostsCommandBuilder = new SQLiteCommandBuilder(_HostsAdapter);
 
-                    nw = new SQLiteDataAdapter(groupsSqlString, lw);
-                    dw = new SQLiteCommandBuilder(nw);
+                    _GroupsAdapter = new SQLiteDataAdapter(groupsSqlString, _HostsConnection);
+                    _GroupsCommandBuilder = new SQLiteCommandBuilder(_GroupsAdapter);
 
-                    qw.Fill(DS_Main, "Hosts");
-                    nw.Fill(DS_Main, "Groups");
-                    lw.Close();
+                    _HostsAdapter.Fill(DS_Main, "Hosts");
+                    _GroupsAdapter.Fill(DS_Main, "Groups");
+                    _HostsConnection.Close();
 
                     // Marks the loaded rows unchanged, so the next adapter Update writes only
                     // later edits.
@@ -266,7 +266,7 @@ namespace ServerClient
         } // end of InitializeDataSetAndDataAdapter
 
         /// <summary>
-        /// Points ew at the database file for date dt, named yyyyMMdd.db under Statistics;
+        /// Points _StatisticsConnection at the database file for date dt, named yyyyMMdd.db under Statistics;
         /// New=False means a missing file is not created here.
         /// </summary>
         private static void CreateFileName(DateTime dt)
@@ -274,9 +274,9 @@ namespace ServerClient
             string hosts = dt.ToString("yyyyMMdd") + ".db";
             try
             {
-                ew = new SQLiteConnection("Data Source=" + _dbPath + "\\Statistics\\" + hosts + ";Version=3;New=False;Compress=True;");
-                ew.Open();
-                ew.Close();
+                _StatisticsConnection = new SQLiteConnection("Data Source=" + _dbPath + "\\Statistics\\" + hosts + ";Version=3;New=False;Compress=True;");
+                _StatisticsConnection.Open();
+                _StatisticsConnection.Close();
             }
             catch (System.IO.FileNotFoundException)
             {
@@ -287,28 +287,28 @@ namespace ServerClient
             }
         }
         /// <summary>
-        /// Points ew at today's file and creates it when opening fails with FileNotFoundException;
-        /// ew is left closed, so callers must open it.
+        /// Points _StatisticsConnection at today's file and creates it when opening fails with FileNotFoundException;
+        /// _StatisticsConnection is left closed, so callers must open it.
         /// </summary>
         private static void CreateStatistics()
         {
             string hosts = System.DateTime.Now.ToString("yyyyMMdd") + ".db";
             try
             {
-                ew = new SQLiteConnection("Data Source=" + _dbPath + "\\Statistics\\" + hosts + ";Version=3;New=False;Compress=True;");
-                ew.Open();
-                ew.Close();
+                _StatisticsConnection = new SQLiteConnection("Data Source=" + _dbPath + "\\Statistics\\" + hosts + ";Version=3;New=False;Compress=True;");
+                _StatisticsConnection.Open();
+                _StatisticsConnection.Close();
             }
             catch (System.IO.FileNotFoundException)
             {
                 try
                 {
-                    ew = new SQLiteConnection("Data Source=" + _dbPath + "\\Statistics\\" + hosts + ";Version=3;New=True;Compress=True;");
-                    ew.Open();
-                    ew.Close();
+                    _StatisticsConnection = new SQLiteConnection("Data Source=" + _dbPath + "\\Statistics\\" + hosts + ";Version=3;New=True;Compress=True;");
+                    _StatisticsConnection.Open();
+                    _StatisticsConnection.Close();
                     // The second connection uses New=False so that later opens do not recreate the
                     // file.
-                    ew = new SQLiteConnection("Data Source=" + _dbPath + "\\Statistics\\" + hosts + ";Version=3;New=False;Compress=True;");
+                    _StatisticsConnection = new SQLiteConnection("Data Source=" + _dbPath + "\\Statistics\\" + hosts + ";Version=3;New=False;Compress=True;");
                 }
                 catch (Exception exc)
                 {
@@ -317,15 +317,15 @@ namespace ServerClient
             }
         }
         /// <summary>
-        /// Points lw at the hosts database Hosts.db in the DB folder and creates the file and its
-        /// folder, Hosts and Groups tables when they are missing; lw is left closed.
+        /// Points _HostsConnection at the hosts database Hosts.db in the DB folder and creates the file and its
+        /// folder, Hosts and Groups tables when they are missing; _HostsConnection is left closed.
         /// </summary>
         private static void CreateHostsIfNotExisting()
         {
             Directory.CreateDirectory(_dbPath);
-            lw = new SQLiteConnection("Data Source=" + _dbPath + "\\Hosts.db;Version=3;");
-            lw.Open();
-            SQLiteCommand command = lw.CreateCommand();
+            _HostsConnection = new SQLiteConnection("Data Source=" + _dbPath + "\\Hosts.db;Version=3;");
+            _HostsConnection.Open();
+            SQLiteCommand command = _HostsConnection.CreateCommand();
             command.CommandText = "create table if not exists Hosts (Id integer primary key, " + string.Join(", ", HostsColumnNames, 1, HostsColumnNames.Length - 1) + ");"
                 + "create table if not exists Groups (Id integer primary key, " + string.Join(", ", GroupsColumnNames, 1, GroupsColumnNames.Length - 1) + ");"
                 // The tree of groups hangs from one root group (TopId -1), which a new database gets.
@@ -334,7 +334,7 @@ namespace ServerClient
                 + " where not exists (select 1 from Groups);";
             command.Parameters.AddWithValue("@Name", "Hosts");
             command.ExecuteNonQuery();
-            lw.Close();
+            _HostsConnection.Close();
         }
         /// <summary>
         /// Letters, digits and underscore only; null or empty gives false.
@@ -368,10 +368,10 @@ namespace ServerClient
                 // they are now rather than as they were before an earlier edit.
                 statTable.AcceptChanges();
                 CreateStatistics();
-                ew.Open();
+                _StatisticsConnection.Open();
 
                 // Start a local transaction
-                SQLiteTransaction sqlTrans = ew.BeginTransaction();
+                SQLiteTransaction sqlTrans = _StatisticsConnection.BeginTransaction();
                 try
                 {
                     foreach (DataRow dr in statTable.Rows)
@@ -382,7 +382,7 @@ namespace ServerClient
                             sComm = "INSERT INTO " + statTableName
                                      + " VALUES(@DateTimeString, @DateTime, @PingResponse, @PingSuccess);";
                             sqliteCommandAux.CommandText = sComm;
-                            sqliteCommandAux.Connection = ew;
+                            sqliteCommandAux.Connection = _StatisticsConnection;
                             sqliteCommandAux.Parameters.Clear();
                             sqliteCommandAux.Parameters.AddWithValue("@DateTimeString", dr["DateTimeString"].ToString());
                             sqliteCommandAux.Parameters.AddWithValue("@DateTime", dr["DateTime"].ToString());
@@ -401,13 +401,13 @@ namespace ServerClient
                                 // the INSERT names no columns.
                                 sComm = "CREATE TABLE " + statTableName + " (DateTimeString char[8], DateTime char[50], PingResponse char[100], PingSuccess char[5]);";
                                 sqliteCommandAux.CommandText = sComm;
-                                sqliteCommandAux.Connection = ew;
+                                sqliteCommandAux.Connection = _StatisticsConnection;
                                 sqliteCommandAux.ExecuteNonQuery();
 
                                 sComm = "INSERT INTO " + statTableName
                                      + " VALUES(@DateTimeString, @DateTime, @PingResponse, @PingSuccess);";
                                 sqliteCommandAux.CommandText = sComm;
-                                sqliteCommandAux.Connection = ew;
+                                sqliteCommandAux.Connection = _StatisticsConnection;
                                 sqliteCommandAux.ExecuteNonQuery();
                             }
                             UpdateLogContent(dr["HostID"].ToString(), "PingLog");
@@ -418,7 +418,7 @@ namespace ServerClient
                             sComm = "INSERT INTO " + statTableName
                                      + " VALUES(@DateTimeString, @DateTime, @AlarmType, @AlarmDescription);";
                             sqliteCommandAux.CommandText = sComm;
-                            sqliteCommandAux.Connection = ew;
+                            sqliteCommandAux.Connection = _StatisticsConnection;
                             sqliteCommandAux.Parameters.Clear();
                             sqliteCommandAux.Parameters.AddWithValue("@DateTimeString", dr["DateTimeString"].ToString());
                             sqliteCommandAux.Parameters.AddWithValue("@DateTime", dr["DateTime"].ToString());
@@ -434,13 +434,13 @@ namespace ServerClient
                                 // last two columns differ.
                                 sComm = "CREATE TABLE " + statTableName + " (DateTimeString char[8], DateTime char[50], AlarmType char[3], AlarmDescription char[100]);";
                                 sqliteCommandAux.CommandText = sComm;
-                                sqliteCommandAux.Connection = ew;
+                                sqliteCommandAux.Connection = _StatisticsConnection;
                                 sqliteCommandAux.ExecuteNonQuery();
 
                                 sComm = "INSERT INTO " + statTableName
                                     + " VALUES(@DateTimeString, @DateTime, @AlarmType, @AlarmDescription);";
                                 sqliteCommandAux.CommandText = sComm;
-                                sqliteCommandAux.Connection = ew;
+                                sqliteCommandAux.Connection = _StatisticsConnection;
                                 sqliteCommandAux.ExecuteNonQuery();
                             }
                             UpdateLogContent(dr["HostID"].ToString(), "AlarmLog");
@@ -455,7 +455,7 @@ namespace ServerClient
                         sqlTrans.Commit();
                     }
                     statTable.AcceptChanges();
-                    ew.Close();
+                    _StatisticsConnection.Close();
                 }
                 catch
                 {
@@ -466,7 +466,7 @@ namespace ServerClient
                     // If the transaction rolls back, the queued rows are restored, so nothing from
                     // this batch is lost or half written.
                     statTable.RejectChanges();
-                    ew.Close();
+                    _StatisticsConnection.Close();
                 }
                 finally
                 {
@@ -494,11 +494,11 @@ namespace ServerClient
                         return null;
                     }
                     CreateFileName(dt);
-                    ew.Open();
-                    SQLiteDataAdapter da = new SQLiteDataAdapter("select * from " + tableName, ew);
+                    _StatisticsConnection.Open();
+                    SQLiteDataAdapter da = new SQLiteDataAdapter("select * from " + tableName, _StatisticsConnection);
                     DS_stat_temp.Clear();
                     da.Fill(DS_stat_temp, tableName);
-                    ew.Close();
+                    _StatisticsConnection.Close();
 
                     if (DS_stat_temp.Tables[0] != null)
                     {
@@ -569,10 +569,10 @@ namespace ServerClient
                 lock (locker_DT_Stat)
                 {
                     CreateStatistics();
-                    ew.Open();
+                    _StatisticsConnection.Open();
 
                     // Start a local transaction
-                    SQLiteTransaction sqlTrans = ew.BeginTransaction();
+                    SQLiteTransaction sqlTrans = _StatisticsConnection.BeginTransaction();
 
                     try
                     {
@@ -584,7 +584,7 @@ namespace ServerClient
                             // outer catch rolls back the whole batch.
                             try
                             {
-                                da = new SQLiteDataAdapter("SELECT * FROM " + tableName, ew);
+                                da = new SQLiteDataAdapter("SELECT * FROM " + tableName, _StatisticsConnection);
                                 SQLiteCommandBuilder cb = new SQLiteCommandBuilder(da);
                                 DS_stat_temp.Reset();
                                 da.Fill(DS_stat_temp, tableName);
@@ -653,7 +653,7 @@ namespace ServerClient
                                         string id = (DS_stat_temp.Tables[0].Rows.Count + 1).ToString();
                                         sComma = "INSERT INTO " + tableName + " VALUES (" + id + ",'" + DateTime.Now.Year.ToString("D4") + DateTime.Now.Month.ToString("D2") + DateTime.Now.Day.ToString("D2") + "','" + DateTime.Now.ToString("HH") + "',-1,-1,-1,-1,0);";
                                         sqliteCommandAux.CommandText = sComma;
-                                        sqliteCommandAux.Connection = ew;
+                                        sqliteCommandAux.Connection = _StatisticsConnection;
                                         sqliteCommandAux.ExecuteNonQuery();
                                     }
                                 }
@@ -665,7 +665,7 @@ namespace ServerClient
                                 // row takes Id 1 and a Count of 1.
                                 sComma = "CREATE TABLE " + tableName + " (Id integer primary key, DateTimeString char[8], Type char[6], MinPing integer, AveragePing integer, MaxPing integer, LostPackets integer, Count integer);";
                                 sqliteCommandAux.CommandText = sComma;
-                                sqliteCommandAux.Connection = ew;
+                                sqliteCommandAux.Connection = _StatisticsConnection;
                                 sqliteCommandAux.ExecuteNonQuery();
 
                                 sComma = "INSERT INTO " + tableName + " VALUES (1,'" +
@@ -680,7 +680,7 @@ namespace ServerClient
                                     + dr["MaximalPingResponse"] + ","
                                     + dr["LostPackets"] + ",1);";
                                 sqliteCommandAux.CommandText = sComma;
-                                sqliteCommandAux.Connection = ew;
+                                sqliteCommandAux.Connection = _StatisticsConnection;
                                 sqliteCommandAux.ExecuteNonQuery();
                             }
                             // Records that this host has PingStatistics data for today, so clients
@@ -708,7 +708,7 @@ namespace ServerClient
                         // ALWAYS dispose the transaction
                         if (sqlTrans != null) sqlTrans.Dispose();
                     }
-                    ew.Close();
+                    _StatisticsConnection.Close();
                 }
             }
             #endregion
@@ -834,16 +834,16 @@ namespace ServerClient
                 SQLiteTransaction sqlTrans;
                 DS_LogContent.Tables[0].AcceptChanges();
                 CreateFileName(dt);
-                ew.Open();
+                _StatisticsConnection.Open();
                 if (id != "*")
                 {
-                    sqlTrans = ew.BeginTransaction();
+                    sqlTrans = _StatisticsConnection.BeginTransaction();
                     try
                     {
                         tname = logType + id;
                         commS = "DROP TABLE " + tname + ";";
                         sqliteCommandAux.CommandText = commS;
-                        sqliteCommandAux.Connection = ew;
+                        sqliteCommandAux.Connection = _StatisticsConnection;
                         try
                         {
                             // Runs before ExecuteNonQuery, since the table name is joined into the
@@ -894,7 +894,7 @@ namespace ServerClient
                 }
                 else
                 {
-                    sqlTrans = ew.BeginTransaction();
+                    sqlTrans = _StatisticsConnection.BeginTransaction();
                     try
                     {
                         // Deleted rows stay in Rows until AcceptChanges is called, so the indexes
@@ -913,7 +913,7 @@ namespace ServerClient
                                 }
                                 commS = "DROP TABLE " + tname + ";";
                                 sqliteCommandAux.CommandText = commS;
-                                sqliteCommandAux.Connection = ew;
+                                sqliteCommandAux.Connection = _StatisticsConnection;
                                 sqliteCommandAux.ExecuteNonQuery();
                                 DS_LogContent.Tables[0].Rows[i].Delete();
                             }
@@ -940,7 +940,7 @@ namespace ServerClient
                         if (sqlTrans != null) sqlTrans.Dispose();
                     }
                 }
-                ew.Close();
+                _StatisticsConnection.Close();
             }
         }
     }

@@ -109,8 +109,8 @@ namespace ServerClient
 
                         // 1-я таблица // формирование структуры данных для датасета
                         CreateHostsIfNotExisting();
-                        lw.Open();
-                        sqliteCommandMain = lw.CreateCommand();
+                        _HostsConnection.Open();
+                        sqliteCommandMain = _HostsConnection.CreateCommand();
 
                         System.Data.DataTable myTableGroup = new System.Data.DataTable();
                         myTableGroup.TableName = "Hosts";
@@ -234,15 +234,15 @@ namespace ServerClient
 
                         string SQLstr2 = "select * from Groups";
 
-                        qw = new SQLiteDataAdapter(SQLstr1, lw);
-                        fw = new SQLiteCommandBuilder(qw);
-                        nw = new SQLiteDataAdapter(SQLstr2, lw);
-                        dw = new SQLiteCommandBuilder(nw);
+                        _HostsAdapter = new SQLiteDataAdapter(SQLstr1, _HostsConnection);
+                        _HostsCommandBuilder = new SQLiteCommandBuilder(_HostsAdapter);
+                        _GroupsAdapter = new SQLiteDataAdapter(SQLstr2, _HostsConnection);
+                        _GroupsCommandBuilder = new SQLiteCommandBuilder(_GroupsAdapter);
 
 
-                        qw.Fill(DS_Main, "Hosts");
-                        nw.Fill(DS_Main, "Groups");
-                        lw.Close();
+                        _HostsAdapter.Fill(DS_Main, "Hosts");
+                        _GroupsAdapter.Fill(DS_Main, "Groups");
+                        _HostsConnection.Close();
 
                         DS_Main.AcceptChanges();
                     }

@@ -29,12 +29,12 @@ namespace ServerClient
         public static DataSet DS_Main;
         private static SQLiteCommandBuilder _ServiceSettingsCommandBuilder;
         private static SQLiteCommandBuilder _UsersCommandBuilder;
-        private static SQLiteConnection lw;
-        private static SQLiteConnection ew;
-        private static SQLiteDataAdapter qw;
-        private static SQLiteDataAdapter nw;
-        private static SQLiteCommandBuilder fw;
-        private static SQLiteCommandBuilder dw;
+        private static SQLiteConnection _HostsConnection;
+        private static SQLiteConnection _StatisticsConnection;
+        private static SQLiteDataAdapter _HostsAdapter;
+        private static SQLiteDataAdapter _GroupsAdapter;
+        private static SQLiteCommandBuilder _HostsCommandBuilder;
+        private static SQLiteCommandBuilder _GroupsCommandBuilder;
         private static string _dbPath = Application.CommonAppDataPath + @"\Db";
 
         #region Ping
