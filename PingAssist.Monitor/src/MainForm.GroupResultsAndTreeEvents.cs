@@ -480,19 +480,19 @@ namespace PingAssist
             }
             else
             {
-                int cw1 = 0;
-                int cw2 = 0;
-                int cw3 = 0;
+                int enabledCount = 0;
+                int hostCount = 0;
+                int failingCount = 0;
                 if (DS_Main != null)
                 {
                     if (DS_Main.Tables[0] != null)
                     {
-                        cw2 = DS_Main.Tables[0].Rows.Count;
+                        hostCount = DS_Main.Tables[0].Rows.Count;
                         foreach (DataRow dRow4 in DS_Main.Tables[0].Rows)
                         {
                             if (Convert.ToBoolean(dRow4["Enabled"]))
                             {
-                                cw1 = cw1 + 1;
+                                enabledCount = enabledCount + 1;
                             }
                         }
                     }
@@ -505,16 +505,16 @@ namespace PingAssist
                         // failing, with no Enabled check, unlike the per-group counts above.
                         if (dError["LastPingStatus"].ToString() != "" && dError["LastPingStatus"].ToString() != "Success")
                         {
-                            cw3 = cw3 + 1;
+                            failingCount = failingCount + 1;
                         }
                     }
                 }
                 statusLabel1.Text = "";
-                statusLabel2.Text = Properties.Resources.MainForm_StatusMessage1 + " " + cw2;
+                statusLabel2.Text = Properties.Resources.MainForm_StatusMessage1 + " " + hostCount;
                 if (!btnStart.Enabled)
                 {
-                    statusLabel3.Text = Properties.Resources.MainForm_StatusMessage2 + " " + cw1;
-                    statusLabel4.Text = Properties.Resources.MainForm_StatusMessage3 + " " + cw3;
+                    statusLabel3.Text = Properties.Resources.MainForm_StatusMessage2 + " " + enabledCount;
+                    statusLabel4.Text = Properties.Resources.MainForm_StatusMessage3 + " " + failingCount;
                 }
                 else
                 {

@@ -41,7 +41,7 @@ namespace PingAssist
         void MoveHosts(Object entry, String _str, int i)
         {
 
-            string sss = "";
+            string idList = "";
             //wait for main data refreshing
             lock (mainDataSet)
             {
@@ -55,11 +55,11 @@ namespace PingAssist
             // Each id is written quoted with a trailing comma, so two ids 3 and 7 give "'3', '7',
             // ", which is placed inside the IN list of the filter below.
             foreach (int id in (List<int>)entry)
-            { sss += "'" + id.ToString() + "', "; }
+            { idList += "'" + id.ToString() + "', "; }
 
             // Only hosts found in the freshly loaded table are handled; ids missing from it are
             // skipped without any notice to the client.
-            DataRow[] dre = hostTable.Select("Id IN (" + sss + ")");
+            DataRow[] dre = hostTable.Select("Id IN (" + idList + ")");
 
             if (dre.Length > 0)
             {
@@ -98,7 +98,7 @@ namespace PingAssist
         void AddHosts(Object entry, String _str, int i)
         {
 
-            string sss = "";
+            string idList = "";
             //wait for main data refreshing
             lock (mainDataSet)
             {
@@ -109,9 +109,9 @@ namespace PingAssist
             // The list of ids is built the same way as in MoveHosts; an id that is already held in
             // memory is not checked here, so it is added a second time.
             foreach (int id in (List<int>)entry)
-            { sss += "'" + id.ToString() + "', "; }
+            { idList += "'" + id.ToString() + "', "; }
 
-            DataRow[] dre = hostTable.Select("Id IN (" + sss + ")");
+            DataRow[] dre = hostTable.Select("Id IN (" + idList + ")");
 
 
             if (dre.Length > 0)
@@ -219,7 +219,7 @@ namespace PingAssist
         void CheckHosts(Object entry, String _str, int i)
         {
 
-            string sss = "";
+            string idList = "";
             //wait for main data refreshing
             lock (mainDataSet)
             {
@@ -228,12 +228,12 @@ namespace PingAssist
             }
 
             foreach (int id in (List<int>)entry)
-            { sss += "'" + id.ToString() + "', "; }
+            { idList += "'" + id.ToString() + "', "; }
 
             DataRow[] dre = null;
             // An empty id list returns at once, before any reply is sent and before the request
             // number changes, so the client gets no answer for an empty check.
-            if (sss != "") { dre = hostTable.Select("Id IN (" + sss + ")"); } else { return; }
+            if (idList != "") { dre = hostTable.Select("Id IN (" + idList + ")"); } else { return; }
 
             if (dre.Length > 0)
             {
@@ -298,7 +298,7 @@ namespace PingAssist
         void CheckGroups(Object entry, String _str, int i)
         {
 
-            string sss = "";
+            string idList = "";
             //wait for main data refreshing
             lock (mainDataSet)
             {
@@ -307,16 +307,16 @@ namespace PingAssist
             }
 
             foreach (int id in (List<int>)entry)
-            { sss += "'" + id.ToString() + "', "; }
+            { idList += "'" + id.ToString() + "', "; }
 
             DataRow[] dre = null;
-            if (sss != "") { dre = hostTable.Select("Id IN (" + sss + ")"); } else { return; }
+            if (idList != "") { dre = hostTable.Select("Id IN (" + idList + ")"); } else { return; }
 
             if (dre.Length > 0)
             {
-                // igr holds the group of the last matched host only; if the selected hosts span
+                // groupId holds the group of the last matched host only; if the selected hosts span
                 // several groups, just that one group is cleared below.
-                int igr = 0;
+                int groupId = 0;
 
                 foreach (DataRow dr in dre)
                 {
@@ -354,7 +354,7 @@ namespace PingAssist
                                             // This is read after the host's state has been reset,
                                             // so it takes the group link that is already in
                                             // memory, not the one in the reloaded row.
-                                            igr = item.GroupTopId;
+                                            groupId = item.GroupTopId;
                                 }
                             }
                            }
@@ -366,9 +366,9 @@ namespace PingAssist
                         //only first match
                         foreach (GroupClass item in groups)
                         {
-                            // If no host matched, igr stays 0 and the loop clears whichever group,
+                            // If no host matched, groupId stays 0 and the loop clears whichever group,
                             // if any, has id 0.
-                            if (item.ID == igr)
+                            if (item.ID == groupId)
                             {
                                 item.AlarmStatus = AlarmStatusEnum.On_SnOff_TrOff;
                                 item.AlarmFlaf = false;
@@ -636,7 +636,7 @@ namespace PingAssist
         void EditGroup(Object entry, String _str, int i)
         {
 
-            string sss = "";
+            string idList = "";
             //wait for main data refreshing
             lock (mainDataSet)
             {
@@ -644,11 +644,11 @@ namespace PingAssist
             }
 
             foreach (int id in (List<int>)entry)
-            { sss += "'" + id.ToString() + "', "; }
+            { idList += "'" + id.ToString() + "', "; }
 
             // Tables[1] holds the groups, while Tables[0], used by the host commands, holds the
             // hosts.
-            DataRow[] dre = mainDataSet.Tables[1].Select("Id IN (" + sss + ")");
+            DataRow[] dre = mainDataSet.Tables[1].Select("Id IN (" + idList + ")");
 
 
             if (dre.Length > 0)
@@ -772,7 +772,7 @@ namespace PingAssist
         void AddGroup(Object entry, String _str, int i)
         {
             
-            string sss = "";
+            string idList = "";
             //wait for main data refreshing
             lock (mainDataSet)
             {
@@ -780,9 +780,9 @@ namespace PingAssist
             }
 
             foreach (int id in (List<int>)entry)
-            { sss += "'" + id.ToString() + "', "; }
+            { idList += "'" + id.ToString() + "', "; }
 
-            DataRow[] dre = mainDataSet.Tables[1].Select("Id IN (" + sss + ")");
+            DataRow[] dre = mainDataSet.Tables[1].Select("Id IN (" + idList + ")");
 
 
             if (dre.Length > 0)
