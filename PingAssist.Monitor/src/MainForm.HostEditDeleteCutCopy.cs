@@ -140,13 +140,13 @@ namespace PingAssist
                             // DataSet, obj[1] a status byte and obj[2] the data number. Status 10,
                             // or no answer at all, is treated as a failed save, and local edits
                             // are rolled back. Any status other than 10, 3 or 1 counts as success.
-                            if (obj == null || (Byte)obj[1] == 10)
+                            if (obj == null || (Byte)obj[1] == (byte)SaveReturnStatus.Error)
                             {
                                 IsCheckDataset = false;
                                 DS_Main.RejectChanges();
                                 MessageBox.Show(Resources.Common_MessageBox1, "Ping Assist", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             }
-                            else if ((Byte)obj[1] == 3)
+                            else if ((Byte)obj[1] == (byte)SaveReturnStatus.HostDeleted)
                             {
                                 IsCheckDataset = false;
                                 module = (DataSet)obj[0];
@@ -161,7 +161,7 @@ namespace PingAssist
                                 }
                                 MessageBox.Show(Resources.MainForm_MessageBox6, "Ping Assist", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             }
-                            else if ((Byte)obj[1] == 1)
+                            else if ((Byte)obj[1] == (byte)SaveReturnStatus.Changed)
                             {
                                 MessageBox.Show(Resources.MainForm_MessageBox7, "Ping Assist", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                 IsCheckDataset = false;
@@ -376,13 +376,13 @@ namespace PingAssist
                     // Unlike edit, delete sends the whole DS_Main with the rows marked as deleted,
                     // instead of a table holding only the changed rows.
                     obj = _client.Save_DS_Main(DS_Main);
-                    if (obj == null || (Byte)obj[1] == 10)
+                    if (obj == null || (Byte)obj[1] == (byte)SaveReturnStatus.Error)
                     {
                         IsCheckDataset = false;
                         DS_Main.RejectChanges();
                         MessageBox.Show(Resources.Common_MessageBox1, "Ping Assist", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
-                    else if ((Byte)obj[1] == 3)
+                    else if ((Byte)obj[1] == (byte)SaveReturnStatus.HostDeleted)
                     {
                         IsCheckDataset = false;
                         module = (DataSet)obj[0];
@@ -394,7 +394,7 @@ namespace PingAssist
                         }
                         MessageBox.Show(Resources.MainForm_MessageBox6, "Ping Assist", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
-                    else if ((Byte)obj[1] == 1)
+                    else if ((Byte)obj[1] == (byte)SaveReturnStatus.Changed)
                     {
                         MessageBox.Show(Resources.MainForm_MessageBox7, "Ping Assist", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         IsCheckDataset = false;

@@ -544,14 +544,14 @@ namespace PingAssist
                         	MessageBox.Show(Resources.Common_MessageBox1, "Ping Assist",
                         	                MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
-                        else if((byte)result[1] == (byte)10)
+                        else if((byte)result[1] == (byte)SaveReturnStatus.Error)
                         {
                         	//Общая ошибка сохранения данных, данные сохранены не будут попробуйте позже
                         	DS_Main.RejectChanges();
                         	MessageBox.Show(Resources.Common_MessageBox1, "Ping Assist",
                         	                MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
-                        else if((byte)result[1] == (byte)3)
+                        else if((byte)result[1] == (byte)SaveReturnStatus.HostDeleted)
                         {
                         	//Поиск и обновление таблицы данных
                         	flagResult = false;
@@ -565,7 +565,7 @@ namespace PingAssist
                         	MessageBox.Show(Resources.MainForm_MessageBox6, "Ping Assist",
                         	                MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
-                        else if((byte)result[1] == (byte)1)
+                        else if((byte)result[1] == (byte)SaveReturnStatus.Changed)
                         {
                         	MessageBox.Show(Resources.MainForm_MessageBox7, "Ping Assist",
                         	                MessageBoxButtons.OK, MessageBoxIcon.Warning);

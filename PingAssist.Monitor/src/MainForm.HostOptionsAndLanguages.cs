@@ -133,7 +133,7 @@ namespace PingAssist
                         // error, 3 a concurrency conflict, 1 duplicate records, and any other
                         // value means success. The casts unbox, so [1] must hold a byte and [2] an
                         // int, or an InvalidCastException goes to the catch below.
-                        if (results == null || (byte)results[1] == 10)
+                        if (results == null || (byte)results[1] == (byte)SaveReturnStatus.Error)
                         {
                             // gives error: maybe the server is offline!
                             flagOp = false;
@@ -144,7 +144,7 @@ namespace PingAssist
 
                             MessageBox.Show(PingAssist.Properties.Resources.Common_MessageBox1, "Ping Assist", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
-                        else if ((byte)results[1] == 3)
+                        else if ((byte)results[1] == (byte)SaveReturnStatus.HostDeleted)
                         {
                             // update failed due to concurrency error
                             flagOp = false;
@@ -164,7 +164,7 @@ namespace PingAssist
 
                             MessageBox.Show(PingAssist.Properties.Resources.MainForm_MessageBox6, "Ping Assist", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
-                        else if ((byte)results[1] == 1)
+                        else if ((byte)results[1] == (byte)SaveReturnStatus.Changed)
                         {
                             // duplicate record(s) error
                             MessageBox.Show(PingAssist.Properties.Resources.MainForm_MessageBox7, "Ping Assist", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -507,7 +507,7 @@ namespace PingAssist
 
                         // The status codes are the same as in the log-options handler: 10 means
                         // server error, 3 conflict, 1 duplicates, and anything else means success.
-                        if (results == null || (byte)results[1] == 10)
+                        if (results == null || (byte)results[1] == (byte)SaveReturnStatus.Error)
                         {
                             // gives error: maybe the server is offline!
                             flagOp = false;
@@ -516,7 +516,7 @@ namespace PingAssist
 
                             MessageBox.Show(PingAssist.Properties.Resources.Common_MessageBox1, "Ping Assist", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
-                        else if ((byte)results[1] == 3)
+                        else if ((byte)results[1] == (byte)SaveReturnStatus.HostDeleted)
                         {
                             // update failed due to concurrency error
                             flagOp = false;
@@ -532,7 +532,7 @@ namespace PingAssist
 
                             MessageBox.Show(PingAssist.Properties.Resources.MainForm_MessageBox6, "Ping Assist", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
-                        else if ((byte)results[1] == 1)
+                        else if ((byte)results[1] == (byte)SaveReturnStatus.Changed)
                         {
                             // duplicate record(s) error
                             MessageBox.Show(PingAssist.Properties.Resources.MainForm_MessageBox7, "Ping Assist", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);

@@ -232,12 +232,12 @@ namespace PingAssist
                             DS_Main.RejectChanges();
                             MessageBox.Show(Properties.Resources.Common_MessageBox1, "Ping Assist", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
-                        else if ((byte)Result[1] == 10)
+                        else if ((byte)Result[1] == (byte)SaveReturnStatus.Error)
                         {
                             DS_Main.RejectChanges();
                             MessageBox.Show(Properties.Resources.Common_MessageBox1, "Ping Assist", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
-                        else if ((byte)Result[1] == 3)
+                        else if ((byte)Result[1] == (byte)SaveReturnStatus.HostDeleted)
                         {
                             //Optimistic Cuncurency
                             flag = false;
@@ -250,7 +250,7 @@ namespace PingAssist
                             }
                             MessageBox.Show(Properties.Resources.MainForm_MessageBox6, "Ping Assist", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
-                        else if ((byte)Result[1] == 1)
+                        else if ((byte)Result[1] == (byte)SaveReturnStatus.Changed)
                         {
                             //Error from the DataBase
                             MessageBox.Show(Properties.Resources.MainForm_MessageBox7, "Ping Assist", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -739,7 +739,7 @@ namespace PingAssist
                             flagDisableItemCheckedlistViewHost1 = false;
                             MessageBox.Show(Properties.Resources.Common_MessageBox1, "Ping Assist", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
-                        else if ((byte)Result[1] == 10)
+                        else if ((byte)Result[1] == (byte)SaveReturnStatus.Error)
                         {
                             DS_Main.RejectChanges();
                             flagDisableItemCheckedlistViewHost1 = true;
@@ -754,7 +754,7 @@ namespace PingAssist
                             flagDisableItemCheckedlistViewHost1 = false;
                             MessageBox.Show(Properties.Resources.Common_MessageBox1, "Ping Assist", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
-                        else if ((byte)Result[1] == 3)
+                        else if ((byte)Result[1] == (byte)SaveReturnStatus.HostDeleted)
                         {
                             //Concurrency error
                             flag = false;
@@ -767,7 +767,7 @@ namespace PingAssist
                             }
                             MessageBox.Show(Properties.Resources.MainForm_MessageBox6, "Ping Assist", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
-                        else if ((byte)Result[1] == 1)
+                        else if ((byte)Result[1] == (byte)SaveReturnStatus.Changed)
                         {
                             //Error from the DataBase
                             MessageBox.Show(Properties.Resources.MainForm_MessageBox7, "Ping Assist", MessageBoxButtons.OK, MessageBoxIcon.Warning);
