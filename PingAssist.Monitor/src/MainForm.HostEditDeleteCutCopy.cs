@@ -134,8 +134,7 @@ namespace PingAssist
                                 newRow.ItemArray = dr.ItemArray;
                                 changedDataTable_save.Rows.Add(newRow);
                             }
-                            object[] obj = new object[3];
-                            obj = _client.Save_DS_Main(0, changedDataTable_save);
+                            object[] obj = _client.Save_DS_Main(0, changedDataTable_save);
                             // The server answers with an array: obj[0] is the current host
                             // DataSet, obj[1] a status byte and obj[2] the data number. Status 10,
                             // or no answer at all, is treated as a failed save, and local edits

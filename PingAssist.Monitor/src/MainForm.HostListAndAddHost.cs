@@ -534,8 +534,7 @@ namespace PingAssist
                         // number. The status bytes handled are 10 (error, changes discarded), 3
                         // and 1 (server copy replaces local data, list reloaded, warning shown).
                         // Any other status is treated as success.
-                        object[] result = new object[3];
-                        result = _client.Save_DS_Main(NewDS);
+                        object[] result = _client.Save_DS_Main(NewDS);
                         
                         if(result == null)
                         {

@@ -719,8 +719,7 @@ namespace PingAssist
                     {
                         this.Cursor = Cursors.WaitCursor;                             
 
-                        object[] Result = new object[3];
-                        Result = _client.Save_DS_Main(DS_Main);
+                        object[] Result = _client.Save_DS_Main(DS_Main);
                         
                         // A null result or status 10 rolls back the local data and flips the
                         // clicked box back to its state before the click.
