@@ -656,11 +656,11 @@ namespace PingAssist
             // ptPTlanguage
             this.ptPTlanguage.Name = "ptPTlanguage";
             resources.ApplyResources(this.ptPTlanguage, "ptPTlanguage");
-            this.ptPTlanguage.Click += new System.EventHandler(this.ptITlanguage_Click);
+            this.ptPTlanguage.Click += new System.EventHandler(this.ptPTlanguage_Click);
             // deDElanguage
             this.deDElanguage.Name = "deDElanguage";
             resources.ApplyResources(this.deDElanguage, "deDElanguage");
-            this.deDElanguage.Click += new System.EventHandler(this.deDETlanguage_Click);
+            this.deDElanguage.Click += new System.EventHandler(this.deDElanguage_Click);
             // csCZlanguage
             this.csCZlanguage.Name = "csCZlanguage";
             resources.ApplyResources(this.csCZlanguage, "csCZlanguage");
@@ -1658,7 +1658,7 @@ namespace PingAssist
             this.btnLanguage_pt_PT.ToolTip = null;
             this.btnLanguage_pt_PT.ToolTipImage = null;
             this.btnLanguage_pt_PT.ToolTipTitle = null;
-            this.btnLanguage_pt_PT.Click += new System.EventHandler(this.ptITlanguage_Click);
+            this.btnLanguage_pt_PT.Click += new System.EventHandler(this.ptPTlanguage_Click);
             // btnLanguage_de_DE
             this.btnLanguage_de_DE.AltKey = null;
             this.btnLanguage_de_DE.DropDownArrowDirection = System.Windows.Forms.RibbonArrowDirection.Left;
@@ -1671,7 +1671,7 @@ namespace PingAssist
             this.btnLanguage_de_DE.ToolTip = null;
             this.btnLanguage_de_DE.ToolTipImage = null;
             this.btnLanguage_de_DE.ToolTipTitle = null;
-            this.btnLanguage_de_DE.Click += new System.EventHandler(this.deDETlanguage_Click);
+            this.btnLanguage_de_DE.Click += new System.EventHandler(this.deDElanguage_Click);
             // btnLanguage_cs_CZ
             this.btnLanguage_cs_CZ.AltKey = null;
             this.btnLanguage_cs_CZ.DropDownArrowDirection = System.Windows.Forms.RibbonArrowDirection.Left;

@@ -843,7 +843,7 @@ namespace PingAssist
 
         }
 
-        private void ptITlanguage_Click(object sender, EventArgs e)
+        private void ptPTlanguage_Click(object sender, EventArgs e)
         {
 
             DataRow foundRow;

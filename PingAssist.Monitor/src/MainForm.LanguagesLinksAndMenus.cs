@@ -116,7 +116,7 @@ namespace PingAssist
         /// <summary>
         /// Same steps as the cs-CZ handler, using de-DE.
         /// </summary>
-        private void deDETlanguage_Click(object sender, EventArgs e)
+        private void deDElanguage_Click(object sender, EventArgs e)
         {
             DataRow rows = DS_ServiceSettings.Tables[0].Rows.Find("Language");
             if (rows != null)

@@ -198,7 +198,7 @@ namespace PingAssist.Monitor.Tests
             object saved;
             try
             {
-                Click("deDETlanguage_Click", () => MonitorFixture.Answer<Form>(f => f.GetType().Name == "MessageBoxForm", f =>
+                Click("deDElanguage_Click", () => MonitorFixture.Answer<Form>(f => f.GetType().Name == "MessageBoxForm", f =>
                 {
                     offer = MonitorFixture.Field<string>(f, "msgbox_text");
                     f.DialogResult = DialogResult.Cancel;
