@@ -274,7 +274,7 @@ namespace PingAssist
                                     // The alarm countdowns are reloaded only for enabled hosts; a
                                     // disabled host keeps its old counters and its old alarm flag.
                                     if (item.Enabled) {
-                                        if (item.AlarmFlaf) { item.AlarmFlaf = false; }
+                                        if (item.AlarmFlag) { item.AlarmFlag = false; }
                                         item.numtriesalarmon = item.PingAttemptsBeforeAlarmOn;
                                         item.numtriesalarmoff = item.PingAttemptsBeforeAlarmOff;
                                     }//start alarmstatus
@@ -345,7 +345,7 @@ namespace PingAssist
                                         item.ForResultTable.Duration = "00:00:00";
                                         if (item.Enabled)
                                         {
-                                            if (item.AlarmFlaf) { item.AlarmFlaf = false; }
+                                            if (item.AlarmFlag) { item.AlarmFlag = false; }
 
                                             item.numtriesalarmon = item.PingAttemptsBeforeAlarmOn;
                                             item.numtriesalarmoff = item.PingAttemptsBeforeAlarmOff;
@@ -371,7 +371,7 @@ namespace PingAssist
                             if (item.ID == groupId)
                             {
                                 item.AlarmStatus = AlarmStatusEnum.On_SnOff_TrOff;
-                                item.AlarmFlaf = false;
+                                item.AlarmFlag = false;
                                 break;
                               }
                             }
@@ -502,7 +502,7 @@ namespace PingAssist
                     host.ForResultTable.ResetToDefault();
                     host.ForResultTable.Duration = "00:00:00";
 
-                    if (host.AlarmFlaf) { host.AlarmFlaf = false; }
+                    if (host.AlarmFlag) { host.AlarmFlag = false; }
 
                     //alarm status type
                     host.numtriesalarmon = host.PingAttemptsBeforeAlarmOn;
@@ -543,14 +543,14 @@ namespace PingAssist
                             // effect that adds up is IncreaseForOneHost on the host's own group,
                             // and only when it generates alarm events.
                             group.AlarmStatus = AlarmStatusEnum.On_SnOff_TrOff;
-                            group.AlarmFlaf = false;
+                            group.AlarmFlag = false;
 
                             if (group.GenerateAlarmEvents)
                             {
                                 if (group.ID == host.GroupTopId)
                             {
                                 //increse
-                                    group.IncreaseForOneHost(host.AlarmFlaf);
+                                    group.IncreaseForOneHost(host.AlarmFlag);
                             }
                             }
                         }
@@ -990,7 +990,7 @@ namespace PingAssist
                     host.ForResultTable.ResetToDefault();
                     host.ForResultTable.Duration = "00:00:00";
 
-                    if (host.AlarmFlaf) { host.AlarmFlaf = false; }
+                    if (host.AlarmFlag) { host.AlarmFlag = false; }
 
                     //alarm status type
                     host.numtriesalarmon = host.PingAttemptsBeforeAlarmOn;
@@ -1027,14 +1027,14 @@ namespace PingAssist
                     foreach (GroupClass group in groups)
                     {
                         group.AlarmStatus = AlarmStatusEnum.On_SnOff_TrOff;
-                        group.AlarmFlaf = false;
+                        group.AlarmFlag = false;
 
                         if (group.GenerateAlarmEvents)
                         {
                             if (group.ID == host.GroupTopId)
                             {
                                 //increse
-                                group.IncreaseForOneHost(host.AlarmFlaf);
+                                group.IncreaseForOneHost(host.AlarmFlag);
                             }
                         }
                 }

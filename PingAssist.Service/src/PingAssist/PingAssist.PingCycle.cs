@@ -128,7 +128,7 @@ namespace PingAssist
                         // host to its alarm ping interval once the alarm has lasted longer than
                         // the delay in minutes. A delay of 0 switches at once. For example, a
                         // delay of 5 means more than 300 seconds.
-                        if (host.AlarmFlaf && !host.IsAlarmOnNotificationsSended)
+                        if (host.AlarmFlag && !host.IsAlarmOnNotificationsSended)
                         {
                             TimeSpan t = host.PrevDur;
                             if (t.TotalSeconds > Convert.ToDouble(host.AlarmOnNotificationsDelay) * 60 ||
@@ -341,9 +341,9 @@ namespace PingAssist
                                     app.ForResultTable.ResetToDefault();
                                     app.ForStatistics.ResetToDefault();
                                     app.ForResultTable.Duration = @"00:00:00";
-                                    if (app.AlarmFlaf)
+                                    if (app.AlarmFlag)
                                     {
-                                        app.AlarmFlaf = false;
+                                        app.AlarmFlag = false;
                                     }
                                     // Attempt counters go back to their configured values, so
                                     // alarm counting starts over.
@@ -372,7 +372,7 @@ namespace PingAssist
                                         {
                                             if (group.GenerateAlarmEvents && group.ID == app.GroupTopId)
                                             {
-                                                group.IncreaseForOneHost(app.AlarmFlaf);
+                                                group.IncreaseForOneHost(app.AlarmFlag);
                                             }
                                         }
                                     }
@@ -416,7 +416,7 @@ namespace PingAssist
                             {
                                 if (group.GenerateAlarmEvents && group.ID == host.GroupTopId)
                                 {
-                                    group.IncreaseForOneHost(host.AlarmFlaf);
+                                    group.IncreaseForOneHost(host.AlarmFlag);
                                 }
                             }
                         }
@@ -431,17 +431,17 @@ namespace PingAssist
                     {
                         // Groups are raised or cleared only when their state changes, so the
                         // server hears once per change.
-                        if (group.AlarmFlaf != group.IsGroupAlarmed())
+                        if (group.AlarmFlag != group.IsGroupAlarmed())
                         {
                             if (group.IsGroupAlarmed())
                             {
                                 group.AlarmStatus = this.RaiseGroupAlarm(group);
-                                group.AlarmFlaf = true;
+                                group.AlarmFlag = true;
                             }
                             else
                             {
                                 group.AlarmStatus = this.ClearGroupAlarm(group);
-                                group.AlarmFlaf = false;
+                                group.AlarmFlag = false;
                             }
                         }
                         lock (resultTable)

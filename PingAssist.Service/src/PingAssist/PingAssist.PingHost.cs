@@ -57,7 +57,7 @@ namespace PingAssist
 							pingLogTable.AcceptChanges();
 						}
 					}
-					if (host.AlarmFlaf)
+					if (host.AlarmFlag)
 					{
 						// While the alarm is on, every success counts down toward clearing it. The
 						// countdown restarts only when it reaches zero here, when a failure resets
@@ -201,7 +201,7 @@ namespace PingAssist
 					// PrevDur. A delay of 0 sends at once. The sent flag makes sure they are
 					// queued only once per alarm. This check also runs on successful pings, so a
 					// delayed notice can go out while the host is answering.
-					if (host.AlarmFlaf && !host.IsAlarmOnNotificationsSended)
+					if (host.AlarmFlag && !host.IsAlarmOnNotificationsSended)
 					{
 						if (host.PrevDur.TotalSeconds > Convert.ToDouble(host.AlarmOnNotificationsDelay) * 60 ||
 							Convert.ToDouble(host.AlarmOnNotificationsDelay) == 0)
@@ -349,7 +349,7 @@ namespace PingAssist
 						host.LostPacketsStatCount = host.LostPacketsStatCount + 1;
 						host.ForStatistics.LostPackets = Convert.ToInt32(100 * host.LostPacketsStat / host.LostPacketsStatCount);
 					}
-					if (!host.AlarmFlaf)
+					if (!host.AlarmFlag)
 					{
 						host.numtriesalarmon--;
 						if (host.numtriesalarmon <= 0)
@@ -370,7 +370,7 @@ namespace PingAssist
 						// Clearing therefore needs consecutive good replies.
 						host.numtriesalarmoff = host.PingAttemptsBeforeAlarmOff;
 					}
-					if (host.AlarmFlaf && !host.IsAlarmOnNotificationsSended)
+					if (host.AlarmFlag && !host.IsAlarmOnNotificationsSended)
 					{
 						if (host.PrevDur.TotalSeconds > Convert.ToDouble(host.AlarmOnNotificationsDelay) * 60 ||
 							Convert.ToDouble(host.AlarmOnNotificationsDelay) == 0)
@@ -496,7 +496,7 @@ namespace PingAssist
 					host.LostPacketsStatCount = host.LostPacketsStatCount + 1;
 					host.ForStatistics.LostPackets = Convert.ToInt32(100 * host.LostPacketsStat / host.LostPacketsStatCount);
 				}
-				if (!host.AlarmFlaf)
+				if (!host.AlarmFlag)
 				{
 					host.numtriesalarmon--;
 					if (host.numtriesalarmon <= 0)
@@ -528,7 +528,7 @@ namespace PingAssist
 						this.PingHost(hostObject);
 					}
 				}
-				if (host.AlarmFlaf && !host.IsAlarmOnNotificationsSended)
+				if (host.AlarmFlag && !host.IsAlarmOnNotificationsSended)
 				{
 					if (host.PrevDur.TotalSeconds > Convert.ToDouble(host.AlarmOnNotificationsDelay) * 60 ||
 						Convert.ToDouble(host.AlarmOnNotificationsDelay) == 0)

@@ -433,9 +433,9 @@ namespace PingAssist
                                         aHostC.ForResultTable.Duration = TimeSpan.Zero.ToString();
                                         // Clearing the flag here means the group recount below
                                         // always receives false for this host.
-                                        if (aHostC.AlarmFlaf)
+                                        if (aHostC.AlarmFlag)
                                         {
-                                            aHostC.AlarmFlaf = false;
+                                            aHostC.AlarmFlag = false;
                                         }
                                         // The countdowns are restored to their configured values,
                                         // so raising or clearing an alarm again needs the full
@@ -478,7 +478,7 @@ namespace PingAssist
                                             foreach (var aTrn in groups)
                                             {
                                                 aTrn.AlarmStatus = AlarmStatusEnum.On_SnOff_TrOff;
-                                                aTrn.AlarmFlaf = false;
+                                                aTrn.AlarmFlag = false;
                                                 if (aTrn.GenerateAlarmEvents)
                                                 {
                                                     if (aTrn.ID == aHostC.GroupTopId)
@@ -486,7 +486,7 @@ namespace PingAssist
                                                         // Only groups with GenerateAlarmEvents set receive
                                                         // the per-host count, and only when the group ID
                                                         // equals the host's GroupTopId.
-                                                        aTrn.IncreaseForOneHost(aHostC.AlarmFlaf);
+                                                        aTrn.IncreaseForOneHost(aHostC.AlarmFlag);
                                                     }
                                                 }
                                             }

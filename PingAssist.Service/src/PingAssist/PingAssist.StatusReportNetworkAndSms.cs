@@ -45,7 +45,7 @@ namespace PingAssist
                 {
                     foreach (HostClass host in hosts)
                     {
-                        if (host.AlarmFlaf)
+                        if (host.AlarmFlag)
                         {
                             sumAlarming++;
                         }
@@ -170,7 +170,7 @@ namespace PingAssist
                                             if (host.GroupTopId == group.ID && host.Enabled)
                                             {
                                                 htmlSpecial = htmlSpecial + "<tr>\n";
-                                                if (host.AlarmFlaf)
+                                                if (host.AlarmFlag)
                                                 {
                                                     if (host.Name != "")
                                                     {

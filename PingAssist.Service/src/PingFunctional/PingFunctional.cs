@@ -310,7 +310,7 @@ namespace PingFunctional
             get { return pingAttemptsBeforeAlarmOff_; }
             set { pingAttemptsBeforeAlarmOff_ = value; numtriesalarmoff = value; }
         }
-        public bool AlarmFlaf
+        public bool AlarmFlag
         {
             get { return alarmFlaf_; }
             set { alarmFlaf_ = value; }
@@ -721,7 +721,7 @@ namespace PingFunctional
             set { recepientsListSms = value; }
         }        
         
-        public bool AlarmFlaf
+        public bool AlarmFlag
         {
             get { return alarmFlaf_; }
             set { alarmFlaf_ = value; }
