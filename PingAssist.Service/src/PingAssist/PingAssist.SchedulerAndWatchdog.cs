@@ -244,7 +244,7 @@ namespace PingAssist
                 {
                     // Mirrors the day lookup in the start branch. A missing status row for today
                     // means no scheduled stop that day.
-                    bool schedullerStopMast = false;
+                    bool schedulerStopStatus = false;
                     // Always true here, because this branch is reached only when StatusPingProcess
                     // is set.
                     if (server.StatusPingProcess)
@@ -254,7 +254,7 @@ namespace PingAssist
                             row = serviceSettings.Tables[0].Rows.Find("statusSunday");
                             if (row != null)
                             {
-                                schedullerStopMast = Convert.ToBoolean(row["Value"]);
+                                schedulerStopStatus = Convert.ToBoolean(row["Value"]);
                             }
                         }
                         if (System.DateTime.Today.DayOfWeek == DayOfWeek.Monday)
@@ -262,7 +262,7 @@ namespace PingAssist
                             row = serviceSettings.Tables[0].Rows.Find("statusMonday");
                             if (row != null)
                             {
-                                schedullerStopMast = Convert.ToBoolean(row["Value"]);
+                                schedulerStopStatus = Convert.ToBoolean(row["Value"]);
                             }
                         }
                         if (System.DateTime.Today.DayOfWeek == DayOfWeek.Tuesday)
@@ -270,7 +270,7 @@ namespace PingAssist
                             row = serviceSettings.Tables[0].Rows.Find("statusTuesday");
                             if (row != null)
                             {
-                                schedullerStopMast = Convert.ToBoolean(row["Value"]);
+                                schedulerStopStatus = Convert.ToBoolean(row["Value"]);
                             }
                         }
                         if (System.DateTime.Today.DayOfWeek == DayOfWeek.Wednesday)
@@ -278,7 +278,7 @@ namespace PingAssist
                             row = serviceSettings.Tables[0].Rows.Find("statusWednesday");
                             if (row != null)
                             {
-                                schedullerStopMast = Convert.ToBoolean(row["Value"]);
+                                schedulerStopStatus = Convert.ToBoolean(row["Value"]);
                             }
                         }
                         if (System.DateTime.Today.DayOfWeek == DayOfWeek.Thursday)
@@ -286,7 +286,7 @@ namespace PingAssist
                             row = serviceSettings.Tables[0].Rows.Find("statusThursday");
                             if (row != null)
                             {
-                                schedullerStopMast = Convert.ToBoolean(row["Value"]);
+                                schedulerStopStatus = Convert.ToBoolean(row["Value"]);
                             }
                         }
                         if (System.DateTime.Today.DayOfWeek == DayOfWeek.Friday)
@@ -294,7 +294,7 @@ namespace PingAssist
                             row = serviceSettings.Tables[0].Rows.Find("statusFriday");
                             if (row != null)
                             {
-                                schedullerStopMast = Convert.ToBoolean(row["Value"]);
+                                schedulerStopStatus = Convert.ToBoolean(row["Value"]);
                             }
                         }
                         if (System.DateTime.Today.DayOfWeek == DayOfWeek.Saturday)
@@ -302,10 +302,10 @@ namespace PingAssist
                             row = serviceSettings.Tables[0].Rows.Find("statusSaturday");
                             if (row != null)
                             {
-                                schedullerStopMast = Convert.ToBoolean(row["Value"]);
+                                schedulerStopStatus = Convert.ToBoolean(row["Value"]);
                             }
                         }
-                        if (schedullerStopMast)
+                        if (schedulerStopStatus)
                         {
                             bool stopIsNeed = false;
 
