@@ -266,8 +266,8 @@ namespace ServerClient
         } // end of InitializeDataSetAndDataAdapter
 
         /// <summary>
-        /// Points _StatisticsConnection at the database file for date dt, named yyyyMMdd.db under Statistics;
-        /// New=False means a missing file is not created here.
+        /// Points _StatisticsConnection at the database file for date dt, named yyyyMMdd.db under
+        /// Statistics; New=False means a missing file is not created here.
         /// </summary>
         private static void CreateFileName(DateTime dt)
         {
@@ -287,8 +287,8 @@ namespace ServerClient
             }
         }
         /// <summary>
-        /// Points _StatisticsConnection at today's file and creates it when opening fails with FileNotFoundException;
-        /// _StatisticsConnection is left closed, so callers must open it.
+        /// Points _StatisticsConnection at today's file and creates it when opening fails with
+        /// FileNotFoundException; _StatisticsConnection is left closed, so callers must open it.
         /// </summary>
         private static void CreateStatistics()
         {
@@ -317,8 +317,9 @@ namespace ServerClient
             }
         }
         /// <summary>
-        /// Points _HostsConnection at the hosts database Hosts.db in the DB folder and creates the file and its
-        /// folder, Hosts and Groups tables when they are missing; _HostsConnection is left closed.
+        /// Points _HostsConnection at the hosts database Hosts.db in the DB folder and creates the
+        /// file and its folder, Hosts and Groups tables when they are missing; _HostsConnection is
+        /// left closed.
         /// </summary>
         private static void CreateHostsIfNotExisting()
         {
