@@ -98,7 +98,16 @@ namespace PingAssist
             if (of.FileName != "")
             {
                 System.Data.DataSet t1 = new System.Data.DataSet();
-                t1.ReadXml(of.FileName, System.Data.XmlReadMode.ReadSchema);
+                try
+                {
+                    t1.ReadXml(of.FileName, System.Data.XmlReadMode.ReadSchema);
+                }
+                catch
+                {
+                    // A file that can't be read holds no tables, so it is reported below as a
+                    // wrong format, with nothing it may have read in part.
+                    t1 = new System.Data.DataSet();
+                }
                 if (t1 != null)
                 {
                     // The expected file has exactly two tables, as written by the export with its
@@ -528,6 +537,7 @@ namespace PingAssist
 
         private void menuItem_Click(object sender, EventArgs e)
         {
+            if (listViewHost1.SelectedItems.Count == 0) return;
             string t1 = ((ToolStripMenuItem)sender).Tag.ToString();
             // The Tag array is built fresh each time the context menu opens, so substituting host
             // values into it here affects only this one menu instance.

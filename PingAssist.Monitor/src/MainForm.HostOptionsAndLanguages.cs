@@ -38,7 +38,7 @@ namespace PingAssist
             }
 
             DataSet DS2 = new DataSet();
-            bool flagOp = true;
+            bool flagOp = false;
             List<string> selectedHostName = new List<string>();
 
             // The dialog is disposed at the end only when the method gets past the early returns.
@@ -359,7 +359,7 @@ namespace PingAssist
             }
 
             DataSet DS2 = new DataSet();
-            bool flagOp = true;
+            bool flagOp = false;
             List<string> selectedHostName = new List<string>();
 
             // The dialog is given the monitor settings, presumably so it can show the defaults or

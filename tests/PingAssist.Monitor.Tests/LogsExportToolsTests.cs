@@ -131,6 +131,17 @@ namespace PingAssist.Monitor.Tests
             Assert.Equal("2", imported["ListTypeOfEmailRecepients"].ToString());
             Assert.Equal("480", imported["range1_1"].ToString());
             Assert.Equal(data.Tables[1].Rows.Count, m.ServiceData().Tables[1].Rows.Count);
+
+            // A file that is no data set is refused as a wrong format.
+            File.WriteAllText(file, "loopback 127.0.0.1");
+            Func<string> refused = null;
+            m.Ui(() =>
+            {
+                refused = AnswerMessage(DialogResult.OK);
+                AnswerFile(file);
+                Click("toolStripMenuItem2_Click");
+            });
+            Assert.Equal("Неправильный формат файла!", refused());
             File.Delete(file);
         }
 
@@ -173,13 +184,18 @@ namespace PingAssist.Monitor.Tests
             Assert.True(Convert.ToBoolean(host["AlarmOnSoundNotification"]));
             Assert.False(Convert.ToBoolean(host["AlarmOffSoundNotification"]));
 
-            // Confirmed with no host selected, nothing is saved and the host list stays.
+            // Confirmed with no host selected, nothing is saved and the host list stays, as it does
+            // for the log and the ping options.
             m.Ui(() =>
             {
                 ListView list = MonitorFixture.Field<ListView>(m.Form, "listViewHost1");
                 foreach (ListViewItem i in list.Items) i.Selected = false;
                 MonitorFixture.Answer<ChangeAlarmNotificationsForm>(f => true, f => f.DialogResult = DialogResult.OK);
                 Click("cntLvhChangeAlarmNotifications_Click");
+                MonitorFixture.Answer<ChangeLogOptionsForm>(f => true, f => f.DialogResult = DialogResult.OK);
+                Click("cntLvhChangeLogStatisticsOptions_Click");
+                MonitorFixture.Answer<ChangePingOptionsForm>(f => true, f => f.DialogResult = DialogResult.OK);
+                Click("cntLvhChangePingOptions_Click");
                 Assert.Contains(list.Items.Cast<ListViewItem>(), i => i.Text == "loopback");
             });
         }
@@ -205,6 +221,13 @@ namespace PingAssist.Monitor.Tests
             });
             Assert.Equal(new[] { "1", "127.0.0.1", "Success" }, new[] { hop[0], hop[2], hop[4] });
             Assert.StartsWith("telnet 127.0.0.1", message());
+
+            // A tool of the user's own, chosen with no host selected, does nothing.
+            m.Ui(() =>
+            {
+                foreach (ListViewItem i in MonitorFixture.Field<ListView>(m.Form, "listViewHost1").Items) i.Selected = false;
+                MonitorFixture.Call(m.Form, "menuItem_Click", new ToolStripMenuItem { Tag = new[] { "/bin/echo", "%Host Name%" } }, EventArgs.Empty);
+            });
         }
 
         [Fact]
