@@ -256,6 +256,8 @@ namespace ServerClient
                         if (mytransaction != null)
                         {
                             mytransaction.Commit();
+                            // Once committed, there is nothing for a failed reload to roll back.
+                            mytransaction = null;
                         }
 
                         //Read Databse into System.Data
@@ -680,13 +682,21 @@ namespace ServerClient
                     {
                         if (hostuser.HostToClient != null)
                         {
-                            if (Message != null)
+                            // A client that has gone throws here until RefreshMonitors drops it;
+                            // the clients after it are still told.
+                            try
                             {
-                                hostuser.HostToClient(new CommsInfo(Message), identifier);
+                                if (Message != null)
+                                {
+                                    hostuser.HostToClient(new CommsInfo(Message), identifier);
+                                }
+                                else
+                                {
+                                    hostuser.HostToClient(new CommsInfo(Data), null);
+                                }
                             }
-                            else
+                            catch
                             {
-                                hostuser.HostToClient(new CommsInfo(Data), null);
                             }
                         }
                     }

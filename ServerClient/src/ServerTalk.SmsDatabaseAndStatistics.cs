@@ -259,6 +259,8 @@ namespace ServerClient
             }
             catch (Exception e)
             {
+                // A half-built set would stay and be handed out; the next call builds it anew.
+                DS_Main = null;
                 throw e;
             }
 

@@ -65,6 +65,13 @@ namespace ServerClient
                 }
                 catch
                 {
+                    // A file that is there but can't be read is not replaced by the lone Admin
+                    // entry below; the next call reads it again.
+                    if (File.Exists(usersPath))
+                    {
+                        DS_Users = null;
+                        throw;
+                    }
                 }
 
                 // если таблица пустая доб запись Админа
@@ -250,6 +257,8 @@ namespace ServerClient
                 }
                 catch (Exception ex)
                 {
+                    // A half-built set would stay and be handed out; the next call builds it anew.
+                    DS_Main = null;
                     throw ex;
                 }
 
