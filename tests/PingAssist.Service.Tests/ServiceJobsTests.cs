@@ -90,9 +90,14 @@ namespace PingAssist.Service.Tests
             // Deleted while pinging is stopped: the ping cycle drops both when it next runs.
             s.Delete(Command.DeleteHost, new int[0], a);
             s.Delete(Command.DeleteHost, new int[0], c);
+            // Saved with no host command, as an import is: the ping cycle takes a new host and a
+            // changed one up with all their settings.
+            int d = s.Add(Command.Refresh, 0, Host("d", "127.0.0.1", 0, "ListTypeOfEmailRecepients", 3, "LocalListEmailRecepients", "d@example.invalid", "AlarmOnSmsNotification", 1));
+            s.Edit(Command.Refresh, 0, b, "ListTypeOfEmailRecepients", 2, "LocalListEmailRecepients", "b@example.invalid");
             s.Send(Command.StartPingProcess);
-            Assert.True(Until(() => s.Hosts().Length == 1, 5));
-            Assert.Equal(new[] { b + " b in 0" }, s.Hosts());
+            Assert.True(Until(() => s.Hosts().Length == 2, 5));
+            Assert.Equal(new[] { b + " b in 0", d + " d in 0" }, s.Hosts());
+            Assert.Equal(new[] { "2 b@example.invalid False", "3 d@example.invalid True" }, new[] { s.AlarmSettings(b), s.AlarmSettings(d) });
         }
 
         [Fact]

@@ -266,9 +266,9 @@ namespace PingAssist
                                     // a resync.
                                     if (hosts[i].ID == int.Parse(hostTable.Rows[k]["Id"].ToString()))
                                     {
-                                        // The resync does not copy the scheduler, the recipient
-                                        // lists or the SMS flags. Only EditHosts sets those
-                                        // fields.
+                                        // The resync copies every setting, the scheduler, the
+                                        // recipient lists and the SMS flags too, as EditHosts
+                                        // does.
                                         hosts[i].GroupTopId = Convert.ToInt32(hostTable.Rows[k]["GroupTopId"]);
                                         hosts[i].Enabled = Convert.ToBoolean(hostTable.Rows[k]["Enabled"]);
                                         hosts[i].Name = hostTable.Rows[k]["Name"].ToString();
@@ -300,6 +300,39 @@ namespace PingAssist
                                         hosts[i].PingDonotFragment = Convert.ToBoolean(hostTable.Rows[k]["PingDonotFragment"]);
                                         hosts[i].AlarmOnPingResponseMore = Convert.ToBoolean(hostTable.Rows[k]["AlarmOnPingResponseMore"]);
                                         hosts[i].AlarmOnPingResponseValue = Convert.ToInt32(hostTable.Rows[k]["AlarmOnPingResponseValue"]);
+                                        hosts[i].ListTypeOfEmailRecepients = Convert.ToByte(hostTable.Rows[k]["ListTypeOfEmailRecepients"]);
+                                        hosts[i].LocalListEmailRecepients = hostTable.Rows[k]["LocalListEmailRecepients"].ToString();
+                                        hosts[i].ListTypeOfNetworkRecepients = Convert.ToByte(hostTable.Rows[k]["ListTypeOfNetworkRecepients"]);
+                                        hosts[i].LocalListNetworkRecepients = hostTable.Rows[k]["LocalListNetworkRecepients"].ToString();
+                                        hosts[i].ListTypeOfSmsRecepients = Convert.ToByte(hostTable.Rows[k]["ListTypeOfSmsRecepients"]);
+                                        hosts[i].LocalListSmsRecepients = hostTable.Rows[k]["LocalListSmsRecepients"].ToString();
+                                        hosts[i].AlarmOnNotification.Sms = Convert.ToBoolean(hostTable.Rows[k]["AlarmOnSmsNotification"]);
+                                        hosts[i].AlarmOffNotification.Sms = Convert.ToBoolean(hostTable.Rows[k]["AlarmOffSmsNotification"]);
+                                        hosts[i].UseScheduler = Convert.ToBoolean(hostTable.Rows[k]["UseScheduler"]);
+                                        hosts[i].StatusSunday = Convert.ToBoolean(hostTable.Rows[k]["statusSunday"]);
+                                        hosts[i].StatusMonday = Convert.ToBoolean(hostTable.Rows[k]["statusMonday"]);
+                                        hosts[i].StatusTuesday = Convert.ToBoolean(hostTable.Rows[k]["statusTuesday"]);
+                                        hosts[i].StatusWednesday = Convert.ToBoolean(hostTable.Rows[k]["statusWednesday"]);
+                                        hosts[i].StatusThursday = Convert.ToBoolean(hostTable.Rows[k]["statusThursday"]);
+                                        hosts[i].StatusFriday = Convert.ToBoolean(hostTable.Rows[k]["statusFriday"]);
+                                        hosts[i].StatusSaturday = Convert.ToBoolean(hostTable.Rows[k]["statusSaturday"]);
+                                        hosts[i].UseRange2 = Convert.ToBoolean(hostTable.Rows[k]["useRange2"]);
+                                        hosts[i].UseRange3 = Convert.ToBoolean(hostTable.Rows[k]["useRange3"]);
+                                        hosts[i].UseRange4 = Convert.ToBoolean(hostTable.Rows[k]["useRange4"]);
+                                        hosts[i].UseRange5 = Convert.ToBoolean(hostTable.Rows[k]["useRange5"]);
+                                        hosts[i].UseRange6 = Convert.ToBoolean(hostTable.Rows[k]["useRange6"]);
+                                        hosts[i].Range1_1 = new DateTime(Convert.ToInt64(hostTable.Rows[k]["range1_1"]));
+                                        hosts[i].Range1_2 = new DateTime(Convert.ToInt64(hostTable.Rows[k]["range1_2"]));
+                                        hosts[i].Range2_1 = new DateTime(Convert.ToInt64(hostTable.Rows[k]["range2_1"]));
+                                        hosts[i].Range2_2 = new DateTime(Convert.ToInt64(hostTable.Rows[k]["range2_2"]));
+                                        hosts[i].Range3_1 = new DateTime(Convert.ToInt64(hostTable.Rows[k]["range3_1"]));
+                                        hosts[i].Range3_2 = new DateTime(Convert.ToInt64(hostTable.Rows[k]["range3_2"]));
+                                        hosts[i].Range4_1 = new DateTime(Convert.ToInt64(hostTable.Rows[k]["range4_1"]));
+                                        hosts[i].Range4_2 = new DateTime(Convert.ToInt64(hostTable.Rows[k]["range4_2"]));
+                                        hosts[i].Range5_1 = new DateTime(Convert.ToInt64(hostTable.Rows[k]["range5_1"]));
+                                        hosts[i].Range5_2 = new DateTime(Convert.ToInt64(hostTable.Rows[k]["range5_2"]));
+                                        hosts[i].Range6_1 = new DateTime(Convert.ToInt64(hostTable.Rows[k]["range6_1"]));
+                                        hosts[i].Range6_2 = new DateTime(Convert.ToInt64(hostTable.Rows[k]["range6_2"]));
 
                                         Yes = true;
 
@@ -336,9 +369,7 @@ namespace PingAssist
                                 }
                                 if (Yes == false)
                                 {
-                                    // A new host gets the same fields as the update path. Any
-                                    // field the update path does not set keeps the default value
-                                    // that HostClass gives it.
+                                    // A new host gets the same fields as the update path.
                                     HostClass TempHost = new HostClass();
 
                                     TempHost.ID = Convert.ToInt32(hostTable.Rows[i]["Id"]);
@@ -373,6 +404,39 @@ namespace PingAssist
                                     TempHost.PingDonotFragment = Convert.ToBoolean(hostTable.Rows[i]["PingDonotFragment"]);
                                     TempHost.AlarmOnPingResponseMore = Convert.ToBoolean(hostTable.Rows[i]["AlarmOnPingResponseMore"]);
                                     TempHost.AlarmOnPingResponseValue = Convert.ToInt32(hostTable.Rows[i]["AlarmOnPingResponseValue"]);
+                                    TempHost.ListTypeOfEmailRecepients = Convert.ToByte(hostTable.Rows[i]["ListTypeOfEmailRecepients"]);
+                                    TempHost.LocalListEmailRecepients = hostTable.Rows[i]["LocalListEmailRecepients"].ToString();
+                                    TempHost.ListTypeOfNetworkRecepients = Convert.ToByte(hostTable.Rows[i]["ListTypeOfNetworkRecepients"]);
+                                    TempHost.LocalListNetworkRecepients = hostTable.Rows[i]["LocalListNetworkRecepients"].ToString();
+                                    TempHost.ListTypeOfSmsRecepients = Convert.ToByte(hostTable.Rows[i]["ListTypeOfSmsRecepients"]);
+                                    TempHost.LocalListSmsRecepients = hostTable.Rows[i]["LocalListSmsRecepients"].ToString();
+                                    TempHost.AlarmOnNotification.Sms = Convert.ToBoolean(hostTable.Rows[i]["AlarmOnSmsNotification"]);
+                                    TempHost.AlarmOffNotification.Sms = Convert.ToBoolean(hostTable.Rows[i]["AlarmOffSmsNotification"]);
+                                    TempHost.UseScheduler = Convert.ToBoolean(hostTable.Rows[i]["UseScheduler"]);
+                                    TempHost.StatusSunday = Convert.ToBoolean(hostTable.Rows[i]["statusSunday"]);
+                                    TempHost.StatusMonday = Convert.ToBoolean(hostTable.Rows[i]["statusMonday"]);
+                                    TempHost.StatusTuesday = Convert.ToBoolean(hostTable.Rows[i]["statusTuesday"]);
+                                    TempHost.StatusWednesday = Convert.ToBoolean(hostTable.Rows[i]["statusWednesday"]);
+                                    TempHost.StatusThursday = Convert.ToBoolean(hostTable.Rows[i]["statusThursday"]);
+                                    TempHost.StatusFriday = Convert.ToBoolean(hostTable.Rows[i]["statusFriday"]);
+                                    TempHost.StatusSaturday = Convert.ToBoolean(hostTable.Rows[i]["statusSaturday"]);
+                                    TempHost.UseRange2 = Convert.ToBoolean(hostTable.Rows[i]["useRange2"]);
+                                    TempHost.UseRange3 = Convert.ToBoolean(hostTable.Rows[i]["useRange3"]);
+                                    TempHost.UseRange4 = Convert.ToBoolean(hostTable.Rows[i]["useRange4"]);
+                                    TempHost.UseRange5 = Convert.ToBoolean(hostTable.Rows[i]["useRange5"]);
+                                    TempHost.UseRange6 = Convert.ToBoolean(hostTable.Rows[i]["useRange6"]);
+                                    TempHost.Range1_1 = new DateTime(Convert.ToInt64(hostTable.Rows[i]["range1_1"]));
+                                    TempHost.Range1_2 = new DateTime(Convert.ToInt64(hostTable.Rows[i]["range1_2"]));
+                                    TempHost.Range2_1 = new DateTime(Convert.ToInt64(hostTable.Rows[i]["range2_1"]));
+                                    TempHost.Range2_2 = new DateTime(Convert.ToInt64(hostTable.Rows[i]["range2_2"]));
+                                    TempHost.Range3_1 = new DateTime(Convert.ToInt64(hostTable.Rows[i]["range3_1"]));
+                                    TempHost.Range3_2 = new DateTime(Convert.ToInt64(hostTable.Rows[i]["range3_2"]));
+                                    TempHost.Range4_1 = new DateTime(Convert.ToInt64(hostTable.Rows[i]["range4_1"]));
+                                    TempHost.Range4_2 = new DateTime(Convert.ToInt64(hostTable.Rows[i]["range4_2"]));
+                                    TempHost.Range5_1 = new DateTime(Convert.ToInt64(hostTable.Rows[i]["range5_1"]));
+                                    TempHost.Range5_2 = new DateTime(Convert.ToInt64(hostTable.Rows[i]["range5_2"]));
+                                    TempHost.Range6_1 = new DateTime(Convert.ToInt64(hostTable.Rows[i]["range6_1"]));
+                                    TempHost.Range6_2 = new DateTime(Convert.ToInt64(hostTable.Rows[i]["range6_2"]));
 
                                     hosts.Add(TempHost);
                                 }
