@@ -537,23 +537,23 @@ namespace PingAssist
 
         private void menuItem_Click(object sender, EventArgs e)
         {
-            if (listViewHost1.SelectedItems.Count == 0) return;
             string t1 = ((ToolStripMenuItem)sender).Tag.ToString();
             // The Tag array is built fresh each time the context menu opens, so substituting host
             // values into it here affects only this one menu instance.
             string[] t2 = (string[])((ToolStripMenuItem)sender).Tag;
-            ListViewItem lvi = listViewHost1.SelectedItems[0];
-
-            // Both placeholders are literal, case-sensitive matches; "%Host Name%" takes the item
-            // text and the address placeholder takes subitem 9, the same column the print table
-            // uses as its second field.
-            t2[1] = t2[1].Replace("%Host Name%", lvi.Text);
-            t2[1] = t2[1].Replace("%IP-addres or DNS-name%", lvi.SubItems[9].Text);
 
             try
             {
                 if (listViewHost1.SelectedItems.Count > 0)
                 {
+                    ListViewItem lvi = listViewHost1.SelectedItems[0];
+
+                    // Both placeholders are literal, case-sensitive matches; "%Host Name%" takes
+                    // the item text and the address placeholder takes subitem 9, the same column
+                    // the print table uses as its second field.
+                    t2[1] = t2[1].Replace("%Host Name%", lvi.Text);
+                    t2[1] = t2[1].Replace("%IP-addres or DNS-name%", lvi.SubItems[9].Text);
+
                     Process p = new Process();     //создаем новый процесс
                     p.StartInfo.FileName = t2[0];  //указываем приложение которое будем запускать
                     p.StartInfo.Arguments = t2[1]; //указываем параметры запуска приложения
